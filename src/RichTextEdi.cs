@@ -1,0 +1,903 @@
+using System;
+using System.Windows.Forms;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using TXTextControl;
+using RichTextEdi;
+
+
+namespace RichTextEdiN
+{
+	public partial class RichTextEdi : Form
+	{
+		[DebuggerNonUserCode()]
+		private void RichTextEdi_Shutdown()
+		{
+			int hh;
+			string rplines, textsettings, lastfiles;
+			IOException Bang = null;
+			Exception ThrowTaskBarIconAway = null;
+			RichTextEdi ACHTUNG1;
+			
+			textsettings = "";
+			Application.CurrentInputLanguage = PC_Language;
+			WriteSettingsToStringArray();
+			// Writes entries 0 through 35 of ReadSettingsLines, 36 lines in all, each ended by CR
+			// LF; WriteSettingsToStringArray must fill at least that many or the index throws.
+			hh = 0;
+			do {
+				textsettings = textsettings + ReadSettingsLines[hh] + "\r\n";
+				hh = hh + 1;
+			}
+			while (hh <= 35);
+			// The "---" line closes the settings file; a reader expecting 36 lines followed by
+			// this marker depends on the count above staying fixed.
+			textsettings = textsettings + "---";
+			try {
+				// ASCII encoding turns any character outside that range into '?', so setting
+				// values must stay within it to survive a round trip.
+				File.WriteAllText(SettingsFile, textsettings, Encoding.ASCII);
+			} catch (IOException ex) {
+				Bang = ex;
+				Forbid_Deactivation_Main();
+				// Only IOException is caught here; other exceptions from the write propagate out
+				// of shutdown.
+				MessageBox.Show(this, "   Die Einstellungen konnten nicht gespeichert werden!   ", "FEHLER: Datei Fehler:" + "        " + Bang, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			}
+			rplines = @"\";
+			GeneralStringBuffy = PathToSave + rplines + @"RT_Templ" + rplines + @"FPath" + "." + "rtx";
+			lastfiles = "";
+			// An empty list writes an empty file, so the stored recent-files list is cleared
+			// rather than left stale.
+			if (LastFilesOpened.Items.Count > 0) {
+				hh = 0;
+				// All entries but the last get a trailing CR LF and the last is appended bare, so
+				// three items give "a\r\nb\r\nc" with no line break at the end.
+				if (0 < LastFilesOpened.Items.Count - 1) {
+					do {
+						lastfiles = lastfiles + LastFilesOpened.Items[hh] + "\r\n";
+						hh = hh + 1;
+					}
+					while (hh < LastFilesOpened.Items.Count - 1);
+				}
+				lastfiles = lastfiles + LastFilesOpened.Items[LastFilesOpened.Items.Count - 1];
+			}
+			try {
+				// Written as Unicode, unlike the ASCII settings file, so paths with non-ASCII
+				// characters are kept; any failure is swallowed so closing is never blocked.
+				File.WriteAllText(GeneralStringBuffy, lastfiles, Encoding.Unicode);
+			} catch (Exception missedlog) {
+				ThrowTaskBarIconAway = missedlog;
+			}
+            ACHTUNG1 = this;
+            GC.KeepAlive((Object)ACHTUNG1);
+		}
+
+		public RichTextEdi()
+		{
+			bool __dummyInitVal = false;
+
+			try
+			{
+				SetEncoding = Encoding.Unicode;
+				//Dieser Aufruf ist für den Windows Form-Designer erforderlich.
+				InitializeComponent();
+				InitializeRichTextEdi();
+				__dummyInitVal = true;
+			}
+			finally
+			{
+				if (!__dummyInitVal)
+					base.Dispose(true);
+			}
+		}
+
+		[DebuggerNonUserCode()]
+		private void DisposeComponents()
+		{
+			RichTextEdi ACHTUNG;
+			
+			// Settings are saved before the designer components are disposed, while
+			// LastFilesOpened and the other controls can still be read.
+			RichTextEdi_Shutdown();
+			if (components != null) {
+				components.Dispose();
+			}
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+
+		private void exitToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG1;
+			
+			Forbid_Deactivation_Main();
+			// In logo mode nothing is open, so the save prompt is skipped and the program exits at
+			// once.
+			if (AskSaveFile && (int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				closeToolButton_Click(eventSender, eventArgs);
+				// closeToolButton_Click reports the user's choice through
+				// GetResultFromVoidFunctions; Abort or Cancel keeps the program running.
+				DialogResult USERREQUEST = GetResultFromVoidFunctions;
+				if (USERREQUEST == DialogResult.Abort | USERREQUEST == DialogResult.Cancel) {
+					if (!Module1.DisableDeactivation) {
+						Module1.DoDeactivate = true;
+					}
+					return;
+				}
+			}
+			Application.Exit();
+			ACHTUNG1 = this;
+			GC.KeepAlive((Object)ACHTUNG1);
+		}
+
+		private void openFileDialog1_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			RichTextEdi ACHTUNG1;
+			
+			// The same dialog serves both opening a file and choosing a file to insert; PasteFile
+			// selects which field receives the name.
+			if (PasteFile) {
+				InsertFileLink = openFileDialog1.FileName.ToString();
+			} else {
+				FileNameString = openFileDialog1.FileName.ToString();
+				// An encoded open is not loaded here, only its name is taken over.
+				if (EncodedOpen == false) {
+					richTextASCII.ResetParagraphFormat();
+					richTextASCII.ResetContents();
+					TextBoxColumn.Visible = false;
+					ColumnWidth.Visible = false;
+					ColWidthUnit.Visible = false;
+					buttonColumnWidthClose.Visible = false;
+					buttonColumnWidthOK.Visible = false;
+					panelColumnwidth.Visible = false;
+					richTextASCII.Enabled = true;
+					LabelTextHyperlink.Visible = false;
+					Label_Hyperlink.Visible = false;
+					panelHyperlink.Visible = false;
+					
+					StartRichTextEditor();
+					// Undo history is cleared only after a successful load, so loading the text
+					// cannot itself be undone.
+					if (OpenFileDirect(FileNameString)) {
+						AskSaveFile = false;
+						SetTextAndRichBoxColors();
+						Initialize_FontSize_Controls();
+						richTextASCII.ClearUndo();
+						richTextASCII.AllowUndo = true;
+						buttonBarStyles.Enabled = true;
+					}
+				}
+			}
+			ACHTUNG1 = this;
+			GC.KeepAlive((Object)ACHTUNG1);
+		}
+
+		private void closeToolButton_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			
+			RichTextEdi ACHTUNG3;
+			
+			// The beep sequence in logo mode marks a command that has no document to act on.
+			if ((int) Module1.DispMode == (int) DisplayMode.FLogo)
+			{
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+				ACHTUNG3 = this;
+				GC.KeepAlive((Object)ACHTUNG3);
+				return;
+			}
+			
+			bool ActivateClosePOpup = true;
+			
+			// Reset so callers such as exitToolStripMenuItem_Click can tell a completed close
+			// apart from a cancelled one.
+			GetResultFromVoidFunctions = DialogResult.None;
+			DialogResult USERREQUEST;
+			Point BehchrichsCopy, MyPointTR;
+			Rectangle Hilfrechteck;
+			// ActivateClosePOpup is always true, so this tests whether AskSaveFile is set, meaning
+			// there are unsaved changes.
+			if (ActivateClosePOpup == AskSaveFile) {
+				Forbid_Deactivation_Main();
+				USERREQUEST = MessageBox.Show(this, "Soll die geöffnete Datei vor dem Schließen GESPEICHERT werden? ", "ACHTUNG: Datei vor dem Schließen speichern" + "        ", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Exclamation);
+				if (DialogResult.Yes == USERREQUEST) {
+					saveButton_Click(eventSender, eventArgs);
+					DialogResult USERREQUEST2 = GetResultFromVoidFunctions;
+					// If the save was cancelled or failed, the document stays open and the close
+					// stops here.
+					if (USERREQUEST2 == DialogResult.Abort | USERREQUEST2 == DialogResult.Cancel) {
+						if (!Module1.DisableDeactivation) {
+							Module1.DoDeactivate = true;
+						}
+						return;
+					}
+				} else if (DialogResult.Cancel == USERREQUEST) {
+					Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
+					// Tells exitToolStripMenuItem_Click that the user cancelled, so the program
+					// keeps running.
+					GetResultFromVoidFunctions = DialogResult.Cancel;
+					return;
+				}
+				Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
+				AskSaveFile = false;
+			}
+			// Draws a zero-length line at the origin after clearing drawrect, leaving no stale
+			// rectangle from the closed document.
+			Hilfrechteck = new Rectangle(0, 0, 0, 0);
+			drawrect = Hilfrechteck;
+			MyPointTR = new Point(0, 0);
+			BehchrichsCopy = new Point(0, 0);
+			graf.DrawLine(TRBPen, BehchrichsCopy, MyPointTR);
+			richTextASCII.ResetParagraphFormat();
+			richTextASCII.ResetContents();
+			TextBoxColumn.Visible = false;
+			ColumnWidth.Visible = false;
+			ColWidthUnit.Visible = false;
+			buttonColumnWidthClose.Visible = false;
+			buttonColumnWidthOK.Visible = false;
+			panelColumnwidth.Visible = false;
+			richTextASCII.Enabled = true;
+			LabelTextHyperlink.Visible = false;
+			Label_Hyperlink.Visible = false;
+			panelHyperlink.Visible = false;
+			changeDesignToolStripMenuItem.Text = "Verwende den Vorhang";
+			FileLoaded = false;
+			
+			Setup_Language();
+			
+			richTextASCII.Visible = false;
+			
+			SetStatusBar("");
+			Text = @"" + "QuariRia RichTextEdi " + "    ";
+			// Setting logo mode is what makes the other commands beep instead of acting until a
+			// file is opened.
+			Module1.DispMode = DisplayMode.FLogo;
+			Initialize_FontSize_Controls();
+			Button_Info.Visible = false;
+			rulerBar1.Visible = false;
+			rulerBar2.Visible = false;
+			statusBar1.Visible = false;
+			Tracker_Info.Visible = false;
+			TRB_resolution = 20;
+			trackBar1.Visible = true;
+			SetTrackerbar = true;
+			Adapt_Trackerbar();
+			trackBar1.Value = 0;
+			Show_Margins_On = false;
+			OtherFormat = false;
+			toolStripComboBoxFontFamily.Enabled = false;
+			TextBoxSize.Enabled = false;
+			buttonBarStyles.Enabled = false;
+			sidebar1.Visible = false;
+			sidebar2.Visible = false;
+			sidebar3.Visible = false;
+
+			// Fading back to the tray is allowed again unless DisableDeactivation holds the
+			// current value.
+			Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
+			
+			RichTextEdi ACHTUNG2;
+			
+			ACHTUNG2 = this;
+			GC.KeepAlive((Object)ACHTUNG2);
+		}
+
+		private void Setup_Language()
+		{
+			Application.CurrentInputLanguage = activeLanguage;
+			
+			// Hebrew, Arabic and Aramaic input languages switch the editor to right-to-left; every
+			// other language uses left-to-right.
+			if (!Application.CurrentInputLanguage.Culture.EnglishName.Contains("Hebrew") & !Application.CurrentInputLanguage.Culture.EnglishName.Contains("Arabic") & !Application.CurrentInputLanguage.Culture.EnglishName.Contains("Aramaic")) {
+				richTextASCII.RightToLeft = RightToLeft.No;
+			} else {
+				richTextASCII.RightToLeft = RightToLeft.Yes;
+			}
+			richTextASCII.IsLanguageDetectionEnabled = false;
+			richTextASCII.Refresh();
+			
+			RichTextEdi ACHTUNG;
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		private void saveToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				saveFileDialog1.DefaultExt = "rtf";
+				string TabForOutput5 = "|";
+				saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + TabForOutput5 + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + TabForOutput5 + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + TabForOutput5 + "Alle Dateien " + "(*.*)|*.*";
+				saveFileDialog1.Title = @"" + "Speichern unter " + " [ Windows Oberfläche ]";
+				// Filter indices are 1-based, and 0 is treated like 1, so the RichText entry is
+				// preselected.
+				saveFileDialog1.FilterIndex = 0;
+				saveFileDialog1.InitialDirectory = PathNameString;
+				saveFileDialog1.FileName = OnlyFileName;
+				
+				SaveDialogAndSave();
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+				ACHTUNG = this;
+				GC.KeepAlive((Object)ACHTUNG);
+			}
+		}
+
+		private void aboutToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG5;
+			
+			Forbid_Deactivation_Main();
+			
+			try {
+				AboutPanel_Startup.Show();
+				return;
+			} catch (Exception s27msg) {
+			}
+			
+			try {
+				AboutPanel_Startup = new AboutPanel();
+				AboutPanel_Startup.Show();
+			} catch (Exception e27msg) {
+			}
+			
+			ACHTUNG5 = this;
+			GC.KeepAlive((Object)ACHTUNG5);
+		}
+
+		/// <summary>
+		/// Splits FileNameString into name, lower-case extension with its dot, and directory; the
+		/// extension is lower-cased because SetStreamTypeToLoadAndHeader matches it
+		/// case-sensitively.
+		/// </summary>
+		private void SetFileStrings()
+		{
+			FileInfo Datei;
+			Datei = new FileInfo(FileNameString);
+			OnlyFileName = Datei.Name;
+			FileType = Datei.Extension;
+			FileType = FileType.ToLower();
+			PathNameString = Datei.DirectoryName;
+			
+			RichTextEdi ACHTUNG;
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		private void PasteFileStrings()
+		{
+			FileInfo Datei;
+			Datei = new FileInfo(InsertFileLink);
+			InsertFileName = Datei.Name;
+			InsertFileType = Datei.Extension;
+			InsertFileType = InsertFileType.ToLower();
+			InsertFilePath = Datei.DirectoryName;
+			
+			RichTextEdi ACHTUNG;
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		/// <summary>
+		/// Picks the load or save stream type and display mode from FileType and builds the status
+		/// header. Matching is a substring test against the filter text, so ".rtf" matches "(*.rtf,
+		/// *.wri)".
+		/// </summary>
+		private void SetStreamTypeToLoadAndHeader()
+		{
+			string SelectedExt;
+			DateTime DatumX = DateTime.Now;
+			bool Boleanplus8;
+			// ".rtfq" marks the compressed format; it is tested on its own because ".rtf" is a
+			// substring of it.
+			Boleanplus8 = ".rtfq".Equals(FileType, StringComparison.OrdinalIgnoreCase);
+            SelectedExt = "(*.rtf, *.wri)|*.rtf; *.wri";
+            if (!SelectedExt.Contains(FileType) & Boleanplus8 == false) {
+				SelectedExt = "(*.htm, *.html)|*.htm; *.html";
+				if (SelectedExt.Contains(FileType)) {
+					Module1.DispMode = DisplayMode.FHtml;
+					StreamTypeToLoad = TXTextControl.StreamType.HTMLFormat;
+					HeaderString = @"" + "Öffne als HTML-Dokument: " + FileNameString + " > ";
+				} else {
+					SelectedExt = "(*.xml, *.xaml)|*.xml; *.xaml";
+					if (SelectedExt.Contains(FileType)) {
+						Module1.DispMode = DisplayMode.FXaml;
+						StreamTypeToLoad = TXTextControl.StreamType.XMLFormat;
+						HeaderString = @"" + "Öffne als XML-Dokument: " + FileNameString + " > ";
+					} else {
+						SelectedExt = "(*.doc, *.docx, *.docm)|*.doc; *.docx; *.docm";
+						if (SelectedExt.Contains(FileType)) {
+							Module1.DispMode = DisplayMode.FMSWordA;
+							StreamTypeToLoad = TXTextControl.StreamType.MSWord;
+							HeaderString = @"" + "Öffne als MS Word Dokument: " + FileNameString + " > ";
+						} else {
+							SelectedExt = "pdf";
+							if (SelectedExt.Contains(FileType)) {
+								Module1.DispMode = DisplayMode.FPDF;
+								StreamTypeToLoad = TXTextControl.StreamType.AdobePDF;
+								HeaderString = @"" + "Öffne als Adobe PDF Dokument: " + FileNameString + " > ";
+							} else {
+								SelectedExt = "(*.pdf, *pdfa)|*.pdf; *.pdfa";
+								if (SelectedExt.Contains(FileType)) {
+									Module1.DispMode = DisplayMode.FPDFA;
+									StreamTypeToLoad = TXTextControl.StreamType.AdobePDFA;
+									HeaderString = @"" + "Öffne als Adobe PDF Dokument: " + FileNameString + " > ";
+								} else {
+									SelectedExt = "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf";
+									if (SelectedExt.Contains(FileType)) {
+										Module1.DispMode = DisplayMode.FText;
+										StreamTypeToLoad = TXTextControl.StreamType.PlainText;
+										HeaderString = @"" + "Öffne als Text Datei: " + FileNameString + " > ";
+									} else {
+										// Unknown extensions fall back to plain text, and the
+										// header reports an open failure.
+										Module1.DispMode = DisplayMode.FOTHER;
+										StreamTypeToLoad = TXTextControl.StreamType.PlainText;
+										HeaderString = @"" + "Fehler beim Öffnen, lade als Text - Datei: " + FileNameString + " > ";
+									}
+								}
+							}
+						}
+					}
+				}
+			} else {
+				Module1.DispMode = DisplayMode.FRichText;
+				StreamTypeToLoad = TXTextControl.StreamType.RichTextFormat;
+				HeaderString = @"" + "Lade als Rich Text Dokument: " + FileNameString + " > ";
+				if (Boleanplus8) {
+					Module1.ActualSafetyMode = SafetyMode.Compressed;
+					StreamTypeToLoad = TXTextControl.StreamType.InternalFormat;
+					HeaderString = @"" + "Öffne als komprimierte RichText Datei: " + FileNameString + " > ";
+					Module1.DispMode = DisplayMode.FRichText;
+				}
+			}
+			// Every type but ".rtfq" resets the safety mode, so a compressed mode from the
+			// previous file does not carry over.
+			if (!Boleanplus8) {
+				Module1.ActualSafetyMode = SafetyMode.NotEncoded;
+			}
+			// The header ends with the current long date and time, for example "...: name.rtf >
+			// \r\n<date> <time>:".
+			HeaderString = HeaderString + "\r\n" + DatumX.ToLongDateString() + " " + DatumX.ToLongTimeString() + ":";
+
+			RichTextEdi ACHTUNG;
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		private void SaveDialogAndSave()
+		{
+			string sttwasold = StatusBar.Text;
+			string HForMessa, HFilesexp, HPath;
+			DisplayMode NOWSTATIC;
+			TXTextControl.StreamType HLoadStreamType;
+			
+			string WasActuallyFoundThere = FileNameString;
+			Forbid_Deactivation_Main();
+			DialogResult USERREQUEST;
+			
+			// The dialog is shown in the main program culture, and the selected culture is
+			// restored right after it closes.
+			Application.CurrentCulture = MainProgramLangCult;
+			IsCurrentThread.CurrentCulture = MainProgramLangCult;
+			IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+			USERREQUEST = saveFileDialog1.ShowDialog();
+			Application.CurrentCulture = AvailableCultures[CultureIndex];
+			IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
+			IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+			
+			if (DialogResult.OK == USERREQUEST) {
+				HForMessa = OnlyFileName;
+				HFilesexp = FileType;
+				HPath = PathNameString;
+				// The current file state is kept so a failed save can restore it; SetFileStrings
+				// and SetStreamTypeToLoadAndHeader overwrite it for the new name.
+				HLoadStreamType = StreamTypeToLoad;
+				NOWSTATIC = Module1.DispMode;
+				SetFileStrings();
+				SetStreamTypeToLoadAndHeader();
+				if (saveDirect(StreamTypeToLoad)) {
+					AskSaveFile = false;
+					SetFileListElement(true, FileNameString);
+					OtherFormat = false;
+					// The status bar shows the header text with "Öffne als " replaced by
+					// "Gespeichert als: ".
+					sttwasold = HeaderString.Replace(@"" + "Öffne als ", @"" + "Gespeichert als: ");
+				} else {
+					OnlyFileName = HForMessa;
+					FileType = HFilesexp;
+					PathNameString = HPath;
+					FileNameString = WasActuallyFoundThere;
+					StreamTypeToLoad = HLoadStreamType;
+					Module1.DispMode = NOWSTATIC;
+				}
+				SetStatusBar(sttwasold);
+			}
+			Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
+		}
+		private void saveButton_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+		    Exception e;
+		    Exception bang2 = null;
+		    e = null;
+			RichTextEdi ACHTUNG;
+			
+			DateTime MyTime = new DateTime();
+			string hilfs = StatusBar.Text;
+			byte[] MyByteArray = null;
+			
+			if ((int) Module1.DispMode == (int) DisplayMode.FLogo) {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+				ACHTUNG = this;
+				GC.KeepAlive((Object)ACHTUNG);
+				return;
+			} else {
+				Forbid_Deactivation_Main();
+				// A document opened in another format cannot be written back as it is, so a Save
+				// As dialog defaulting to text is shown.
+				if (OtherFormat) {
+					MessageBox.Show(this, "Speichere als Textdatei oder einem anderen Format. ", "ACHTUNG: Die Datei wurde nicht im Originalformat geöffnet", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+					saveFileDialog1.DefaultExt = "txt";
+					string TabForOutput5 = "|";
+					saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + TabForOutput5 + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + TabForOutput5 + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + TabForOutput5 + "Alle Dateien " + "(*.*)|*.*";
+					saveFileDialog1.Title = @"" + "Speichern unter " + " [ Windows Oberfläche ]";
+					saveFileDialog1.FilterIndex = 1;
+					saveFileDialog1.InitialDirectory = PathNameString;
+					SaveDialogAndSave();
+					if (!Module1.DisableDeactivation) {
+						Module1.DoDeactivate = true;
+					}
+				} else {
+					if (File.Exists(FileNameString)) {
+						MyTime = DateTime.Now;
+						SavetimeString = " " + @"" + "Zuletzt gespeichert: " + MyTime;
+						// This relies on the enum order of SafetyMode: the modes below NotEncoded
+						// are the compressed and encrypted ones, and they save as bytes here.
+						if (SafetyMode.NotEncoded > Module1.ActualSafetyMode) {
+							try {
+								StatusBar.Text = "Speichere...    ";
+								StatusBar.Refresh();
+								switch (Module1.ActualSafetyMode) {
+									
+									case SafetyMode.Compressed:
+										richTextASCII.Save(out MyByteArray, TXTextControl.BinaryStreamType.InternalFormat);
+										MyByteArray = TEdiCompress(MyByteArray, OnlyFileName, false);
+										// A compressed result of one byte or less counts as a
+										// failure and goes to the error message instead of
+										// overwriting the file.
+										if (MyByteArray.Length > 1) {
+											File.WriteAllBytes(FileNameString, MyByteArray);
+										} else {
+											throw new InvalidOperationException();
+										}
+										break;
+									// Encrypted documents are not written from here; the message
+									// points to the tools menu, and the status still shows as
+									// saved.
+									case SafetyMode.Encrypted:
+										MessageBox.Show(this, "ACHTUNG: Über" + " die Speichern Schaltfläche ist es weder praktisch noch möglich verschlüsselt zu speichern. " + "Bitte verwenden Sie das <Werkzeuge> Menü um verschlüsselt zu speichern oder <Speichern Unter...> um in einem anderen Format zu speichern.", @"" + "Verschlüsseltes speichern " + "        ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+										break;
+									default:
+										throw new InvalidOperationException();
+								}
+								MyByteArray = null;
+								AskSaveFile = false;
+								SetStatusBar(HeaderString + " |> " + SavetimeString);
+							} catch (Exception BangBang) {
+								bang2 = BangBang;
+								Forbid_Deactivation_Main();
+								MessageBox.Show(this, @"" + "Speicher in Datei: " + FileNameString + " war nicht erfolgreich! Ist der Pfad beschreibbar?", @"" + "FEHLER: Die Datei konnte nicht gespeichert werden" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								SetStatusBar(hilfs);
+								try {
+									MyByteArray = null;
+								} catch (Exception NullMsg) {
+									e = NullMsg;
+								}
+							}
+						} else {
+							if (saveDirect(StreamTypeToLoad)) {
+								AskSaveFile = false;
+								SetStatusBar(HeaderString + " |> " + SavetimeString);
+							} else {
+								Forbid_Deactivation_Main();
+								MessageBox.Show(this, @"" + "Speicher in Datei: " + FileNameString + " war nicht erfolgreich! Ist der Pfad beschreibbar?", @"" + "FEHLER: Die Datei konnte nicht gespeichert werden" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								SetStatusBar(hilfs);
+							}
+						}
+					} else {
+						saveFileDialog1.DefaultExt = "rtf";
+						string TabForOutput5 = "|";
+						saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + TabForOutput5 + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + TabForOutput5 + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + TabForOutput5 + "Alle Dateien " + "(*.*)|*.*";
+						saveFileDialog1.Title = @"" + "Datei existiert nicht: " + "Speichern unter " + " [ Windows Oberfläche ]";
+						saveFileDialog1.FilterIndex = 0;
+						saveFileDialog1.InitialDirectory = PathNameString;
+						saveFileDialog1.FileName = OnlyFileName;
+						SaveDialogAndSave();
+					}
+					Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
+				}
+			}
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		private void saveFileDialog1_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
+		{
+			RichTextEdi ACHTUNG;
+			
+			// FileNameString takes the chosen name before ShowDialog returns, and
+			// SaveDialogAndSave restores it if the save fails.
+			FileNameString = saveFileDialog1.FileName.ToString();
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		private void MainWin_Activated(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG;
+			
+			Boolean LLocal81 = true;
+			
+			this.Focus();
+			// Activation stops the fade timer, restores full opacity and hides the tray icon.
+			if (LLocal81 == timer1.Enabled) {
+				timer1.Stop();
+				timer1.Enabled = false;
+			}
+			Opacity = 1;
+			notifyIcon2.Visible = false;
+			this.ResizeRedraw = true;
+			Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
+			Show();
+			this.Focus();
+			this.Activate();
+			if (richTextASCII.Visible) {
+				richTextASCII.Focus();
+			}
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+
+		private void MainWin_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG1;
+			
+			Timer_Trackbar_Tick(eventSender, eventArgs);
+			TopMost = false;
+			
+			ACHTUNG1 = this;
+			GC.KeepAlive((Object)ACHTUNG1);
+		}
+
+		private void timer1_Tick(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG2;
+			
+			// Each tick lowers opacity by 0.0035, so falling from 1 to 0.3 takes about 200 ticks.
+			// Clearing DoDeactivate at any point snaps it back to full opacity.
+			if (Opacity > 0.3) {
+				Opacity -= 0.0035;
+				if (!Module1.DoDeactivate) {
+					Opacity = 1;
+					timer1.Stop();
+					timer1.Enabled = false;
+				} else {
+					timer1.Enabled = true;
+				}
+			} else {
+				// After the fade, the window waits 151 more ticks before it hides and shows the
+				// tray icon with a two-second balloon tip.
+				if (0x96 < (SetBarIconCounter = SetBarIconCounter + 1)) {
+					notifyIcon2.Visible = true;
+					notifyIcon2.ShowBalloonTip(2000);
+					ShowIconCorrectionTimer = 0;
+					ShowIconCorrectTime.Enabled = true;
+					ShowIconCorrectTime.Start();
+					Hide();
+					timer1.Stop();
+					timer1.Enabled = false;
+					SetBarIconCounter = 0;
+				} else {
+					timer1.Enabled = true;
+				}
+			}
+			
+			ACHTUNG2 = this;
+			GC.KeepAlive((Object)ACHTUNG2);
+		}
+
+		private void MainWin_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+		}
+		private void selectAllToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				richTextASCII.SelectAll();
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+			}
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		private void cutToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				richTextASCII.Cut();
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+			}
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+		private void copyToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				richTextASCII.Copy();
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+			}
+			
+			ACHTUNG = this;
+			GC.KeepAlive((Object)ACHTUNG);
+		}
+
+		private void pasteToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG1;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				richTextASCII.Paste();
+				
+				ACHTUNG1 = this;
+				GC.KeepAlive((Object)ACHTUNG1);
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+				
+				ACHTUNG1 = this;
+				GC.KeepAlive((Object)ACHTUNG1);
+			}
+		}
+
+		private void undoToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG2;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				// UndoOK records whether undo or redo was last used; the buttons are only disabled
+				// here, so enabling them again is left to code outside these handlers.
+				UndoOK = true;
+				richTextASCII.Undo();
+				if (!richTextASCII.CanUndo) {
+					toolStripButtonUndo.Enabled = false;
+					undoToolStripMenuItem.Enabled = false;
+				}
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+			}
+			
+			ACHTUNG2 = this;
+			GC.KeepAlive((Object)ACHTUNG2);
+		}
+
+		private void redoToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG3;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				UndoOK = false;
+				richTextASCII.Redo();
+				if (!richTextASCII.CanRedo) {
+					toolStripButtonRedo.Enabled = false;
+					redoToolStripMenuItem.Enabled = false;
+				}
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+			}
+			
+			ACHTUNG3 = this;
+			GC.KeepAlive((Object)ACHTUNG3);
+		}
+
+		private void leftToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG4;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				richTextASCII.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Left;
+				
+				Module1.TBTextAlign = TextOrientation.Left;
+				leftToolStripMenuItem.Checked = true;
+				rightToolStripMenuItem.Checked = false;
+				centerToolStripMenuItem.Checked = false;
+				justifyToolStripMenuItem.Checked = false;
+				AlignJustifyButton.Image = JustifyUnChecked;
+				AlignCenterButton.Image = MiddleUnChecked;
+				AlignRightButton.Image = RightUnChecked;
+				AlignLeft.Image = LeftChecked;
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+			}
+			
+			ACHTUNG4 = this;
+			GC.KeepAlive((Object)ACHTUNG4);
+		}
+		private void centerToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
+		{
+			RichTextEdi ACHTUNG5;
+			
+			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+				richTextASCII.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Center;
+				Module1.TBTextAlign = TextOrientation.Middle;
+				leftToolStripMenuItem.Checked = false;
+				rightToolStripMenuItem.Checked = false;
+				centerToolStripMenuItem.Checked = true;
+				justifyToolStripMenuItem.Checked = false;
+				AlignJustifyButton.Image = JustifyUnChecked;
+				AlignCenterButton.Image = MiddleChecked;
+				AlignRightButton.Image = RightUnChecked;
+				AlignLeft.Image = LeftUnChecked;
+			} else {
+				Console.Beep(1000, 70);
+				Console.Beep(1500, 50);
+				Console.Beep(500, 50);
+				Console.Beep(1500, 50);
+				Console.Beep(1000, 70);
+			}
+			
+			ACHTUNG5 = this;
+			GC.KeepAlive((Object)ACHTUNG5);
+		}
+	}
+}
