@@ -1,4 +1,3 @@
-using EdiLib;
 using Microsoft.VisualBasic;
 using System;
 using System.ComponentModel;
@@ -10,7 +9,6 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
 using TXTextControl;
-using TXTextControl.Windows.Forms.Sidebar;
 using Button = System.Windows.Forms.Button;
 using Color = System.Drawing.Color;
 using Control = System.Windows.Forms.Control;

@@ -279,7 +279,7 @@ namespace RichTextEdiN
             {
                 if (this.AskSaveFile)
                 {
-                    this.openFileDialog1.FileName = this.OnlyFileName;
+                    this.openFileDialog1.FileName = OnlyFileName;
                     this.closeToolButton_Click(sender, e);
                     // closeToolButton_Click returns nothing, so its dialog outcome is read back
                     // from this property after the call.
@@ -324,8 +324,8 @@ namespace RichTextEdiN
                 Module1.DispMode = DisplayMode.isTemplate;
                 Module1.ActualSafetyMode = SafetyMode.selfHealing;
                 this.StreamTypeToLoad = StreamType.InternalUnicodeFormat;
-                this.OnlyFileName = "Neue Rich Text Datei";
-                this.FileNameString = "Neue Rich Text Datei";
+                OnlyFileName = "Neue Rich Text Datei";
+                FileNameString = "Neue Rich Text Datei";
                 this.SetStatusBar("Neue Rich Text Datei: ");
                 this.FileLoaded = true;
                 this.StartRichTextEditor();

@@ -1,6 +1,5 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using My;
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
@@ -15,9 +14,9 @@ namespace RichTextEdiN
 	{
 		private void rightToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			// In HTML display mode no formatting is applied; the five-tone beep below is the only
+			// With no document open (FLogo) no formatting is applied; the five-tone beep below is the only
 			// feedback. The same pattern guards every formatting handler in this file.
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Right;
 				Module1.TBTextAlign = TextOrientation.Right;
 				leftToolStripMenuItem.Checked = false;
@@ -70,7 +69,7 @@ namespace RichTextEdiN
 
 		private void SetTextAndRichBoxColors()
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.Selection.ForeColor = TBForeColor;
 				richTextASCII.Selection.TextBackColor = TBBackColor;
 				// Collapses the selection after colouring, so the colours are not applied to a
@@ -90,7 +89,7 @@ namespace RichTextEdiN
 		private void regularToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				RichTFontStyle = FontStyle.Regular;
 				richTextASCII.Selection.Bold = false;
 				richTextASCII.Selection.Italic = false;
@@ -112,7 +111,7 @@ namespace RichTextEdiN
 
 		private void boldToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				bool? tmp;
 				// The flag is added only when its bit is clear, so the sum never carries into
 				// another bit. For example, Regular 0 plus Bold 1 gives 1, and a later Italic 2
@@ -136,7 +135,7 @@ namespace RichTextEdiN
 		}
 		private void italicToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				bool? tmp;
 				if (0 == (Convert.ToInt32(RichTFontStyle) & Convert.ToInt32(FontStyle.Italic)))
 					RichTFontStyle += Convert.ToInt32(FontStyle.Italic);
@@ -155,7 +154,7 @@ namespace RichTextEdiN
 		}
 		private void boldItalicToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				bool? tmp;
 				// Italic and bold are each guarded separately, so a style that already holds one
 				// of them still gains only the missing bit.
@@ -183,7 +182,7 @@ namespace RichTextEdiN
 		private void MSSansSerifToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				string ActFontFamily = "Microsoft Sans Serif";
 				RTFontFamily = ActFontFamily;
 				richTextASCII.Selection.FontName = ActFontFamily;
@@ -200,7 +199,7 @@ namespace RichTextEdiN
 
 		private void arialBlackToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				string ActFontFamily = "Arial Black";
 				RTFontFamily = ActFontFamily;
 				richTextASCII.Selection.FontName = ActFontFamily;
@@ -217,7 +216,7 @@ namespace RichTextEdiN
 		private void courierNewToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				string ActFontFamily = "Courier New";
 				RTFontFamily = ActFontFamily;
 				richTextASCII.Selection.FontName = ActFontFamily;
@@ -234,7 +233,7 @@ namespace RichTextEdiN
 		private void timesNewRomanToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				string ActFontFamily = "Times New Roman";
 				RTFontFamily = ActFontFamily;
 				richTextASCII.Selection.FontName = ActFontFamily;
@@ -250,7 +249,7 @@ namespace RichTextEdiN
 		}
 		private void smallToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				// The previous size is kept so the field can be rolled back when ChangeFontSizeRTF
 				// reports failure. The field and the dropdown flag then change only on success.
 				float InitialHeight = RTFontSize;
@@ -271,7 +270,7 @@ namespace RichTextEdiN
 		}
 		private void normalToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				float InitialHeight = RTFontSize;
 				RTFontSize = 10.25f;
 				if (!ChangeFontSizeRTF(10.25f))
@@ -290,7 +289,7 @@ namespace RichTextEdiN
 		}
 		private void tallToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				float InitialHeight;
 				InitialHeight = RTFontSize;
 				RTFontSize = 14f;
@@ -310,7 +309,7 @@ namespace RichTextEdiN
 		}
 		private void biggestToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				float InitialHeight;
 				InitialHeight = RTFontSize;
 				RTFontSize = 16f;
@@ -474,7 +473,7 @@ namespace RichTextEdiN
 		private void customizeToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				// Stops the fade timer and clears DoDeactivate while the modal dialog is open; the
 				// flag is set again afterwards unless deactivation is disabled.
 				Forbid_Deactivation_Main();
@@ -519,7 +518,7 @@ namespace RichTextEdiN
 
 		private void customizeToolStripMenuItem1_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				Forbid_Deactivation_Main();
 				if (colorDialog1.ShowDialog() == DialogResult.OK) {
 					TBForeColor = colorDialog1.Color;
@@ -541,7 +540,7 @@ namespace RichTextEdiN
 
 		private void customizeBackgroundToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.HTML) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				Forbid_Deactivation_Main();
 				if (colorDialog1.ShowDialog() == DialogResult.OK) {
 					TBBackColor = colorDialog1.Color;
@@ -578,7 +577,7 @@ namespace RichTextEdiN
 		}
 		private void searchToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (richTextASCII.Visible == true & Module1.DispMode != DisplayMode.HTML) {
+			if (richTextASCII.Visible == true & Module1.DispMode != DisplayMode.FLogo) {
 				Forbid_Deactivation_Main();
 				if (sidebar1.Visible == true) {
 					sidebar1.Visible = false;
@@ -607,7 +606,7 @@ namespace RichTextEdiN
 		private void replaceToolStripMenuItem1_Click(object sender, EventArgs e)
 		{
 
-			if (richTextASCII.Visible == true & Module1.DispMode != DisplayMode.HTML) {
+			if (richTextASCII.Visible == true & Module1.DispMode != DisplayMode.FLogo) {
 				Forbid_Deactivation_Main();
 				// Only one of the search and replace panels is shown at a time.
 				if (sidebar2.Visible == true) {

@@ -66,14 +66,14 @@ namespace RichTextEdiN
 
         private int GetStartPCProgramCulture_Index()
         {
-            int index = Array.IndexOf<CultureInfo>(this.AvailableCultures, this.StartPCProgramCult);
+            int index = Array.IndexOf<CultureInfo>(this.AvailableCultures, StartPCProgramCult);
             GC.KeepAlive((object)this);
             return index;
         }
 
         private int GetMainProgramCulture_Index()
         {
-            int index = Array.IndexOf<CultureInfo>(this.AvailableCultures, this.MainProgramLangCult);
+            int index = Array.IndexOf<CultureInfo>(this.AvailableCultures, MainProgramLangCult);
             GC.KeepAlive((object)this);
             return index;
         }
@@ -103,12 +103,12 @@ namespace RichTextEdiN
                 try
                 {
                     Application.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-                    this.IsCurrentThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-                    this.IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
+                    IsCurrentThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
+                    IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
                     // While sidebar3 is visible the UI culture stays at the program language, and
                     // only formatting follows the chosen culture.
                     if (this.sidebar3.Visible == flag)
-                        this.IsCurrentThread.CurrentUICulture = this.MainProgramLangCult;
+                        IsCurrentThread.CurrentUICulture = MainProgramLangCult;
                 }
                 catch (NotSupportedException)
                 {
@@ -161,21 +161,21 @@ namespace RichTextEdiN
             {
                 int index = this.toolStripComboBoxLanguage.SelectedIndex;
                 this.LanguageIndex = index;
-                this.activeLanguage = this.AvailableLanguages[index];
+                activeLanguage = this.AvailableLanguages[index];
                 this.Setup_Language();
                 // setPC_defaultLanguage is a one-shot request. The next pick becomes the PC
                 // language and the flag is cleared. Otherwise the pick applies to the rich text.
                 if (this.setPC_defaultLanguage)
                 {
                     this.setPC_defaultLanguage = false;
-                    this.PC_Language = this.activeLanguage;
+                    PC_Language = activeLanguage;
                     ((ButtonBase)this.Button_LPC).FlatAppearance.MouseDownBackColor = this.lanbutdown;
                     ((ButtonBase)this.Button_LPC).FlatAppearance.MouseOverBackColor = this.lanbutdown;
                     ((Control)this.Button_LPC).BackColor = this.lanbutdown;
                 }
                 else
                 {
-                    this.RT_Language = this.activeLanguage;
+                    RT_Language = activeLanguage;
                     this.Button_LRT_Click(sender, e);
                 }
             }
@@ -236,9 +236,9 @@ namespace RichTextEdiN
         {
             // LanguageIndex must already be valid for AvailableLanguages. InitAndSortLanguageArray
             // has to run first.
-            this.activeLanguage = this.AvailableLanguages[this.LanguageIndex];
+            activeLanguage = this.AvailableLanguages[this.LanguageIndex];
             this.Setup_Language();
-            this.RT_Language = this.activeLanguage;
+            RT_Language = activeLanguage;
             // Must be set before SelectedIndex, so that the selection made here does not run the
             // change handler.
             this.Language_Set = true;
@@ -265,7 +265,7 @@ namespace RichTextEdiN
             string str = "|";
             this.openFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + str + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + str + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + str + "Alle Dateien " + "(*.*)|*.*";
             this.openFileDialog1.Title = "Dokument Öffnen: " + " [ Windows Oberfläche ]";
-            this.openFileDialog1.InitialDirectory = this.PathNameString;
+            this.openFileDialog1.InitialDirectory = PathNameString;
             // FilterIndex is 1-based, so 0 falls back to the first filter, RichText.
             this.openFileDialog1.FilterIndex = 0;
             this.Forbid_Deactivation_Main();
@@ -273,7 +273,7 @@ namespace RichTextEdiN
             {
                 if (this.AskSaveFile)
                 {
-                    this.openFileDialog1.FileName = this.OnlyFileName;
+                    this.openFileDialog1.FileName = OnlyFileName;
                     this.closeToolButton_Click(sender, e);
                     // The result of the save prompt comes from closeToolButton_Click. Abort or
                     // Cancel leaves the current document in place.
@@ -290,13 +290,13 @@ namespace RichTextEdiN
             this.PasteFile = false;
             // The file dialog is shown in the program's main language. The chosen culture is
             // restored right after it closes.
-            Application.CurrentCulture = this.MainProgramLangCult;
-            this.IsCurrentThread.CurrentCulture = this.MainProgramLangCult;
-            this.IsCurrentThread.CurrentUICulture = this.MainProgramLangCult;
+            Application.CurrentCulture = MainProgramLangCult;
+            IsCurrentThread.CurrentCulture = MainProgramLangCult;
+            IsCurrentThread.CurrentUICulture = MainProgramLangCult;
             this.openFileDialog1.ShowDialog();
             Application.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-            this.IsCurrentThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-            this.IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
+            IsCurrentThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
+            IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
             Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
             GC.KeepAlive((object)this);
         }
@@ -342,8 +342,8 @@ namespace RichTextEdiN
                 Module1.DispMode = RichTextEdiN.DisplayMode.Normal;
                 Module1.ActualSafetyMode = SafetyMode.GUI;
                 this.StreamTypeToLoad = TXTextControl.StreamType.RichTextFormat;
-                this.OnlyFileName = "Neue Rich Text Datei";
-                this.FileNameString = "Neue Rich Text Datei";
+                OnlyFileName = "Neue Rich Text Datei";
+                FileNameString = "Neue Rich Text Datei";
                 this.SetStatusBar("Neue Rich Text Datei: ");
                 this.FileLoaded = flag;
                 this.AskSaveFile = false;
@@ -396,11 +396,11 @@ namespace RichTextEdiN
             Module1.DispMode = RichTextEdiN.DisplayMode.Normal;
             Module1.ActualSafetyMode = SafetyMode.GUI;
             this.StreamTypeToLoad = TXTextControl.StreamType.RichTextFormat;
-            this.OnlyFileName = "Neue Rich Text Datei";
-            this.FileNameString = "Neue Rich Text Datei";
+            OnlyFileName = "Neue Rich Text Datei";
+            FileNameString = "Neue Rich Text Datei";
             this.SetStatusBar("Neue Rich Text Datei: ");
             this.FileLoaded = flag;
-            this.PathNameString = "";
+            PathNameString = "";
             // The font family and size are applied before StartRichTextEditor, so the new document
             // starts with the user's current defaults.
             this.ChangeFontFamRTF(this.RTFontFamily);
@@ -737,8 +737,8 @@ namespace RichTextEdiN
             // Both ',' and '.' are replaced by the current culture's decimal separator, so "12,5"
             // and "12.5" parse the same way. A thousands separator is also turned into a decimal
             // point.
-            s = s.Replace(",", this.IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-            s = s.Replace(".", this.IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+            s = s.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+            s = s.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             try
             {
                 num3 = Convert.ToDouble(s);

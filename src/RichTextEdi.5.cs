@@ -3,9 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.Compatibility.VB6;
 using Microsoft.Win32;
-using stdole;
 using TXTextControl;
 
 namespace RichTextEdiN

@@ -115,9 +115,9 @@ namespace RichTextEdiN
 
         private void hyperlinkToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // In HTML display mode, hyperlinks cannot be edited. The beep pattern is the only
+            // With no document open (FLogo), hyperlinks cannot be edited. The beep pattern is the only
             // feedback.
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -275,7 +275,7 @@ namespace RichTextEdiN
         private void addHyperlinkToolStripMenuItem_Click(object sender, EventArgs e)
         {
             bool areEditable = true;
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -455,7 +455,7 @@ namespace RichTextEdiN
 
         private void formatPictureToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -519,7 +519,7 @@ namespace RichTextEdiN
         private void tableToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             bool areEditable = true;
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -542,7 +542,7 @@ namespace RichTextEdiN
 
         private void pageOrientationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -597,7 +597,7 @@ namespace RichTextEdiN
 
         private void tabsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -626,7 +626,7 @@ namespace RichTextEdiN
 
             OldMargins = richTextASCII.Selection.SectionFormat.PageMargins;
 
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -701,7 +701,7 @@ namespace RichTextEdiN
 
             OldMargins = richTextASCII.Selection.SectionFormat.PageMargins;
 
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -782,7 +782,7 @@ namespace RichTextEdiN
 
             OldMargins = richTextASCII.Selection.SectionFormat.PageMargins;
 
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -866,7 +866,7 @@ namespace RichTextEdiN
 
         private void arabicToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.HTML == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);

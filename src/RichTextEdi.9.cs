@@ -4,11 +4,9 @@ namespace RichTextEdiN {
     using System.Windows.Forms;
     using System.IO.Ports;
     using System.Media;
-    using DBaseService;
     using TXTextControl;
     using Microsoft.VisualBasic;
     using System.Windows.Forms.DataVisualization.Charting;
-    using Microsoft.VisualBasic.Compatibility.VB6;
 
 
     public partial class RichTextEdi : System.Windows.Forms.Form {

@@ -14,7 +14,6 @@ namespace RichTextEdiN
     using global::System.Collections.Generic;
     using global::System.Windows.Forms;
     using global::Microsoft.VisualBasic;
-    using global::Microsoft.VisualBasic.Compatibility;
     using global::Microsoft.VisualBasic.CompilerServices;
 
     public partial class RichTextEdi : System.Windows.Forms.Form

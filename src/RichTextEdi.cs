@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using TXTextControl;
-using RichTextEdi;
 
 
 namespace RichTextEdiN

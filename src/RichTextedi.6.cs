@@ -3,9 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using TXTextControl;
-using Toolbars;
-using LangResources;
-using ComboDrawing;
 namespace RichTextEdiN
 {
     public partial class RichTextEdi : Form

@@ -13,10 +13,8 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Drawing.Drawing2D;
 
-using DigitalSignaturesLbr;
 
 #if UseSearchDialog
-using RicheditAndDialogs;  
 #endif
 
 namespace RichTextEdiN
@@ -66,7 +64,7 @@ namespace RichTextEdiN
         //T-T-T- all non-Unicode character sets (or somehow part of Unicode) MIND: ALL OF THEM MUST BE !!!UPPERCASE!!! names to create a set of available charsets
 
         private string[] Basic_Encodings_Names = new string[] {"ASCII","ISO-8859-6","GB2312","WINDOWS-31J","WINDOWS-874","WINDOWS-1255","WINDOWS-1256","WINDOWS-1250","GEORGIAN-AS","GEORGIAN-PS","X-MAC-TURKISH","ARMSCII-8","KOI8-U","X-MAC-CYRILLIC", "BIG-5" };
-        private System.Text.Encoding[] Basic_Encodings = new System.Text.Encoding[] { System.Text.Encoding.ASCII, System.Text.Encoding.GetEncoding("ISO-8859-6"), System.Text.Encoding.GetEncoding("GB2312"), System.Text.Encoding.GetEncoding("WINDOWS-31J"), System.Text.Encoding.GetEncoding("WINDOWS-874"), System.Text.Encoding.GetEncoding("WINDOWS-1255"), System.Text.Encoding.GetEncoding("WINDOWS-1256"), System.Text.Encoding.GetEncoding("WINDOWS-1250"), System.Text.Encoding.GetEncoding("GEORGIAN-AS"), System.Text.Encoding.GetEncoding("GEORGIAN-PS"), System.Text.Encoding.GetEncoding("X-MAC-TURKISH"), System.Text.Encoding.GetEncoding("ARMSCII-8") , System.Text.Encoding.GetEncoding("KOI8-U"), System.Text.Encoding.GetEncoding("X-MAC-CYRILLIC"), System.Text.Encoding.GetEncoding("BIG-5") };
+        private System.Text.Encoding[] Basic_Encodings; //filled by CodePageDropDownInit (several of the names above are unknown to Mono)
 
 
       

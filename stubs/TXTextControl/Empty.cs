@@ -1,0 +1,2 @@
+namespace TXTextControl { class Placeholder {} }
+namespace TXTextControl.Windows.Forms { class Placeholder {} }
