@@ -66,6 +66,23 @@ namespace RichTextEdiN
 
 		public int PassWidth;
 
+		/// <summary>
+		/// Takes the main window's size and place. The lists grow at most to the main window's
+		/// height minus 120, so the window opens 100 below the main window's top, under its menu.
+		/// DiffWidth/DiffHeight are what the window adds around its lists.
+		/// </summary>
+		public PopUp_Win(System.Drawing.Size MainWinSize, System.Drawing.Point MainWinLocation)
+		{
+			InitializeComponent();
+			ValidMainWinWidth = MainWinSize.Width;
+			ValidMainWinHeight = MainWinSize.Height;
+			ValidLocX = MainWinLocation.X;
+			ValidLocY = MainWinLocation.Y;
+			DiffWidth = this.Width - listViewTC.Width;
+			DiffHeight = this.Height - listViewTC.Height;
+			this.Location = new System.Drawing.Point(ValidLocX + 20, ValidLocY + 100);
+		}
+
 		private void ReleaseComponents()
 		{
 			// Unless Module1.DisableDeactivation is set, closing this window sets
@@ -953,6 +970,41 @@ namespace RichTextEdiN
 		private void buttonCancelFN_Click(object sender, System.EventArgs e)
 		{
 			panelFieldName.Visible = false;
+		}
+
+		private void listViewTC_ItemActivate(object sender, System.EventArgs e)
+		{
+			SelectEntry(listViewTC);
+		}
+
+		private void listViewTF_ItemActivate(object sender, System.EventArgs e)
+		{
+			SelectEntry(listViewTF);
+		}
+
+		private void listViewHP_ItemActivate(object sender, System.EventArgs e)
+		{
+			SelectEntry(listViewHP);
+		}
+
+		/// <summary>
+		/// Selects in the editor the entry of the activated item: the text field whose ID is the
+		/// item's IndentCount, or for a "Picture n" item the picture at that text position.
+		/// </summary>
+		private void SelectEntry(System.Windows.Forms.ListView lv)
+		{
+			if (lv.SelectedItems.Count != 1)
+			{
+				return;
+			}
+			System.Windows.Forms.ListViewItem item = lv.SelectedItems[0];
+			if (lv == listViewHP && item.Text.StartsWith("Picture "))
+			{
+				tx.Select(item.IndentCount, 1);
+				return;
+			}
+			TXTextControl.TextField ftf = tx.TextFields.GetItem(item.IndentCount);
+			tx.Select(ftf.Start - 1, ftf.Length);
 		}
 		
 		/// <summary>

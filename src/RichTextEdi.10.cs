@@ -65,7 +65,7 @@ namespace RichTextEdiN
                 GC.KeepAlive(this);
                 return;
             }
-            if (controlCharsShown == richTextASCII.ControlChars)
+            if (controlCharsShown != richTextASCII.ControlChars)
             {
                 controlCharsToolStripMenuItem_Click(sender, e);
             }

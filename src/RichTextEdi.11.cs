@@ -118,6 +118,7 @@ namespace RichTextEdiN
         private void startWithTemplateToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Forbid_Deactivation_Main();
+            this.TemplateList_Init();
             this.CheckBoxTemplate.Show();
             this.contextMenuTemplates.Enabled = true;
             this.CheckBoxTemplate.BringToFront();
@@ -143,6 +144,7 @@ namespace RichTextEdiN
             else
             {
                 Forbid_Deactivation_Main();
+                this.TemplateList_Init();
                 this.textBoxTemplate.Text = "";
                 // The panel sits at a fixed position, and the editor controls stay disabled until
                 // the panel is closed.
@@ -412,7 +414,7 @@ namespace RichTextEdiN
         /// Deletes the selected item's whole theme (group) from the TLst.rtx list file. Each record
         /// starts with a three-byte group key, followed by data bytes. A 255 byte separates records
         /// and a 0 byte ends the list. Stored bytes are characters shifted down by 19, so 19 is
-        /// added back when reading.
+        /// added back when reading. The theme's templates go too (RemoveTemplates).
         /// </summary>
         private void MenuDeleteTGroup_Click(object sender, EventArgs e)
         {
@@ -527,7 +529,7 @@ namespace RichTextEdiN
                             if (thebytes[index] == 0)
                             {
                                 neu = startofentry - 1;
-                                startofentry = thebytes[neu] != 255 ? startofentry : neu;
+                                startofentry = neu < 0 || thebytes[neu] != 255 ? startofentry : neu;
                             }
 
                             // zordnung is the length of the removed range. For example, with
@@ -557,6 +559,7 @@ namespace RichTextEdiN
                             }
 
                             removed = true;
+                            this.RemoveTemplates(0, xname);
                         }
                     }
 
@@ -939,31 +942,31 @@ namespace RichTextEdiN
 
         private void textFieldsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Console.Beep(1000, 70);
-            Console.Beep(1500, 50);
-            Console.Beep(500, 50);
-            Console.Beep(1500, 50);
-            Console.Beep(1000, 70);
+            Forbid_Deactivation_Main();
+            PopUp_Win popUpWin = new PopUp_Win(this.Size, this.Location);
+            popUpWin.tx = this.richTextASCII;
+            popUpWin.listViewTF_Activate();
+            popUpWin.Show(this);
             GC.KeepAlive(this);
         }
 
         private void tableOfContentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Console.Beep(1000, 70);
-            Console.Beep(1500, 50);
-            Console.Beep(500, 50);
-            Console.Beep(1500, 50);
-            Console.Beep(1000, 70);
+            Forbid_Deactivation_Main();
+            PopUp_Win popUpWin = new PopUp_Win(this.Size, this.Location);
+            popUpWin.tx = this.richTextASCII;
+            popUpWin.listViewTC_Activate();
+            popUpWin.Show(this);
             GC.KeepAlive(this);
         }
 
         private void listOfHyperlinksToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Console.Beep(1000, 70);
-            Console.Beep(1500, 50);
-            Console.Beep(500, 50);
-            Console.Beep(1500, 50);
-            Console.Beep(1000, 70);
+            Forbid_Deactivation_Main();
+            PopUp_Win popUpWin = new PopUp_Win(this.Size, this.Location);
+            popUpWin.tx = this.richTextASCII;
+            popUpWin.listViewHP_Activate();
+            popUpWin.Show(this);
             GC.KeepAlive(this);
         }
 

@@ -12,7 +12,8 @@ namespace RichTextEdiN
     {
         private void InitAndSortCultureArray()
         {
-            var cultures = CultureInfo.GetCultures(CultureTypes.InstalledWin32Cultures);
+            // Mono lists no InstalledWin32Cultures; the specific cultures stand in for them there.
+            var cultures = CultureInfo.GetCultures(CultureTypes.InstalledWin32Cultures | CultureTypes.SpecificCultures);
             // num is the last valid index, so both loops below use <= num and run once for every
             // culture.
             int num = cultures.Length - 1;

@@ -33,8 +33,8 @@ namespace RichTextEdiN
 			// Both comma and dot are mapped to the current culture's decimal separator, so "12,5"
 			// and "12.5" both parse as 12.5 whatever the culture. A thousands separator is
 			// therefore never accepted.
-			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
 			try
 			{
@@ -114,8 +114,8 @@ namespace RichTextEdiN
 
 			// Liest den Text der Variablen/Textbox
 			Aktu_String = TextBoxSize.Text;
-			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 			try
 			{
 				FS = Convert.ToDouble(Aktu_String);
@@ -206,8 +206,8 @@ namespace RichTextEdiN
 			double fsiz = 0;
 			// Start Routine
 			Aktu_String = TextBoxSize.Text;
-			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 			// This parse has no try/catch, so it relies on callers writing a valid number into
 			// TextBoxSize first.
 			double SelectSize = Convert.ToDouble(Aktu_String);
@@ -241,11 +241,12 @@ namespace RichTextEdiN
 				// keine Option gefunden, also maximale Schriftgröße auswählen
 				if (i >= toolStripComboBoxFSize.Items.Count)
 				{
-					toolStripComboBoxFSize.SelectedIndex = toolStripComboBoxFSize.Items.Count - 1;
 					FontSize_Set = true;
+					toolStripComboBoxFSize.SelectedIndex = toolStripComboBoxFSize.Items.Count - 1;
 				}
 				else
 				{
+					FontSize_Set = true;
 					// The float cast keeps a difference of exactly 0.5 from failing because of
 					// double rounding.
 					if ((float)(fsiz - SelectSize) <= 0.5f)
@@ -256,8 +257,6 @@ namespace RichTextEdiN
 					{
 						toolStripComboBoxFSize.SelectedIndex = i - 1;
 					}
-
-					FontSize_Set = true;
 				}
 			}
 			if (DisplayMode.ShowingANSI !=Module1.DispMode) 
@@ -827,13 +826,13 @@ namespace RichTextEdiN
 				// Preview and print dialogs use the program's language culture; the selected
 				// culture is restored afterwards. This restore is skipped if an exception is
 				// thrown.
-				IsCurrentThread.CurrentThread.CurrentUICulture = MainProgramLangCult;
+				IsCurrentThread.CurrentUICulture = MainProgramLangCult;
 
 				richTextASCII.PrintPreview(printDocument1);
 
 				System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+				IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
+				IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
 				if (!Module1.DisableDeactivation)
 				{
 					Module1.DoDeactivate = true;
@@ -863,8 +862,8 @@ namespace RichTextEdiN
 				Forbid_Deactivation_Main();
 
 				System.Windows.Forms.Application.CurrentCulture = MainProgramLangCult;
-				IsCurrentThread.CurrentThread.CurrentCulture = MainProgramLangCult;
-				IsCurrentThread.CurrentThread.CurrentUICulture = MainProgramLangCult;
+				IsCurrentThread.CurrentCulture = MainProgramLangCult;
+				IsCurrentThread.CurrentUICulture = MainProgramLangCult;
 
 				pageReadIn();
 
@@ -926,8 +925,8 @@ namespace RichTextEdiN
 				}
 
 				System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+				IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
+				IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
 				if (!Module1.DisableDeactivation)
 				{
 					Module1.DoDeactivate = true;

@@ -712,6 +712,8 @@ namespace RichTextEdiN
                 return;
             }
 
+            // Arabic numbering until Roman is chosen.
+            if (FormattedNumberToSet == null) arabicToolStripMenuItem_Click(sender, e);
             try
             {
                 richTextASCII.Save(out tempstring1, TXTextControl.StringStreamType.RichTextFormat);
@@ -793,6 +795,8 @@ namespace RichTextEdiN
                 return;
             }
 
+            // Arabic numbering until Roman is chosen.
+            if (FormattedNumberToSet == null) arabicToolStripMenuItem_Click(sender, e);
             try
             {
                 richTextASCII.Save(out tempstring1, TXTextControl.StringStreamType.RichTextFormat);
@@ -808,8 +812,7 @@ namespace RichTextEdiN
                         return;
                     }
                     // Builds "Seite <page field> von <page count field>". Both fields come from
-                    // FormattedNumberToSet and FormattedPagesToSet, so the Arabic menu item has to
-                    // run first or empty strings are inserted.
+                    // FormattedNumberToSet and FormattedPagesToSet (Arabic unless Roman was chosen).
                     ShowFileString = ShowFileString.Insert(Pos, "Seite " + FormattedNumberToSet + " von " + FormattedPagesToSet);
                     HeaderSet = true;
                 }

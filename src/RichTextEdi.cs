@@ -496,6 +496,8 @@ namespace RichTextEdiN
 			IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
 			IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
 			
+			// Cancel (dialog closed) or Abort (save failed) tell close and exit to keep the document.
+			GetResultFromVoidFunctions = DialogResult.OK == USERREQUEST ? DialogResult.OK : DialogResult.Cancel;
 			if (DialogResult.OK == USERREQUEST) {
 				HForMessa = OnlyFileName;
 				HFilesexp = FileType;
@@ -514,6 +516,7 @@ namespace RichTextEdiN
 					// "Gespeichert als: ".
 					sttwasold = HeaderString.Replace(@"" + "Öffne als ", @"" + "Gespeichert als: ");
 				} else {
+					GetResultFromVoidFunctions = DialogResult.Abort;
 					OnlyFileName = HForMessa;
 					FileType = HFilesexp;
 					PathNameString = HPath;
@@ -599,6 +602,7 @@ namespace RichTextEdiN
 								SetStatusBar(HeaderString + " |> " + SavetimeString);
 							} catch (Exception BangBang) {
 								bang2 = BangBang;
+								GetResultFromVoidFunctions = DialogResult.Abort;
 								Forbid_Deactivation_Main();
 								MessageBox.Show(this, @"" + "Speicher in Datei: " + FileNameString + " war nicht erfolgreich! Ist der Pfad beschreibbar?", @"" + "FEHLER: Die Datei konnte nicht gespeichert werden" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 								SetStatusBar(hilfs);
@@ -613,6 +617,7 @@ namespace RichTextEdiN
 								AskSaveFile = false;
 								SetStatusBar(HeaderString + " |> " + SavetimeString);
 							} else {
+								GetResultFromVoidFunctions = DialogResult.Abort;
 								Forbid_Deactivation_Main();
 								MessageBox.Show(this, @"" + "Speicher in Datei: " + FileNameString + " war nicht erfolgreich! Ist der Pfad beschreibbar?", @"" + "FEHLER: Die Datei konnte nicht gespeichert werden" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 								SetStatusBar(hilfs);

@@ -1,2 +1,0 @@
-namespace TXTextControl { class Placeholder {} }
-namespace TXTextControl.Windows.Forms { class Placeholder {} }
