@@ -462,11 +462,12 @@ namespace RichTextEdiN
 			removeToolStripMenuItem.Enabled = true;
 			
 			System.Windows.Forms.ListViewGroup lg;
+			// Items go first: Mono lays the list out again on Groups.Add and fails on items of a removed group.
+			listViewTC.Items.Clear();
 			listViewTC.Groups.Clear();
 			lg = new System.Windows.Forms.ListViewGroup("Table Of Contents", System.Windows.Forms.HorizontalAlignment.Center);
 			listViewTC.Groups.Add(lg);
 			
-			listViewTC.Items.Clear();
 			rf.Reset();
 			
 			fcond = true;
@@ -616,13 +617,14 @@ namespace RichTextEdiN
 			
 			System.Windows.Forms.ListViewGroup lg;
 			System.Windows.Forms.ListViewGroup lih;
+			// Items go first: Mono lays the list out again on Groups.Add and fails on items of a removed group.
+			listViewTF.Items.Clear();
 			listViewTF.Groups.Clear();
 			lg = new System.Windows.Forms.ListViewGroup("Text Fields", System.Windows.Forms.HorizontalAlignment.Center);
 			lih = new System.Windows.Forms.ListViewGroup("Index", System.Windows.Forms.HorizontalAlignment.Center);
 			listViewTF.Groups.Add(lg);
 			listViewTF.Groups.Add(lih);
 			
-			listViewTF.Items.Clear();
 			rf.Reset();
 			
 			
@@ -725,11 +727,12 @@ namespace RichTextEdiN
 			
 			
 			System.Windows.Forms.ListViewGroup lg;
+			// Items go first: Mono lays the list out again on Groups.Add and fails on items of a removed group.
+			listViewHP.Items.Clear();
 			listViewHP.Groups.Clear();
 			lg = new System.Windows.Forms.ListViewGroup("List Of All Hyperlinks", System.Windows.Forms.HorizontalAlignment.Center);
 			listViewHP.Groups.Add(lg);
 			
-			listViewHP.Items.Clear();
 			rf.Reset();
 			
 			

@@ -48,7 +48,8 @@ namespace RichTextEdiN
 				UnderlineStyleSet = (FontUnderlineStyle)int.Parse(ReadSettingsLines[12]);
 			}
 
-			graf = richTextASCII.CreateGraphics();
+			// The form's, until StartRichTextEditor takes the editor's (Mono never shows a control whose handle was made while hidden).
+			graf = CreateGraphics();
 			LinkColor = Color.Blue;
 			// Keys that end a typed word (LinkEnd) or stand after it (LinkCHeck); '.', ':' and '/' belong to addresses.
 			LinkEnd = " \t\r\n";

@@ -1,6 +1,6 @@
 // Stand-in for the commercial text control's pictures: Image, the collection Images and ImageEventArgs.
-// A picture takes one mark character in the text (its font is made big enough to keep the picture's
-// room on the line); the picture itself, kept as a System.Drawing image, is shown over that mark.
+// A picture takes one mark character in the text, a blank whose font is made big enough to keep the
+// picture's room on the line; the picture itself, kept as a System.Drawing image, is shown over that mark.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -33,6 +33,19 @@ namespace TXTextControl
         public int ExportFilterIndex { get; set; }
         public int ExportMaxResolution { get; set; }
         public int ExportCompressionQuality { get; set; }
+
+        /// <summary>Size on screen in pixels (at zoom 100): the attributes dialog and the mouse on the lower right corner change it.</summary>
+        public Size Size
+        {
+            get { return shown; }
+            set
+            {
+                shown = value;
+                if (owner == null) return;
+                owner.Resize(this, value);
+                owner.tx.RaiseImageSized(this);
+            }
+        }
 
         internal void Drop()
         {
@@ -72,8 +85,8 @@ namespace TXTextControl
 
     public class Images
     {
-        internal const char Mark = '\u25A0';
-        const string MarkFont = "DejaVu Sans";     // has the mark's glyph, so it is measured as drawn
+        internal const char Mark = '\u3000';      // a blank as wide as high: the picture covers it
+        const string MarkFont = "DejaVu Sans";
         internal readonly TextControl tx;
         internal readonly List<Image> list = new List<Image>();
 
@@ -124,7 +137,7 @@ namespace TXTextControl
             foreach (Image im in list)
                 if (!im.marked && im.pos + 1 < n)
                 {
-                    Format(im.pos, 1, new Font(MarkFont, Math.Max(1f, Math.Max(im.shown.Height / 1.5f, im.shown.Width / 1.2f) * tx.Z)));
+                    Format(im.pos, 1, new Font(MarkFont, Math.Max(1f, Math.Max(im.shown.Height / 1.55f, im.shown.Width / 1.3f) * tx.Z)));
                     im.marked = true;
                 }
             if (tx.SelectionStart != s || tx.SelectionLength != l) tx.Select(s, l);

@@ -84,6 +84,17 @@ namespace TXTextControl
         internal void RaiseTableCreated(Table t) { TableCreated?.Invoke(this, new TableEventArgs(t)); }
         internal void RaiseTableDeleted(Table t) { TableDeleted?.Invoke(this, new TableEventArgs(t)); }
         internal void RaiseImageCreated(Image im) { ImageCreated?.Invoke(this, new ImageEventArgs(im)); }
+        internal void RaiseImageSized(Image im) { ImageSized?.Invoke(this, new ImageEventArgs(im)); }
+
+        // where the table with that number (1-based, in text order) starts
+        partial void FindTable(int number, ref int position)
+        {
+            if (tables == null) return;
+            List<Table> l = new List<Table>(tables.list);
+            SyncObjects();
+            l.Sort((a, b) => a.pos.CompareTo(b.pos));
+            if (number >= 1 && number <= l.Count) position = l[number - 1].pos;
+        }
 
         Image dragImage;
         bool sizing;
@@ -114,9 +125,7 @@ namespace TXTextControl
             dragImage = null;
             if (sizing)
             {
-                if (Images.Corner(im, e.Location)) return;
-                images.Resize(im, new System.Drawing.Size((int)(Math.Max(8, e.X) / Z), (int)(Math.Max(8, e.Y) / Z)));
-                ImageSized?.Invoke(this, a);
+                if (!Images.Corner(im, e.Location)) im.Size = new System.Drawing.Size((int)(Math.Max(8, e.X) / Z), (int)(Math.Max(8, e.Y) / Z));
             }
             else if (!im.box.ClientRectangle.Contains(e.Location) && images.Move(im, GetCharIndexFromPosition(PointToClient(im.box.PointToScreen(e.Location)))))
                 ImageMoved?.Invoke(this, a);

@@ -172,7 +172,8 @@ namespace TXTextControl
             }
             if (inN > 0 || rn > 0)
             {
-                if (inN > 0 && cur.List != ListType.None) Renumber();
+                // new list paragraphs get their markers once the edit is through (the caret is then in place)
+                if (inN > 0 && cur.List != ListType.None) { if (IsHandleCreated) BeginInvoke((Action)Renumber); else Renumber(); }
                 ShowParas();
             }
             CheckPage();
