@@ -146,7 +146,7 @@ namespace RichTextEdiN
             this.startWithTemplateToolStripMenuItem.Click += this.startWithTemplateToolStripMenuItem_Click;
             this.openToolStripMenuItem = new ToolStripMenuItem { Name = "openToolStripMenuItem", Text = "Öffnen..." };
             this.openToolStripMenuItem.Click += this.openRichtextToolStripMenuItem_Click;
-            this.LastFilesOpened = new ToolStripComboBox { Name = "LastFilesOpened", Size = new Size(200, 23), ToolTipText = "Zuletzt geöffnete Dateien" };
+            this.LastFilesOpened = new ToolStripComboBox { Name = "LastFilesOpened", Text = "Zuletzt geöffnet", Size = new Size(200, 23), ToolTipText = "Zuletzt geöffnete Dateien" };
             this.LastFilesOpened.Click += this.LastFilesOpened_Click;
             this.LastFilesOpened.DropDownClosed += this.LastFilesOpened_DropDownClosed;
             this.LastFilesOpened.SelectedIndexChanged += this.LastFilesOpened_SelectedIndexChanged;
@@ -241,6 +241,7 @@ namespace RichTextEdiN
             this.searchToolStripMenuItem.Click += this.searchToolStripMenuItem_Click;
             this.replaceToolStripMenuItem1 = new ToolStripMenuItem { Name = "replaceToolStripMenuItem1", Text = "Ersetzen..." };
             this.replaceToolStripMenuItem1.Click += this.replaceToolStripMenuItem1_Click;
+            this.toolStripSeparator_1 = new ToolStripSeparator { Name = "toolStripSeparator_1" };
             this.goToPageToolStripMenuItem = new ToolStripMenuItem { Name = "goToPageToolStripMenuItem", Text = "Gehe zu Seite..." };
             this.goToPageToolStripMenuItem.Click += this.goToPageToolStripMenuItem_Click;
             this.GoToLineCol = new ToolStripMenuItem { Name = "GoToLineCol", Text = "Gehe zu Zeile oder Tabelle..." };
@@ -271,7 +272,7 @@ namespace RichTextEdiN
             this.dateTimeToolStripMenuItem2 = new ToolStripMenuItem { Name = "dateTimeToolStripMenuItem2", Text = "Datum und Uhrzeit" };
             this.dateTimeToolStripMenuItem2.Click += this.SetDateToolStripMenuItem_Click;
             this.dateSelectToolStripMenuItem1 = new ToolStripMenuItem { Name = "dateSelectToolStripMenuItem1", Text = "Datum und Uhrzeit im Format" };
-            this.toolStripComboBox1 = new ToolStripComboBox { Name = "toolStripComboBox1", Size = new Size(200, 23), ToolTipText = "Format wählen" };
+            this.toolStripComboBox1 = new ToolStripComboBox { Name = "toolStripComboBox1", Text = "Format wählen", Size = new Size(200, 23), ToolTipText = "Format wählen" };
             this.toolStripComboBox1.Click += this.toolStripComboBox1_Click;
             this.toolStripComboBox1.SelectedIndexChanged += this.toolStripComboBox1_SelectedIndexChanged;
             this.fileNameToolStripMenuItem1 = new ToolStripMenuItem { Name = "fileNameToolStripMenuItem1", Text = "Dateiname" };
@@ -713,7 +714,7 @@ namespace RichTextEdiN
                 this.copyToolStripMenuItem, this.pasteToolStripMenuItem, this.pasteToolStripMenuItem3,
                 this.deleteToolStripMenuItem1, this.toolStripSeparator7, this.selectAllToolStripMenuItem,
                 this.toolStripSeparator8, this.searchToolStripMenuItem, this.replaceToolStripMenuItem1,
-                this.goToPageToolStripMenuItem, this.GoToLineCol });
+                this.toolStripSeparator_1, this.goToPageToolStripMenuItem, this.GoToLineCol });
             this.pasteToolStripMenuItem3.DropDownItems.AddRange(new ToolStripItem[] {
                 this.pasteToolStripMenuItem2, this.onlyTextToolStripMenuItem });
             this.insertToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
@@ -929,7 +930,6 @@ namespace RichTextEdiN
             this.toolStripSeparator_7 = new ToolStripSeparator { Name = "toolStripSeparator_7" };
             this.helpToolStripButton = new ToolStripButton { Name = "helpToolStripButton", Text = "Hilfe", DisplayStyle = ToolStripItemDisplayStyle.Text, ToolTipText = "Liesmich anzeigen" };
             this.helpToolStripButton.Click += this.displayReadmeToolStripMenuItem_Click;
-            this.toolStripSeparator_1 = new ToolStripSeparator { Name = "toolStripSeparator_1", Visible = false };
             this.toolStrip1.Items.AddRange(new ToolStripItem[] {
                 this.toolStripButtonRichTNew, this.toolStripButtonRichT, this.toolStripSeparator9, this.saveButton,
                 this.closeToolButton, this.toolStripSeparator_3, this.cutToolStripButton, this.copyToolStripButton,
@@ -938,8 +938,7 @@ namespace RichTextEdiN
                 this.toolStripButtonMinus, this.toolStripButtonPlus, this.toolStripSeparator15, this.AlignLeft,
                 this.AlignCenterButton, this.AlignRightButton, this.AlignJustifyButton, this.toolStripSeparator_5,
                 this.BulletButton, this.NumberButton, this.StructNumberedButton, this.toolStripSeparator_6,
-                this.DecreaseIndent, this.IncreaseIndent, this.toolStripSeparator_7, this.helpToolStripButton,
-                this.toolStripSeparator_1 });
+                this.DecreaseIndent, this.IncreaseIndent, this.toolStripSeparator_7, this.helpToolStripButton });
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.CanOverflow = false;
             this.toolStrip1.Font = new Font("Microsoft Sans Serif", 8.25F);
@@ -966,7 +965,7 @@ namespace RichTextEdiN
             this.dateTimeToolStripMenuItem1 = new ToolStripMenuItem { Name = "dateTimeToolStripMenuItem1", Text = "Datum und Uhrzeit" };
             this.dateTimeToolStripMenuItem1.Click += this.SetDateToolStripMenuItem_Click;
             this.dateSelectToolStripMenuItem = new ToolStripMenuItem { Name = "dateSelectToolStripMenuItem", Text = "Im Format" };
-            this.RTDateCombobox = new ToolStripComboBox { Name = "RTDateCombobox", Size = new Size(200, 23), ToolTipText = "Format wählen" };
+            this.RTDateCombobox = new ToolStripComboBox { Name = "RTDateCombobox", Text = "Format wählen", Size = new Size(200, 23), ToolTipText = "Format wählen" };
             this.RTDateCombobox.Click += this.RTDateCombobox_Click;
             this.RTDateCombobox.SelectedIndexChanged += this.RTDateCombobox_SelectedIndexChanged;
             this.toolStripMenuItem12 = new ToolStripMenuItem { Name = "toolStripMenuItem12", Visible = false };
@@ -1236,6 +1235,7 @@ namespace RichTextEdiN
             // labels and the curtain's info box, shown near the mouse
             // 
             this.Tracker_Info.BorderStyle = BorderStyle.FixedSingle;
+            this.Tracker_Info.Font = new Font("Microsoft Sans Serif", 7F);
             this.Tracker_Info.Name = "Tracker_Info";
             this.Tracker_Info.ReadOnly = true;
             this.Tracker_Info.Size = new Size(100, 20);
@@ -1260,7 +1260,8 @@ namespace RichTextEdiN
             this.prevbut.Text = "Zurück";
             this.prevbut.Visible = false;
             // 
-            // panel_DragDrop: covers the editor while a file is dragged over it; the drop point picks the action (4:446)
+            // panel_DragDrop: covers the editor while a file is dragged over it; the drop point picks the action:
+            // richTextASCI_DragDrop reads fixed bands (Y 50-130, X 27-237-462-647), which the buttons fill
             // 
             this.panel_DragDrop.Controls.Add(this.button_Open);
             this.panel_DragDrop.Controls.Add(this.button_Paste);
@@ -1270,17 +1271,17 @@ namespace RichTextEdiN
             this.panel_DragDrop.Name = "panel_DragDrop";
             this.panel_DragDrop.Size = new Size(1216, 574);
             this.panel_DragDrop.Visible = false;
-            this.button_Open.Location = new Point(24, 24);
+            this.button_Open.Location = new Point(27, 50);
             this.button_Open.Name = "button_Open";
-            this.button_Open.Size = new Size(196, 72);
+            this.button_Open.Size = new Size(201, 48);
             this.button_Open.Text = "Im Editor öffnen";
-            this.button_Paste.Location = new Point(236, 24);
+            this.button_Paste.Location = new Point(237, 50);
             this.button_Paste.Name = "button_Paste";
-            this.button_Paste.Size = new Size(206, 72);
+            this.button_Paste.Size = new Size(216, 48);
             this.button_Paste.Text = "Inhalt einfügen";
-            this.button_Link.Location = new Point(462, 24);
+            this.button_Link.Location = new Point(462, 50);
             this.button_Link.Name = "button_Link";
-            this.button_Link.Size = new Size(170, 72);
+            this.button_Link.Size = new Size(176, 48);
             this.button_Link.Text = "Als Verknüpfung einfügen";
             this.DragDropLabel.AutoSize = true;
             this.DragDropLabel.Name = "DragDropLabel";

@@ -152,7 +152,7 @@ namespace TXTextControl.Windows.Forms
             put(number);
             put(Btn("Gehe zu", (s, e) => GoTo()));
             put(info);
-            foreach (Control c in Controls) { c.DoubleClick += (s, e) => OnDoubleClick(e); c.MouseDown += (s, e) => OnMouseDown(e); }
+            foreach (Control c in Controls) if (c is Label) { c.DoubleClick += (s, e) => OnDoubleClick(e); c.MouseDown += (s, e) => OnMouseDown(e); }
         }
 
         Button Btn(string text, EventHandler h)

@@ -2,14 +2,14 @@
 namespace TXTextControl
 {
     public enum StreamType { RichTextFormat, PlainText, HTMLFormat, XMLFormat, InternalFormat, InternalUnicodeFormat, MSWord, WordprocessingML, AdobePDF, AdobePDFA, AllSupportedFormats }
-    public enum StringStreamType { RichTextFormat, PlainText, HTMLFormat, XMLFormat }
-    public enum BinaryStreamType { InternalFormat, InternalUnicodeFormat, MSWord, WordprocessingML, AdobePDF }
+    public enum StringStreamType { RichTextFormat }
+    public enum BinaryStreamType { InternalFormat, InternalUnicodeFormat }
     public enum RulerBarScaleUnit { Centimeter, Inch }
     public enum RulerBarFormulaMode { Addition, Subtraction }
     public enum NumberFormat { ArabicNumbers, Letters, CapitalLetters, RomanNumbers, CapitalRomanNumbers }
     public enum ImageSaveMode { SaveAsData, SaveAsFileReference }
     public enum FontUnderlineStyle { None, Single, Dash, AutomaticColor }
-    public enum EditMode { Edit, ReadAndSelect, ReadOnly }
+    public enum EditMode { Edit, ReadOnly }
     public enum ViewMode { Normal, PageView }
     public enum MeasuringUnit { Twips, Centimeter, Inch }
     public enum ListType { None, Bulleted, Numbered, Structured }
@@ -17,6 +17,6 @@ namespace TXTextControl
     public enum HorizontalAlignment { Left, Center, Right, Justify }
     public enum TableAddPosition { Before, After }
     public enum CssSaveMode { None, CssStylesInline, CssStylesLinked }
-    public enum ClipboardFormat { Text, UnicodeText, RichTextFormat }
+    public enum ClipboardFormat { Text, UnicodeText }
     public enum GotoItem { Page, Line, Table }
 }

@@ -75,7 +75,7 @@ namespace TXTextControl
         public void IncreaseIndent() { foreach (int i in tc.SelectedParas()) tc.paras[i].LeftIndent += 360; tc.ShowParas(); }
         public void DecreaseIndent() { foreach (int i in tc.SelectedParas()) tc.paras[i].LeftIndent = Math.Max(0, tc.paras[i].LeftIndent - 360); tc.ShowParas(); }
 
-        public void Save(out string text, StringStreamType type) { text = tc.SaveString(type, true); }
+        public void Save(out string rtf, StringStreamType type) { rtf = tc.SaveRtf(true); }
         public void Save(string file, StreamType type) { tc.SaveFile(file, type, null, true); }
     }
 
@@ -175,23 +175,28 @@ namespace TXTextControl
     /// <summary>A position in the text: 0-based TextPosition, page, line and column.</summary>
     public class InputPosition
     {
+        readonly TextControl tc;
+        readonly int page, line, column;
         public InputPosition(int textPosition) { TextPosition = textPosition; }
-        public InputPosition(int page, int line, int column) { Page = page; Line = line; Column = column; }
-        internal InputPosition(TextControl tc, int pos)
-        {
-            TextPosition = pos;
-            Page = tc.PageOf(pos);
-            Line = tc.GetLineFromCharIndex(pos) + 1;
-            Column = pos - tc.GetFirstCharIndexFromLine(Line - 1);
-            Point p = tc.GetPositionFromCharIndex(pos), p0 = tc.GetPositionFromCharIndex(0);
-            Location = new Point((int)((p.X - p0.X) * 15 / tc.Z), (int)((p.Y - p0.Y) * 15 / tc.Z));
-        }
+        public InputPosition(int page, int line, int column) { this.page = page; this.line = line; this.column = column; }
+        internal InputPosition(TextControl tc, int pos) { this.tc = tc; TextPosition = pos; }
+
         public int TextPosition { get; }
-        public int Page { get; }
-        public int Line { get; }
-        public int Column { get; }
+        internal bool ByPage => tc == null && page > 0;
+        public int Page => tc == null ? page : tc.PageOf(TextPosition);
+        public int Line => tc == null ? line : tc.GetLineFromCharIndex(TextPosition) + 1;
+        public int Column => tc == null ? column : TextPosition - tc.GetFirstCharIndexFromLine(Line - 1);
+
         /// <summary>Where the position lies in the document, in twips.</summary>
-        public Point Location { get; }
+        public Point Location
+        {
+            get
+            {
+                if (tc == null) return Point.Empty;
+                Point p = tc.GetPositionFromCharIndex(TextPosition), p0 = tc.GetPositionFromCharIndex(0);
+                return new Point((int)((p.X - p0.X) * 15 / tc.Z), (int)((p.Y - p0.Y) * 15 / tc.Z));
+            }
+        }
     }
 
     /// <summary>Page size in 1/100 inch.</summary>

@@ -1,11 +1,13 @@
 // Stand-in for the commercial text control's pictures: Image, the collection Images and ImageEventArgs.
-// A picture takes one mark character in the text, a blank whose font is made big enough to keep the
-// picture's room on the line; the picture itself, kept as a System.Drawing image, is shown over that mark.
+// A picture takes one mark character in the text; the picture itself is kept as a System.Drawing image and
+// shown over that mark. The mark gets a picture tag of Mono's RichTextBox, which makes its line as high as
+// the picture, in a font that makes it as wide.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace TXTextControl
@@ -15,10 +17,8 @@ namespace TXTextControl
         internal Images owner;
         internal int pos;                           // 0-based index of the mark character
         internal System.Drawing.Image picture;
-        internal Size shown;                        // size on screen in pixels at zoom 100
+        internal Size shown;                        // size on screen in pixels
         internal PictureBox box;
-        internal Font font;                         // the text's font where the picture went in
-        internal bool marked;                       // the mark has its big font
         string name = "";
 
         public string FileName { get; set; }
@@ -34,7 +34,7 @@ namespace TXTextControl
         public int ExportMaxResolution { get; set; }
         public int ExportCompressionQuality { get; set; }
 
-        /// <summary>Size on screen in pixels (at zoom 100): the attributes dialog and the mouse on the lower right corner change it.</summary>
+        /// <summary>Size on screen in pixels: the attributes dialog and the mouse on the lower right corner change it.</summary>
         public Size Size
         {
             get { return shown; }
@@ -42,15 +42,10 @@ namespace TXTextControl
             {
                 shown = value;
                 if (owner == null) return;
-                owner.Resize(this, value);
+                box.Size = value;
+                owner.tx.ShowObjects();
                 owner.tx.RaiseImageSized(this);
             }
-        }
-
-        internal void Drop()
-        {
-            if (box != null) { box.Parent?.Controls.Remove(box); box.Dispose(); box = null; }
-            owner = null;
         }
 
         /// <summary>Writes the picture in the format of ExportFilterIndex: 1 bmp, 3 png, 4 jpg, 6 tif, 7 gif (2 wmf and 5 emf can't be written).</summary>
@@ -85,8 +80,8 @@ namespace TXTextControl
 
     public class Images
     {
-        internal const char Mark = '\u3000';      // a blank as wide as high: the picture covers it
-        const string MarkFont = "DejaVu Sans";
+        const string MarkFont = "DejaVu Sans";     // the mark is 1.33 pixels wide per point in it
+        internal const char Mark = '\u3000';        // a blank as wide as high: the picture covers it
         internal readonly TextControl tx;
         internal readonly List<Image> list = new List<Image>();
 
@@ -111,48 +106,31 @@ namespace TXTextControl
             float w = pic.Width * 96f / pic.HorizontalResolution, h = pic.Height * 96f / pic.VerticalResolution;
             float k = Math.Min(1f, Math.Min(400f / w, 300f / h));
             image.shown = new Size(Math.Max(1, (int)(w * k)), Math.Max(1, (int)(h * k)));
-            image.font = tx.SelectionFont ?? tx.Font;
             pos = Math.Max(0, Math.Min(pos, tx.TextLength));
             tx.ObjEdit(pos, 0, Mark.ToString());
             image.owner = this;
             image.pos = pos;
             list.Add(image);
-            image.box = new PictureBox { SizeMode = PictureBoxSizeMode.Zoom, Image = pic, BackColor = tx.BackColor };
-            image.box.MouseDown += (s, e) => tx.ImageMouse(image, e, true);
-            image.box.MouseUp += (s, e) => tx.ImageMouse(image, e, false);
-            image.box.MouseMove += (s, e) => image.box.Cursor = Corner(image, e.Location) ? Cursors.SizeNWSE : Cursors.Default;
-            tx.Controls.Add(image.box);
+            var box = image.box = new PictureBox { SizeMode = PictureBoxSizeMode.StretchImage, Image = pic, Size = image.shown, ContextMenuStrip = tx.ContextMenuStrip };
+            MouseEventHandler down = (s, e) => tx.ImageMouse(image, Moved(box, e), true), up = (s, e) => tx.ImageMouse(image, Moved(box, e), false);
+            box.MouseDown += down;
+            box.MouseUp += up;
+            box.MouseMove += (s, e) => box.Cursor = Corner(image, Moved(box, e).Location) ? Cursors.SizeNWSE : Cursors.Default;
+            tx.Controls.Add(box);
             tx.ShowObjects();
         }
 
-        /// <summary>Gives each mark a font big enough to keep its picture's room on the line, and text typed right
-        /// after a mark the font of the text before it. (Mono's RichTextBox can't format the document's last
-        /// character, so that waits until something follows.)</summary>
-        internal void Marks(int p, int ins)
-        {
-            int n = tx.TextLength, s = tx.SelectionStart, l = tx.SelectionLength;
-            tx.objBusy++;
-            Image before = ins > 0 && p + ins < n ? At(p - 1) : null;
-            if (before != null && before.marked) Format(p, ins, before.font);
-            foreach (Image im in list)
-                if (!im.marked && im.pos + 1 < n)
-                {
-                    Format(im.pos, 1, new Font(MarkFont, Math.Max(1f, Math.Max(im.shown.Height / 1.55f, im.shown.Width / 1.3f) * tx.Z)));
-                    im.marked = true;
-                }
-            if (tx.SelectionStart != s || tx.SelectionLength != l) tx.Select(s, l);
-            tx.objBusy--;
-        }
+        static MouseEventArgs Moved(Control box, MouseEventArgs e) { return new MouseEventArgs(e.Button, e.Clicks, e.X + box.Left, e.Y + box.Top, e.Delta); }
 
-        void Format(int pos, int len, Font f)
+        /// <summary>The picture leaves the document.</summary>
+        internal void Drop(Image im)
         {
-            tx.Select(pos, len);
-            tx.SelectionFont = f;
-        }
-
-        internal static bool Corner(Image im, Point p)
-        {
-            return p.X > im.box.Width - 8 && p.Y > im.box.Height - 8;
+            list.Remove(im);
+            im.owner = null;
+            if (im.box == null) return;
+            tx.Controls.Remove(im.box);
+            im.box.Dispose();
+            im.box = null;
         }
 
         /// <summary>The selected picture (its mark is the selection), or null.</summary>
@@ -178,6 +156,19 @@ namespace TXTextControl
             return l;
         }
 
+        /// <summary>Where the picture is on screen.</summary>
+        internal Rectangle Bounds(Image im)
+        {
+            Point a = tx.GetPositionFromCharIndex(im.pos);
+            return new Rectangle(a, im.shown);
+        }
+
+        internal bool Corner(Image im, Point p)
+        {
+            Rectangle r = Bounds(im);
+            return p.X > r.Right - 8 && p.Y > r.Bottom - 8 && r.Contains(p);
+        }
+
         /// <summary>Moves the picture's mark to the 0-based text position to.</summary>
         internal bool Move(Image im, int to)
         {
@@ -188,33 +179,10 @@ namespace TXTextControl
             if (to > im.pos) to--;
             tx.ObjEdit(to, 0, Mark.ToString());
             im.pos = to;
-            im.marked = false;
             list.Add(im);
-            Marks(0, 0);
+            tx.ShowObjects();
             tx.Select(to, 1);
             return true;
-        }
-
-        /// <summary>Shows the picture at a new size (pixels at zoom 100).</summary>
-        internal void Resize(Image im, Size size)
-        {
-            im.shown = size;
-            im.marked = false;
-            Marks(0, 0);
-            tx.ShowObjects();
-        }
-
-        internal void Show(Image selected)
-        {
-            foreach (Image im in list)
-            {
-                if (im.box == null) continue;
-                Point a = tx.GetPositionFromCharIndex(im.pos);
-                var r = new Rectangle(a.X, a.Y, (int)(im.shown.Width * tx.Z), (int)(im.shown.Height * tx.Z));
-                if (im.box.Bounds != r) im.box.Bounds = r;
-                im.box.BorderStyle = im == selected ? BorderStyle.FixedSingle : BorderStyle.None;
-                im.box.Visible = r.Bottom > 0 && r.Top < tx.ClientSize.Height;
-            }
         }
 
         /// <summary>Writes each picture marked for export (file reference with an export name) into path.</summary>
@@ -223,6 +191,130 @@ namespace TXTextControl
             foreach (Image im in Sorted())
                 if (im.SaveMode == ImageSaveMode.SaveAsFileReference && !string.IsNullOrEmpty(im.ExportFileName))
                     im.Export(Path.Combine(path, im.ExportFileName));
+        }
+
+        // ----- drawing: Mono's RichTextBox has a tag that draws a picture in a line; each mark gets one -----
+
+        const BindingFlags F = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        static readonly Assembly Swf = typeof(TextBoxBase).Assembly;
+        static readonly Type LineT = Swf.GetType("System.Windows.Forms.Line"), TagT = Swf.GetType("System.Windows.Forms.LineTag"),
+            PicTagT = Swf.GetType("System.Windows.Forms.PictureTag"), PicT = Swf.GetType("System.Windows.Forms.RTF.Picture");
+        static readonly FieldInfo DocF = typeof(TextBoxBase).GetField("document", F), TFont = TagT?.GetField("font", F), LTags = LineT?.GetField("tags", F),
+            LRecalc = LineT?.GetField("recalc", F), PicField = PicTagT?.GetField("picture", F), TNext = TagT?.GetField("next", F), TPrev = TagT?.GetField("previous", F),
+            TStart = TagT?.GetField("start", F), PImage = PicT?.GetField("image", F), PWidth = PicT?.GetField("width", F), PHeight = PicT?.GetField("height", F);
+        static readonly MethodInfo GetLine = DocF?.FieldType.GetMethod("GetLine", F), ToLine = DocF?.FieldType.GetMethod("CharIndexToLineTag", F),
+            Break = TagT?.GetMethod("Break", F), CopyFormat = TagT?.GetMethod("CopyFormattingFrom", F),
+            Recalc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
+        static readonly PropertyInfo LinesP = DocF?.FieldType.GetProperty("Lines", F), TLength = TagT?.GetProperty("Length", F);
+        static readonly ConstructorInfo PicTagNew = PicTagT?.GetConstructor(F, null, new[] { LineT, typeof(int), PicT }, null);
+        static bool Ok => TFont != null && PicTagNew != null && PicField != null && PImage != null && PWidth != null && PHeight != null && Recalc != null && LinesP != null && TLength != null && Break != null && CopyFormat != null;
+
+        bool tagged;                                // picture tags were made: they may need taking away
+        readonly HashSet<Font> markFonts = new HashSet<Font>();
+
+        /// <summary>Puts each picture over its mark, framed when it is selected.</summary>
+        internal void Show(Image selected)
+        {
+            Tag();
+            foreach (Image im in list)
+            {
+                Rectangle r = Bounds(im);
+                if (im.box.Bounds != r) im.box.Bounds = r;
+                im.box.BorderStyle = im == selected ? BorderStyle.FixedSingle : BorderStyle.None;
+            }
+        }
+
+        /// <summary>Gives each mark its picture tag (anew when an edit near it moved it) and drops stale ones.</summary>
+        void Tag()
+        {
+            if (!Ok || !tx.IsHandleCreated || list.Count == 0 && !tagged) return;
+            object doc = DocF.GetValue(tx);
+            int n = tx.TextLength;
+            var want = new List<string>();
+            var have = new List<string>();
+            foreach (Image im in list)
+            {
+                if (im.pos >= n) continue;
+                object[] a = { im.pos, null, null, 0 };
+                ToLine.Invoke(doc, a);
+                want.Add(Key(a[1], (int)a[3] + 1, 1, im.shown.Width, im.shown.Height));
+            }
+            var tags = new List<object[]>();        // {line, picture tag}
+            bool mended = false;
+            Font font = tx.Font;
+            for (int i = 1, lines = (int)LinesP.GetValue(doc, null); i <= lines; i++)
+            {
+                object line = GetLine.Invoke(doc, new object[] { i });
+                for (object tag = LTags.GetValue(line); tag != null; tag = TNext.GetValue(tag))
+                {
+                    Font f = (Font)TFont.GetValue(tag);
+                    if (tag.GetType() == PicTagT)
+                    {
+                        object pic = PicField.GetValue(tag);
+                        have.Add(Key(line, (int)TStart.GetValue(tag), (int)TLength.GetValue(tag, null), (int)(float)PWidth.GetValue(pic), (int)(float)PHeight.GetValue(pic)));
+                        tags.Add(new[] { line, tag });
+                    }
+                    else if (markFonts.Contains(f))
+                    {   // text typed after a picture went into its tag and took the mark's font: it gets the text's font before
+                        TFont.SetValue(tag, font);
+                        LRecalc.SetValue(line, true);
+                        mended = true;
+                    }
+                    else font = f;
+                }
+            }
+            want.Sort();
+            have.Sort();
+            if (string.Join("|", want) == string.Join("|", have))
+            {
+                if (mended) using (Graphics g = tx.CreateGraphics()) Recalc.Invoke(doc, new object[] { g });
+                return;
+            }
+            foreach (object[] lt in tags)
+            {   // the tag before takes the mark back
+                object prev = TPrev.GetValue(lt[1]), next = TNext.GetValue(lt[1]);
+                if (prev == null && next == null) continue;
+                if (prev != null) TNext.SetValue(prev, next);
+                else { LTags.SetValue(lt[0], next); TStart.SetValue(next, TStart.GetValue(lt[1])); }
+                if (next != null) TPrev.SetValue(next, prev);
+                LRecalc.SetValue(lt[0], true);
+            }
+            foreach (Image im in list)
+            {
+                if (im.pos >= n) continue;
+                object[] a = { im.pos, null, null, 0 };
+                ToLine.Invoke(doc, a);
+                object line = a[1];
+                int at = (int)a[3] + 1;             // 1-based place of the mark in its line
+                object tag = LTags.GetValue(line);
+                while ((int)TStart.GetValue(tag) + (int)TLength.GetValue(tag, null) <= at && TNext.GetValue(tag) != null) tag = TNext.GetValue(tag);
+                object mid = (int)TStart.GetValue(tag) == at ? tag : Break.Invoke(tag, new object[] { at });
+                if ((int)TStart.GetValue(mid) + (int)TLength.GetValue(mid, null) > at + 1 || TNext.GetValue(mid) == null) Break.Invoke(mid, new object[] { at + 1 });
+                object pic = Activator.CreateInstance(PicT, true);
+                PImage.SetValue(pic, im.picture);
+                PWidth.SetValue(pic, (float)im.shown.Width);
+                PHeight.SetValue(pic, (float)im.shown.Height);
+                object pt = PicTagNew.Invoke(new object[] { line, at, pic });
+                CopyFormat.Invoke(pt, new object[] { mid });
+                var mf = new Font(MarkFont, Math.Max(1f, im.shown.Width / 1.33f));
+                markFonts.Add(mf);
+                TFont.SetValue(pt, mf);
+                object prev = TPrev.GetValue(mid), next = TNext.GetValue(mid);
+                TPrev.SetValue(pt, prev);
+                TNext.SetValue(pt, next);
+                if (prev != null) TNext.SetValue(prev, pt); else LTags.SetValue(line, pt);
+                if (next != null) TPrev.SetValue(next, pt);
+                LRecalc.SetValue(line, true);
+            }
+            tagged = list.Count > 0;
+            using (Graphics g = tx.CreateGraphics()) Recalc.Invoke(doc, new object[] { g });
+            tx.Select(tx.SelectionStart, tx.SelectionLength);   // the caret takes its tag anew
+            tx.Invalidate();
+        }
+
+        static string Key(object line, int start, int len, int w, int h)
+        {
+            return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(line) + ":" + start + ":" + len + ":" + w + ":" + h;
         }
     }
 

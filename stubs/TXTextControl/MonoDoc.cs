@@ -107,11 +107,20 @@ namespace TXTextControl
         internal static void SetTopMargin(TextBoxBase tb, int px)
         {
             FieldInfo top = DocF?.FieldType.GetField("top_margin", F);
-            MethodInfo recalc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
-            if (top == null || recalc == null || !tb.IsHandleCreated) return;
+            if (top == null || !tb.IsHandleCreated) return;
             object doc = DocF.GetValue(tb);
             if ((int)top.GetValue(doc) == px) return;
             top.SetValue(doc, px);
+            Recalc(tb);
+        }
+
+        /// <summary>Lays out all lines again (Mono places pieces wrongly after many format changes).</summary>
+        internal static void Recalc(TextBoxBase tb)
+        {
+            MethodInfo recalc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
+            if (recalc == null || !tb.IsHandleCreated) return;
+            object doc = DocF.GetValue(tb);
+            foreach (object line in Lines(tb)) LRecalc.SetValue(line, true);
             using (Graphics g = tb.CreateGraphics()) recalc.Invoke(doc, new object[] { g });
             tb.Invalidate();
         }

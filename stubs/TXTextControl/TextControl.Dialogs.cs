@@ -108,7 +108,7 @@ namespace TXTextControl
     {
         readonly TextControl tc;
         internal TabSettings(TextControl tc) { this.tc = tc; }
-        /// <summary>Tab positions in pixels.</summary>
-        public int[] TabStops { get { return tc.SelectionTabs; } set { tc.SelectionTabs = value ?? new int[0]; } }
+        /// <summary>Tab positions in twips from the left margin; after the last one every half inch.</summary>
+        public int[] TabStops { get { return tc.tabStops; } set { tc.tabStops = value ?? new int[0]; Array.Sort(tc.tabStops); tc.FormatChanged(); } }
     }
 }

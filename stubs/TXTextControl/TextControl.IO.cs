@@ -24,17 +24,13 @@ namespace TXTextControl
 
         public void Load(string file, StreamType type) { LoadBytes(File.ReadAllBytes(file), type); }
 
-        public void Load(string text, StringStreamType type)
-        {
-            if (type == StringStreamType.RichTextFormat) LoadRtf(text);
-            else LoadBytes(Encoding.UTF8.GetBytes(text), type == StringStreamType.HTMLFormat ? StreamType.HTMLFormat : type == StringStreamType.XMLFormat ? StreamType.XMLFormat : StreamType.PlainText);
-        }
+        public void Load(string rtf, StringStreamType type) { LoadRtf(rtf); }
 
         public void Load(byte[] data, BinaryStreamType type) { LoadBytes(data, StreamType.InternalFormat); }
 
         public void Save(string file, StreamType type) { SaveFile(file, type, null, false); }
         public void Save(string file, StreamType type, SaveSettings settings) { SaveFile(file, type, settings, false); }
-        public void Save(out string text, StringStreamType type) { text = SaveString(type, false); }
+        public void Save(out string rtf, StringStreamType type) { rtf = SaveRtf(false); }
         public void Save(out byte[] data, BinaryStreamType type) { data = Encoding.UTF8.GetBytes(SaveRtf(false)); }
 
         internal void LoadBytes(byte[] b, StreamType type)
@@ -80,6 +76,9 @@ namespace TXTextControl
             ResetContents();
             busy++;
             Text = text.Replace("\r\n", "\n").Replace('\r', '\n');
+            Select(0, TextLength);
+            SelectionFont = new Font("Arial", 10f * Z);
+            Select(0, 0);
             busy--;
             shadow = Text;
             paras = new List<Para>();
@@ -89,23 +88,12 @@ namespace TXTextControl
             Modified = false;
         }
 
-        internal string SaveString(StringStreamType type, bool selectionOnly)
-        {
-            switch (type)
-            {
-                case StringStreamType.PlainText: return (selectionOnly ? SelectedText : Text).Replace("\n", "\r\n");
-                case StringStreamType.HTMLFormat: return SaveHtml(selectionOnly, null, null);
-                case StringStreamType.XMLFormat: return SaveXml(selectionOnly);
-                default: return SaveRtf(selectionOnly);
-            }
-        }
-
         internal void SaveFile(string file, StreamType type, SaveSettings settings, bool selectionOnly)
         {
             byte[] data;
             switch (type)
             {
-                case StreamType.PlainText: data = Encoding.UTF8.GetPreamble().Concat(Encoding.UTF8.GetBytes(SaveString(StringStreamType.PlainText, selectionOnly))).ToArray(); break;
+                case StreamType.PlainText: data = Encoding.UTF8.GetPreamble().Concat(Encoding.UTF8.GetBytes((selectionOnly ? SelectedText : Text).Replace("\n", "\r\n"))).ToArray(); break;
                 case StreamType.HTMLFormat: data = Encoding.UTF8.GetBytes(SaveHtml(selectionOnly, settings, file)); break;
                 case StreamType.XMLFormat: data = Encoding.UTF8.GetBytes(SaveXml(selectionOnly)); break;
                 case StreamType.InternalFormat:
@@ -169,7 +157,6 @@ namespace TXTextControl
         {
             string text = Text;
             int from = selectionOnly ? SelectionStart : 0, to = selectionOnly ? SelectionStart + SelectionLength : text.Length;
-            var runs = MonoDoc.Runs(this);
             var classes = new List<string>();
             CssSaveMode mode = settings?.CssSaveMode ?? CssSaveMode.None;
             Func<string, string> style = css =>
@@ -189,23 +176,16 @@ namespace TXTextControl
                 return "<p" + style(css) + ">";
             };
             body.Append(open(para));
-            int ri = 0;
-            for (int pos = from; pos < to;)
+            foreach (Run r in Pieces(from, to))
             {
-                if (text[pos] == '\n') { body.Append("</p>\r\n").Append(open(++para)); pos++; continue; }
-                while (ri < runs.Count && runs[ri].Start + runs[ri].Text.Length <= pos) ri++;
-                Run r = ri < runs.Count && runs[ri].Start <= pos ? runs[ri] : null;
-                int end = r == null ? pos + 1 : Math.Min(to, r.Start + r.Text.Length);
-                int nl = text.IndexOf('\n', pos, end - pos);
-                if (nl >= 0) end = nl;
-                Font f = r?.Font ?? Font;
+                if (r.Text == "\n") { body.Append("</p>\r\n").Append(open(++para)); continue; }
+                Font f = r.Font;
                 string css = "font-family:'" + NameOf(f) + "';font-size:" + Math.Round(f.Size / Z, 1).ToString(System.Globalization.CultureInfo.InvariantCulture) + "pt;"
                     + (f.Bold ? "font-weight:bold;" : "") + (f.Italic ? "font-style:italic;" : "")
                     + (f.Underline || f.Strikeout ? "text-decoration:" + (f.Underline ? "underline " : "") + (f.Strikeout ? "line-through" : "") + ";" : "")
-                    + (r != null && r.Color.A != 0 && r.Color.ToArgb() != ForeColor.ToArgb() ? "color:" + ColorTranslator.ToHtml(Color.FromArgb(r.Color.ToArgb())) + ";" : "")
-                    + (r != null && r.Back.A != 0 && r.Back.ToArgb() != BackColor.ToArgb() ? "background-color:" + ColorTranslator.ToHtml(Color.FromArgb(r.Back.ToArgb())) + ";" : "");
-                body.Append("<span").Append(style(css)).Append('>').Append(WebUtility.HtmlEncode(text.Substring(pos, end - pos)).Replace("\t", "&emsp;").Replace("\f", "<br style=\"page-break-before:always\">")).Append("</span>");
-                pos = end;
+                    + (r.Color.ToArgb() != ForeColor.ToArgb() ? "color:" + ColorTranslator.ToHtml(r.Color) + ";" : "")
+                    + (r.Back.ToArgb() != BackColor.ToArgb() ? "background-color:" + ColorTranslator.ToHtml(r.Back) + ";" : "");
+                body.Append("<span").Append(style(css)).Append('>').Append(WebUtility.HtmlEncode(r.Text).Replace("\t", "&emsp;").Replace("\f", "<br style=\"page-break-before:always\">")).Append("</span>");
             }
             body.Append("</p>\r\n");
             string head = "";
@@ -304,7 +284,6 @@ namespace TXTextControl
         {
             string text = Text;
             int from = selectionOnly ? SelectionStart : 0, to = selectionOnly ? SelectionStart + SelectionLength : text.Length;
-            var runs = MonoDoc.Runs(this);
             var body = new W.Body();
             int para = ParaOf(from);
             Func<int, W.Paragraph> newPara = i =>
@@ -317,34 +296,25 @@ namespace TXTextControl
             };
             W.Paragraph cur = newPara(para);
             body.Append(cur);
-            int ri = 0;
-            for (int pos = from; pos < to;)
+            foreach (Run r in Pieces(from, to))
             {
-                if (text[pos] == '\n') { cur = newPara(++para); body.Append(cur); pos++; continue; }
-                while (ri < runs.Count && runs[ri].Start + runs[ri].Text.Length <= pos) ri++;
-                Run r = ri < runs.Count && runs[ri].Start <= pos ? runs[ri] : null;
-                int end = r == null ? pos + 1 : Math.Min(to, r.Start + r.Text.Length);
-                int nl = text.IndexOf('\n', pos, end - pos);
-                if (nl >= 0) end = nl;
-                Font f = r?.Font ?? Font;
+                if (r.Text == "\n") { cur = newPara(++para); body.Append(cur); continue; }
+                Font f = r.Font;
                 var rp = new W.RunProperties(new W.RunFonts { Ascii = NameOf(f), HighAnsi = NameOf(f) });
                 if (f.Bold) rp.Append(new W.Bold());
                 if (f.Italic) rp.Append(new W.Italic());
                 if (f.Strikeout) rp.Append(new W.Strike());
-                if (r != null && r.Color.A != 0) rp.Append(new W.Color { Val = (r.Color.ToArgb() & 0xFFFFFF).ToString("X6") });
+                rp.Append(new W.Color { Val = (r.Color.ToArgb() & 0xFFFFFF).ToString("X6") });
                 rp.Append(new W.FontSize { Val = ((int)Math.Round(f.Size / Z * 2)).ToString() });
                 if (f.Underline) rp.Append(new W.Underline { Val = W.UnderlineValues.Single });
                 var run = new W.Run(rp);
-                string part = text.Substring(pos, end - pos);
-                string[] pieces = Regex.Split(part, "([\t\f])");
-                foreach (string s in pieces)
+                foreach (string part in Regex.Split(r.Text, "([\t\f])"))
                 {
-                    if (s == "\t") run.Append(new W.TabChar());
-                    else if (s == "\f") run.Append(new W.Break { Type = W.BreakValues.Page });
-                    else if (s.Length > 0) run.Append(new W.Text(s) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve });
+                    if (part == "\t") run.Append(new W.TabChar());
+                    else if (part == "\f") run.Append(new W.Break { Type = W.BreakValues.Page });
+                    else if (part.Length > 0) run.Append(new W.Text(part) { Space = DocumentFormat.OpenXml.SpaceProcessingModeValues.Preserve });
                 }
                 cur.Append(run);
-                pos = end;
             }
             using (var ms = new MemoryStream())
             {

@@ -65,8 +65,7 @@ namespace TXTextControl
         {
             if (tables == null) return;
             tables.list.Clear();
-            foreach (Image im in images.list) im.Drop();
-            images.list.Clear();
+            foreach (Image im in images.list.ToArray()) images.Drop(im);
             textFields.list.Clear();
             activeField = null;
             selImage = null;
@@ -90,8 +89,8 @@ namespace TXTextControl
         partial void FindTable(int number, ref int position)
         {
             if (tables == null) return;
-            List<Table> l = new List<Table>(tables.list);
             SyncObjects();
+            List<Table> l = new List<Table>(tables.list);
             l.Sort((a, b) => a.pos.CompareTo(b.pos));
             if (number >= 1 && number <= l.Count) position = l[number - 1].pos;
         }
@@ -103,11 +102,9 @@ namespace TXTextControl
         /// (before the context menu opens); dragging it elsewhere moves it, dragging its lower right corner sizes it.</summary>
         internal void ImageMouse(Image im, MouseEventArgs e, bool down)
         {
-            if (im.owner == null) return;
             var a = new ImageEventArgs(im);
             if (down)
             {
-                Focus();
                 Select(im.pos, 1);
                 dragImage = null;
                 if (e.Button == MouseButtons.Right) ImageRightClicked?.Invoke(this, a);
@@ -116,19 +113,16 @@ namespace TXTextControl
                 {
                     ImageClicked?.Invoke(this, a);
                     dragImage = im;
-                    sizing = Images.Corner(im, e.Location);
+                    sizing = images.Corner(im, e.Location);
                 }
                 return;
             }
-            if (e.Button == MouseButtons.Right) { ContextMenuStrip?.Show(im.box, e.Location); return; }
             if (dragImage != im || e.Button != MouseButtons.Left) return;
             dragImage = null;
-            if (sizing)
-            {
-                if (!Images.Corner(im, e.Location)) im.Size = new System.Drawing.Size((int)(Math.Max(8, e.X) / Z), (int)(Math.Max(8, e.Y) / Z));
-            }
-            else if (!im.box.ClientRectangle.Contains(e.Location) && images.Move(im, GetCharIndexFromPosition(PointToClient(im.box.PointToScreen(e.Location)))))
-                ImageMoved?.Invoke(this, a);
+            System.Drawing.Rectangle r = images.Bounds(im);
+            if (sizing) { if (!images.Corner(im, e.Location)) im.Size = new System.Drawing.Size(Math.Max(8, e.X - r.X), Math.Max(8, e.Y - r.Y)); }
+            else if (!r.Contains(e.Location) && images.Move(im, GetCharIndexFromPosition(e.Location))) ImageMoved?.Invoke(this, a);
+            else Select(im.pos, 1);
         }
 
         /// <summary>Replaces len characters at pos by s on behalf of an object; the others follow the edit.</summary>
@@ -173,8 +167,7 @@ namespace TXTextControl
                 int one = 1;
                 if (!Shift(ref im.pos, ref one, p, r, ins, false))
                 {
-                    images.list.Remove(im);
-                    im.Drop();
+                    images.Drop(im);
                     if (im == selImage) selImage = null;
                     ImageDeleted?.Invoke(this, new ImageEventArgs(im));
                 }
@@ -186,7 +179,6 @@ namespace TXTextControl
                     tables.list.Remove(t);
                     TableDeleted?.Invoke(this, new TableEventArgs(t));
                 }
-            if (images.list.Count > 0) images.Marks(p, ins);
         }
 
         // Moves the range [pos, pos + len) over an edit that replaced r characters at p by ins characters.

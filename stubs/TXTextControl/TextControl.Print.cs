@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace TXTextControl
@@ -14,6 +15,7 @@ namespace TXTextControl
         internal class Item { public float X, W; public string Text; public Font Font; public Color Color, Back; public float Dy; }
         internal class PLine { public int Start; public float Y, H; public List<Item> Items = new List<Item>(); }
 
+        internal int[] tabStops = new int[0];
         List<List<PLine>> layoutCache;
         string layoutText;
         int layoutKey;
@@ -58,13 +60,11 @@ namespace TXTextControl
         /// <summary>Lays out the text from..to on pages width x height (points).</summary>
         internal List<List<PLine>> Layout(Graphics g, float width, float height, int from, int to)
         {
-            string text = Text;
-            var runs = MonoDoc.Runs(this);
             var pages = new List<List<PLine>> { new List<PLine>() };
             var fmt = StringFormat.GenericTypographic;
             fmt.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces;
             float y = 0;
-            int ri = 0, para = ParaOf(from);
+            int para = ParaOf(from);
             PLine line = null;
             float x = 0, indent = 0;
             Para pa = null;
@@ -92,38 +92,32 @@ namespace TXTextControl
                 x = indent = (pa.LeftIndent + pa.ListIndent) / 20f;
             };
             startLine(from);
-            for (int pos = from; pos < to;)
+            foreach (Run r in Pieces(from, to))
             {
-                char c = text[pos];
-                if (c == '\n') { endLine(true); para++; pos++; startLine(pos); continue; }
-                if (c == '\f') { endLine(true); pages.Add(new List<PLine>()); y = 0; pos++; startLine(pos); continue; }
-                while (ri < runs.Count && runs[ri].Start + runs[ri].Text.Length <= pos) ri++;
-                Run r = ri < runs.Count && runs[ri].Start <= pos ? runs[ri] : null;
-                int end = r == null ? pos + 1 : Math.Min(to, r.Start + r.Text.Length);
-                // one word (with its trailing blanks) or one tab at a time
-                int e = pos;
-                if (c == '\t') e = pos + 1;
-                else
+                if (r.Text == "\n") { endLine(true); para++; startLine(r.Start + 1); continue; }
+                Font f = new Font(NameOf(r.Font), r.Font.Size / Z, r.Font.Style, GraphicsUnit.Point);
+                // one word with its trailing blanks, a tab or a page break at a time
+                foreach (Match m in Regex.Matches(r.Text, "\t|\f|[^ \t\f]+ *| +"))
                 {
-                    while (e < end && text[e] != ' ' && text[e] != '\t' && text[e] != '\n' && text[e] != '\f') e++;
-                    while (e < end && text[e] == ' ') e++;
+                    if (m.Value == "\f") { endLine(true); pages.Add(new List<PLine>()); y = 0; startLine(r.Start + m.Index + 1); continue; }
+                    line.H = Math.Max(line.H, f.GetHeight(g));
+                    if (m.Value == "\t")
+                    {
+                        float next = (float)Math.Floor(x / 36f + 1) * 36f;
+                        foreach (int ts in tabStops) if (ts / 20f > x + 0.5f) { next = ts / 20f; break; }
+                        x = next;
+                        continue;
+                    }
+                    string word = m.Value, bare = word.TrimEnd(' ');
+                    float w = g.MeasureString(word, f, PointF.Empty, fmt).Width;
+                    if (line.Items.Count > 0 && x + (bare.Length == word.Length ? w : g.MeasureString(bare, f, PointF.Empty, fmt).Width) > width)
+                    {
+                        endLine(false); startLine(r.Start + m.Index);
+                        line.H = f.GetHeight(g);
+                    }
+                    line.Items.Add(new Item { X = x, W = w, Text = word, Font = f, Color = r.Color, Back = r.Back, Dy = -BaselineAt(r.Start) / 20f });
+                    x += w;
                 }
-                if (e == pos) e = pos + 1;
-                Font df = r?.Font ?? Font;
-                Font f = new Font(NameOf(df), df.Size / Z, df.Style, GraphicsUnit.Point);
-                line.H = Math.Max(line.H, f.GetHeight(g));
-                if (c == '\t') { x = (float)Math.Floor(x / 36f + 1) * 36f; pos = e; continue; }
-                string word = text.Substring(pos, e - pos);
-                float w = g.MeasureString(word, f, PointF.Empty, fmt).Width;
-                string bare = word.TrimEnd(' ');
-                if (line.Items.Count > 0 && x + (bare.Length == word.Length ? w : g.MeasureString(bare, f, PointF.Empty, fmt).Width) > width)
-                {
-                    endLine(false); startLine(pos);
-                    line.H = f.GetHeight(g);
-                }
-                line.Items.Add(new Item { X = x, W = w, Text = word, Font = f, Color = r == null || r.Color.A == 0 ? ForeColor : r.Color, Back = r?.Back ?? Color.Empty, Dy = -BaselineAt(pos) / 20f });
-                x += w;
-                pos = e;
             }
             endLine(true);
             return pages;
@@ -144,17 +138,24 @@ namespace TXTextControl
                 dlg.ShowDialog(FindForm());
         }
 
+        PrintDocument hooked;
+        PrintEventHandler onBegin;
+        PrintPageEventHandler onPage;
+
+        /// <summary>Lets pd print this document (the handlers of an earlier call are taken off).</summary>
         void Hook(PrintDocument pd)
         {
+            if (hooked != null) { hooked.BeginPrint -= onBegin; hooked.PrintPage -= onPage; }
+            hooked = pd;
             List<List<PLine>> pages = null;
             int page = 0, last = 0;
-            pd.BeginPrint += (s, e) =>
+            pd.BeginPrint += onBegin = (s, e) =>
             {
                 pages = null;
                 page = pd.PrinterSettings.PrintRange == PrintRange.SomePages ? Math.Max(0, pd.PrinterSettings.FromPage - 1) : 0;
                 last = pd.PrinterSettings.PrintRange == PrintRange.SomePages ? pd.PrinterSettings.ToPage : int.MaxValue;
             };
-            pd.PrintPage += (s, e) =>
+            pd.PrintPage += onPage = (s, e) =>
             {
                 Graphics g = e.Graphics;
                 g.PageUnit = GraphicsUnit.Point;

@@ -15,43 +15,32 @@ namespace TXTextControl
         internal const string TxInfo = "{\\info{\\*\\txInfo{\\txVer 31.0.822.500}}}";
 
         /// <summary>The document (or the selection) as RTF.</summary>
-        internal string SaveRtf(bool selectionOnly)
+        internal string SaveRtf(bool selectionOnly, bool headerFooter = true)
         {
             string text = Text;
             int from = selectionOnly ? SelectionStart : 0, to = selectionOnly ? SelectionStart + SelectionLength : text.Length;
-            var runs = MonoDoc.Runs(this);
             var fonts = new List<string> { "Arial" };
             var colors = new List<Color> { Color.Black };
             Func<Color, int> ci = c => { c = Color.FromArgb(255, c); int i = colors.IndexOf(c); if (i < 0) { colors.Add(c); i = colors.Count - 1; } return i + 1; };
             var body = new StringBuilder();
-            int para = ParaOf(from), ri = 0;
+            int para = ParaOf(from);
             body.Append(ParaRtf(para));
-            for (int pos = from; pos < to;)
+            foreach (Run r in Pieces(from, to))
             {
-                char ch = text[pos];
-                if (ch == '\n') { body.Append("\\par\r\n"); body.Append(ParaRtf(++para)); pos++; continue; }
-                while (ri < runs.Count && runs[ri].Start + runs[ri].Text.Length <= pos) ri++;
-                Run r = ri < runs.Count && runs[ri].Start <= pos ? runs[ri] : null;
-                int end = r == null ? pos + 1 : Math.Min(to, r.Start + r.Text.Length);
-                int nl = text.IndexOf('\n', pos, end - pos);
-                if (nl >= 0) end = nl;
-                int bl = BaselineAt(pos);
-                for (int k = pos + 1; k < end; k++) if (BaselineAt(k) != bl) { end = k; break; }
-                Font f = r?.Font ?? Font;
-                string name = NameOf(f);
-                int fi = fonts.IndexOf(name);
-                if (fi < 0) { fonts.Add(name); fi = fonts.Count - 1; }
+                if (r.Text == "\n") { body.Append("\\par\r\n").Append(ParaRtf(++para)); continue; }
+                Font f = r.Font;
+                int fi = fonts.IndexOf(NameOf(f)), bl = BaselineAt(r.Start);
+                if (fi < 0) { fonts.Add(NameOf(f)); fi = fonts.Count - 1; }
                 body.Append("{\\f").Append(fi).Append("\\fs").Append((int)Math.Round(f.Size / Z * 2));
                 if (f.Bold) body.Append("\\b");
                 if (f.Italic) body.Append("\\i");
                 if (f.Underline) body.Append("\\ul");
                 if (f.Strikeout) body.Append("\\strike");
-                if (r != null && r.Color.A != 0 && r.Color.ToArgb() != ForeColor.ToArgb()) body.Append("\\cf").Append(ci(r.Color));
-                if (r != null && r.Back.A != 0 && r.Back.ToArgb() != BackColor.ToArgb()) body.Append("\\highlight").Append(ci(r.Back));
+                if (r.Color.ToArgb() != ForeColor.ToArgb()) body.Append("\\cf").Append(ci(r.Color));
+                if (r.Back.ToArgb() != BackColor.ToArgb()) body.Append("\\highlight").Append(ci(r.Back));
                 if (bl > 0) body.Append("\\up").Append(bl / 10);
                 if (bl < 0) body.Append("\\dn").Append(-bl / 10);
-                body.Append(' ').Append(Escape(text.Substring(pos, end - pos))).Append('}');
-                pos = end;
+                body.Append(' ').Append(Escape(r.Text)).Append('}');
             }
             body.Append("\\par\r\n}");
             var sb = new StringBuilder("{\\rtf1\\ansi\\ansicpg1252\\deff0{\\fonttbl");
@@ -59,8 +48,8 @@ namespace TXTextControl
             sb.Append("}{\\colortbl;");
             foreach (Color c in colors) sb.Append("\\red").Append(c.R).Append("\\green").Append(c.G).Append("\\blue").Append(c.B).Append(';');
             sb.Append('}').Append(TxInfo);
-            if (header != null) sb.Append(header);
-            if (footer != null) sb.Append(footer);
+            if (header != null && headerFooter) sb.Append(header);
+            if (footer != null && headerFooter) sb.Append(footer);
             sb.AppendFormat(CultureInfo.InvariantCulture, "\\paperw{0}\\paperh{1}\\margl{2}\\margt{3}\\margr{4}\\margb{5}\\cols{6}{7}\r\n",
                 Tw(PageSize.Width), Tw(PageSize.Height), Tw(PageMargins.Left), Tw(PageMargins.Top), Tw(PageMargins.Right), Tw(PageMargins.Bottom),
                 Selection.SectionFormat.Columns, Landscape ? "\\landscape" : "");
@@ -101,6 +90,7 @@ namespace TXTextControl
         {
             var d = new RtfReader(this).Read(rtf);
             busy++;
+            Select(0, 0);           // Mono fails to paint when the text is cleared under a selection
             base.Clear();
             SelectionFont = new Font("Arial", 10f * Z);
             Text = d.Text.ToString();
@@ -129,6 +119,7 @@ namespace TXTextControl
             }
             ShowParas();
             ShowHeaderFooter();
+            MonoDoc.Recalc(this);
             ClearObjects();
             ClearUndo();
             Modified = false;

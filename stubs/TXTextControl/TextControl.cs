@@ -96,10 +96,18 @@ namespace TXTextControl
                 Select(s, l);
                 Modified = mod;
                 ShowParas();
+                RefreshBars();
                 Zoomed?.Invoke(this, EventArgs.Empty);
             }
         }
         internal float Z => zoom / 100f;
+
+        /// <summary>Mono counts one too many when the selection ends at a line end; the selected text is right.</summary>
+        public override int SelectionLength
+        {
+            get { return base.SelectionLength == 0 ? 0 : SelectedText.Length; }
+            set { base.SelectionLength = value; }
+        }
 
         /// <summary>Deletes the selected text only.</summary>
         public new void Clear() { if (SelectionLength > 0) SelectedText = ""; }
@@ -113,6 +121,7 @@ namespace TXTextControl
         public void ResetContents()
         {
             busy++;
+            Select(0, 0);           // Mono fails to paint when the text is cleared under a selection
             base.Clear();
             SelectionFont = new Font("Arial", 10f * Z);
             SelectionColor = ForeColor;
@@ -152,6 +161,8 @@ namespace TXTextControl
             while (s < max - p && t[t.Length - 1 - s] == o[o.Length - 1 - s]) s++;
             int removed = o.Length - p - s, inserted = t.Length - p - s;
             if (removed == 0 && inserted == 0) return;
+            RecordEdit(p, o.Substring(p, removed), t.Substring(p, inserted), false);
+            caretFontPos = -1;
             int pi = Count(o, 0, p), rn = Count(o, p, removed), inN = Count(t, p, inserted);
             while (paras.Count <= pi + rn) paras.Add(new Para());
             Para cur = paras[pi];
@@ -172,11 +183,21 @@ namespace TXTextControl
             }
             if (inN > 0 || rn > 0)
             {
-                // new list paragraphs get their markers once the edit is through (the caret is then in place)
-                if (inN > 0 && cur.List != ListType.None) { if (IsHandleCreated) BeginInvoke((Action)Renumber); else Renumber(); }
-                ShowParas();
+                // new list paragraphs get their markers, new paragraphs their look, once the edit is through
+                renumberDue |= inN > 0 && cur.List != ListType.None && !undoing;
+                if (!afterEditDue && IsHandleCreated) { afterEditDue = true; BeginInvoke((Action)AfterEdit); }
+                else if (!IsHandleCreated) AfterEdit();
             }
             CheckPage();
+        }
+
+        bool renumberDue, afterEditDue;
+
+        void AfterEdit()
+        {
+            afterEditDue = false;
+            if (renumberDue) { renumberDue = false; Renumber(); }
+            ShowParas();
         }
 
         static int Count(string s, int start, int len)
@@ -190,14 +211,6 @@ namespace TXTextControl
         {
             string t = Text;
             return Count(t, 0, Math.Min(pos, t.Length));
-        }
-
-        internal int ParaStart(int para)
-        {
-            string t = Text;
-            int pos = 0;
-            for (int i = 0; i < para; i++) { pos = t.IndexOf('\n', pos) + 1; if (pos == 0) return t.Length; }
-            return pos;
         }
 
         internal IEnumerable<int> SelectedParas()
@@ -275,6 +288,7 @@ namespace TXTextControl
                 {
                     if (old == 0 || t.Substring(pos, old) != marker)
                     {
+                        RecordEdit(pos, t.Substring(pos, old), marker, true);
                         Select(pos, old);
                         SelectedText = marker;
                         if (s >= pos) s = Math.Max(pos + marker.Length, s + marker.Length - old);
@@ -319,11 +333,34 @@ namespace TXTextControl
             return s;
         }
 
+        /// <summary>The document from..to in order: paragraph ends (Text "\n") and pieces of one format
+        /// (font, colours, raised/lowered) within a paragraph.</summary>
+        internal IEnumerable<Run> Pieces(int from, int to)
+        {
+            string text = Text;
+            var runs = MonoDoc.Runs(this);
+            int ri = 0;
+            for (int pos = from; pos < to;)
+            {
+                if (text[pos] == '\n') { yield return new Run { Start = pos, Text = "\n" }; pos++; continue; }
+                while (ri < runs.Count && runs[ri].Start + runs[ri].Text.Length <= pos) ri++;
+                Run r = ri < runs.Count && runs[ri].Start <= pos ? runs[ri] : null;
+                int end = r == null ? pos + 1 : Math.Min(to, r.Start + r.Text.Length);
+                int nl = text.IndexOf('\n', pos, end - pos);
+                if (nl >= 0) end = nl;
+                int bl = BaselineAt(pos);
+                for (int k = pos + 1; k < end; k++) if (BaselineAt(k) != bl) { end = k; break; }
+                yield return new Run { Start = pos, Text = text.Substring(pos, end - pos), Font = r?.Font ?? Font, Color = r?.Color ?? ForeColor, Back = r?.Back ?? BackColor };
+                pos = end;
+            }
+        }
+
         // ---------- character format over the selection ----------
 
         /// <summary>The font of the first character of the selection (at the caret when nothing is selected), unzoomed size kept.</summary>
         internal Font SelFont()
         {
+            if (SelectionLength == 0 && caretFontPos == SelectionStart && caretFont != null) return caretFont;
             if (SelectionLength == 0 || !MonoDoc.Ok) return SelectionFont ?? Font;
             int s = SelectionStart;
             foreach (Run r in MonoDoc.Runs(this)) if (r.Start + r.Text.Length > s) return r.Font;
@@ -343,6 +380,9 @@ namespace TXTextControl
             if (SelectionLength > 0) MonoDoc.SetBackColor(this, c);
         }
 
+        Font caretFont;
+        int caretFontPos = -1;
+
         internal static string NameOf(Font f) { return string.IsNullOrEmpty(f.OriginalFontName) ? f.Name : f.OriginalFontName; }
 
         /// <summary>Changes the font of every run in the selection (or the caret's input font).</summary>
@@ -350,7 +390,13 @@ namespace TXTextControl
         {
             int s = SelectionStart, l = SelectionLength;
             FormatChanged();
-            if (l == 0) { SelectionFont = change(SelectionFont ?? Font); return; }
+            if (l == 0)
+            {   // the font for the next input at the caret
+                caretFont = change(SelFont());
+                SelectionFont = caretFont;
+                caretFontPos = s;
+                return;
+            }
             busy++;
             foreach (Run r in MonoDoc.Runs(this))
             {
@@ -398,7 +444,7 @@ namespace TXTextControl
             set
             {
                 int pos = value.TextPosition;
-                if (value.Page > 0) pos = PageStart(value.Page);
+                if (value.ByPage) pos = PageStart(value.Page);
                 Select(Math.Max(0, Math.Min(pos, TextLength)), 0);
                 ScrollToCaret();
             }
@@ -428,7 +474,12 @@ namespace TXTextControl
         {
             base.OnSelectionChanged(e);
             if (busy == 0) CheckPage();
-            if (busy == 0 && Parent != null) foreach (Control c in FindForm()?.Controls ?? Parent.Controls) if (c is StatusBar && c.Visible) c.Invalidate();
+        }
+
+        /// <summary>The status bars and rulers of the form show the caret and the zoom.</summary>
+        void RefreshBars()
+        {
+            if (Parent != null) foreach (Control c in (FindForm() ?? Parent).Controls) if ((c is StatusBar || c is RulerBar) && c.Visible) c.Invalidate();
         }
 
         protected override void OnHandleCreated(EventArgs e)
@@ -448,6 +499,7 @@ namespace TXTextControl
                 pageTimer.Tick += (s, e) =>
                 {
                     pageTimer.Stop();
+                    RefreshBars();
                     int pg = PageOf(SelectionStart);
                     if (pg == lastPage) return;
                     lastPage = pg;
@@ -459,13 +511,7 @@ namespace TXTextControl
             pageTimer.Start();
         }
 
-        /// <summary>Raises Click with the mouse arguments, as the caller expects.</summary>
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            base.OnMouseUp(e);
-            if (e.Button == MouseButtons.Left) OnClick(e);
-        }
-
+        /// <summary>Click comes with the mouse arguments only, as the caller expects.</summary>
         protected override void OnClick(EventArgs e)
         {
             if (e is MouseEventArgs) base.OnClick(e);

@@ -83,7 +83,9 @@ namespace TXTextControl
 
             internal TextFieldEnumerator(TextFieldCollectionBase c) { this.c = c; Reset(); }
 
-            public TextField Current { get { return i < items.Count ? items[i] : null; } }
+            /// <summary>The field at the enumerator; with no fields a blank one outside the document (ID 0), so that a
+            /// caller reading Current right after Reset finds nothing to list.</summary>
+            public TextField Current { get { return i < items.Count ? items[i] : items.Count == 0 ? new TextField("") : null; } }
             public bool MoveNext() { if (i < items.Count) i++; return i < items.Count; }
             public void Reset() { items = c.Sorted(); i = 0; }
         }

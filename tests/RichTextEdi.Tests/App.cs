@@ -47,14 +47,15 @@ namespace RichTextEdiTests
         /// <summary>The handler as the control's event calls it.</summary>
         public static object Click(RichTextEdi f, string handler, EventArgs e = null) => Call(f, handler, f, e ?? EventArgs.Empty);
 
-        /// <summary>Runs the action and answers each message box it shows with the given results, in turn; returns their texts.</summary>
+        /// <summary>Runs the action and answers each message box it shows with the given results, in turn (a file dialog
+        /// is closed, which Mono counts as Cancel); returns their texts.</summary>
         public static string[] Answer(Action action, params DialogResult[] answers)
         {
             var seen = new System.Collections.Generic.List<string>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.Modal && b.GetType().Name == "MessageBoxForm").ToArray())
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.Modal && (b.GetType().Name == "MessageBoxForm" || b.GetType().Name == "DialogForm")).ToArray())
                 {
                     seen.Add(box.Text + "|" + string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)));
                     box.DialogResult = seen.Count <= answers.Length ? answers[seen.Count - 1] : DialogResult.Cancel;
@@ -63,6 +64,19 @@ namespace RichTextEdiTests
             timer.Start();
             try { action(); } finally { timer.Dispose(); }
             return seen.ToArray();
+        }
+
+        /// <summary>Types the text as the keyboard does: KeyPress, the character at the caret, KeyUp.</summary>
+        public static void Type(RichTextEdi f, string text)
+        {
+            var tx = Tx(f);
+            foreach (char c in text)
+            {
+                var press = new KeyPressEventArgs(c);
+                Call(f, "richTextASCII_KeyPress", tx, press);
+                if (!press.Handled) tx.Selection.Text = c.ToString();
+                Call(f, "richTextASCII_KeyUp", tx, new KeyEventArgs(c == ' ' ? Keys.Space : c == '\r' ? Keys.Enter : (Keys)char.ToUpper(c)));
+            }
         }
 
         public static string TempFile(string ext, string content = null)

@@ -1,0 +1,99 @@
+// Stand-in for the commercial text control's undo and redo. Mono's RichTextBox undo loses text, so
+// the control keeps its own history of text edits (what was replaced where), one step per word typed
+// or per other edit; list markers that an edit brings along belong to the same step.
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace TXTextControl
+{
+    public partial class TextControl
+    {
+        class Edit { public int Pos; public string Old, New; }
+
+        readonly List<List<Edit>> undoSteps = new List<List<Edit>>(), redoSteps = new List<List<Edit>>();
+        bool undoing;
+
+        public new bool CanUndo => undoSteps.Count > 0;
+        public new bool CanRedo => redoSteps.Count > 0;
+
+        public new void ClearUndo()
+        {
+            undoSteps.Clear();
+            redoSteps.Clear();
+            base.ClearUndo();
+        }
+
+        public new void Undo() { Replay(undoSteps, redoSteps); }
+        public new void Redo() { Replay(redoSteps, undoSteps); }
+
+        /// <summary>Takes back the newest step of from and files it in to.</summary>
+        void Replay(List<List<Edit>> from, List<List<Edit>> to)
+        {
+            if (from.Count == 0 || ReadOnly) return;
+            List<Edit> step = from[from.Count - 1];
+            from.RemoveAt(from.Count - 1);
+            var back = new List<Edit>();
+            undoing = true;
+            try
+            {
+                for (int i = step.Count - 1; i >= 0; i--)
+                {
+                    Edit e = step[i];
+                    Select(e.Pos, e.New.Length);
+                    SelectedText = e.Old;
+                    back.Insert(0, new Edit { Pos = e.Pos, Old = e.New, New = e.Old });
+                }
+            }
+            finally { undoing = false; }
+            to.Add(back);
+        }
+
+        /// <summary>Files an edit of the text; joinStep: it belongs to the newest step (list markers).</summary>
+        internal void RecordEdit(int pos, string old, string now, bool joinStep)
+        {
+            if (undoing || !AllowUndo) return;
+            redoSteps.Clear();
+            List<Edit> last = undoSteps.Count > 0 ? undoSteps[undoSteps.Count - 1] : null;
+            Edit prev = last?[last.Count - 1];
+            if (joinStep && last != null) { last.Add(new Edit { Pos = pos, Old = old, New = now }); return; }
+            // typing goes on the same word: one step
+            if (prev != null && old.Length == 0 && now.Length == 1 && !char.IsWhiteSpace(now[0]) && prev.Old.Length == 0
+                && prev.Pos + prev.New.Length == pos && prev.New.Length > 0 && !char.IsWhiteSpace(prev.New[prev.New.Length - 1]) && last.Count == 1)
+            {
+                prev.New += now;
+                return;
+            }
+            undoSteps.Add(new List<Edit> { new Edit { Pos = pos, Old = old, New = now } });
+            if (undoSteps.Count > 500) undoSteps.RemoveAt(0);
+        }
+
+        /// <summary>Copies the selection as text and as RTF (without the paragraph end Mono would add when pasting).</summary>
+        public new void Copy()
+        {
+            if (SelectionLength == 0) return;
+            string rtf = SaveRtf(true, false);
+            int end = rtf.LastIndexOf("\\par", StringComparison.Ordinal);
+            var d = new DataObject();
+            d.SetData(DataFormats.Rtf, rtf.Remove(end, 4));
+            d.SetData(DataFormats.UnicodeText, SelectedText.Replace("\n", "\r\n"));
+            Clipboard.SetDataObject(d, true);
+        }
+
+        public new void Cut()
+        {
+            Copy();
+            if (!ReadOnly && SelectionLength > 0) SelectedText = "";
+        }
+
+        /// <summary>Ctrl+Z, Ctrl+Y, Ctrl+C and Ctrl+X use these members too.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
+            if (keyData == (Keys.Control | Keys.Y)) { Redo(); return true; }
+            if (keyData == (Keys.Control | Keys.C)) { Copy(); return true; }
+            if (keyData == (Keys.Control | Keys.X)) { Cut(); return true; }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+    }
+}
