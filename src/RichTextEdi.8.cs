@@ -201,6 +201,23 @@ namespace RichTextEdiN
             GC.KeepAlive(this);
         }
 
+        // OK of the hyperlink panel: a picture link keeps its target in the image Name, a text
+        // link in the text field's Name; a new link replaces the selection.
+        private void buttonHyperlinkPanel_OK_Click(object sender, EventArgs e)
+        {
+            if (PictureLink)
+                LinkImage.Name = "L___LINK___L" + textBoxHyperlink_Hyperlink.Text;
+            else if (IsHyperlinkEdit)
+            {
+                NewTextfield.Text = textBoxHyperlink_Text.Text;
+                NewTextfield.Name = textBoxHyperlink_Hyperlink.Text;
+            }
+            else
+                SetTextfieldAsHyperlink(textBoxHyperlink_Text.Text, textBoxHyperlink_Hyperlink.Text);
+            AskSaveFile = true;
+            buttonHyperlinkpanel_close_Click(sender, e);
+        }
+
         private void richTextASCII_TextFieldEntered(object sender, TXTextControl.TextFieldEventArgs e)
         {
             Forbid_Deactivation_Main();

@@ -1330,6 +1330,7 @@ namespace RichTextEdiN
             this.buttonHyperlinkPanel_OK.Name = "buttonHyperlinkPanel_OK";
             this.buttonHyperlinkPanel_OK.Size = new Size(80, 26);
             this.buttonHyperlinkPanel_OK.Text = "OK";
+            this.buttonHyperlinkPanel_OK.Click += this.buttonHyperlinkPanel_OK_Click;
             this.buttonHyperlinkpanel_close.Location = new Point(320, 122);
             this.buttonHyperlinkpanel_close.Name = "buttonHyperlinkpanel_close";
             this.buttonHyperlinkpanel_close.Size = new Size(85, 26);

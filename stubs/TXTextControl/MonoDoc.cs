@@ -114,14 +114,15 @@ namespace TXTextControl
             Recalc(tb);
         }
 
-        /// <summary>Lays out all lines again (Mono places pieces wrongly after many format changes).</summary>
+        static readonly MethodInfo Streamline = LineT?.GetMethod("Streamline", F), RecalcDoc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
+
+        /// <summary>Lays out all lines again. Mono leaves empty pieces behind when the format of part of a
+        /// line changes and then places the rest of the line wrongly: they are merged away first.</summary>
         internal static void Recalc(TextBoxBase tb)
         {
-            MethodInfo recalc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
-            if (recalc == null || !tb.IsHandleCreated) return;
-            object doc = DocF.GetValue(tb);
-            foreach (object line in Lines(tb)) LRecalc.SetValue(line, true);
-            using (Graphics g = tb.CreateGraphics()) recalc.Invoke(doc, new object[] { g });
+            if (RecalcDoc == null || Streamline == null || !Ok || !tb.IsHandleCreated) return;
+            foreach (object line in Lines(tb)) { Streamline.Invoke(line, new object[] { 1 }); LRecalc.SetValue(line, true); }
+            using (Graphics g = tb.CreateGraphics()) RecalcDoc.Invoke(DocF.GetValue(tb), new object[] { g });
             tb.Invalidate();
         }
 

@@ -100,7 +100,7 @@ namespace TXTextControl
                 Select(r.Start, r.Length);
                 try { SelectionFont = new Font(r.Font, r.Size / 2f * Z, r.Style); } catch (ArgumentException) { SelectionFont = new Font("Arial", r.Size / 2f * Z, r.Style); }
                 if (!r.Color.IsEmpty) SelectionColor = r.Color;
-                if (!r.Back.IsEmpty) SetBackColor(r.Back);
+                if (!r.Back.IsEmpty) MonoDoc.SetBackColor(this, r.Back);
             }
             Select(0, 0);
             busy--;

@@ -377,7 +377,13 @@ namespace TXTextControl
         internal void SetBackColor(Color c)
         {
             SelectionBackColor = c;
-            if (SelectionLength > 0) MonoDoc.SetBackColor(this, c);
+            if (SelectionLength > 0) { MonoDoc.SetBackColor(this, c); MonoDoc.Recalc(this); }
+        }
+
+        internal void SetForeColor(Color c)
+        {
+            SelectionColor = c;
+            if (SelectionLength > 0) MonoDoc.Recalc(this);
         }
 
         Font caretFont;
@@ -406,6 +412,7 @@ namespace TXTextControl
                 SelectionFont = change(r.Font);
             }
             Select(s, l);
+            MonoDoc.Recalc(this);
             busy--;
         }
 
