@@ -60,7 +60,7 @@ namespace TXTextControl
             set { tc.SetBaseline(value); }
         }
 
-        public Color ForeColor { get { return tc.SelectionColor; } set { tc.SetForeColor(value); } }
+        public Color ForeColor { get { return tc.SelectionColor; } set { tc.SelectionColor = value; } }
         public Color TextBackColor { get { return tc.SelBack(); } set { tc.SetBackColor(value); } }
         public CultureInfo Culture { get { return tc.culture; } set { tc.culture = value ?? CultureInfo.CurrentCulture; } }
 

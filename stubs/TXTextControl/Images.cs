@@ -1,7 +1,6 @@
 // Stand-in for the commercial text control's pictures: Image, the collection Images and ImageEventArgs.
 // A picture takes one mark character in the text; the picture itself is kept as a System.Drawing image and
-// shown over that mark. The mark gets a picture tag of Mono's RichTextBox, which makes its line as high as
-// the picture, in a font that makes it as wide.
+// shown over that mark. The mark gets a picture tag of Mono's RichTextBox, which gives it the picture's room.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -80,8 +79,7 @@ namespace TXTextControl
 
     public class Images
     {
-        const string MarkFont = "DejaVu Sans";     // the mark is 1.33 pixels wide per point in it
-        internal const char Mark = '\u3000';        // a blank as wide as high: the picture covers it
+        internal const char Mark = '\uFFFC';        // the object replacement character stands for the picture
         internal readonly TextControl tx;
         internal readonly List<Image> list = new List<Image>();
 
@@ -199,7 +197,7 @@ namespace TXTextControl
         static readonly Assembly Swf = typeof(TextBoxBase).Assembly;
         static readonly Type LineT = Swf.GetType("System.Windows.Forms.Line"), TagT = Swf.GetType("System.Windows.Forms.LineTag"),
             PicTagT = Swf.GetType("System.Windows.Forms.PictureTag"), PicT = Swf.GetType("System.Windows.Forms.RTF.Picture");
-        static readonly FieldInfo DocF = typeof(TextBoxBase).GetField("document", F), TFont = TagT?.GetField("font", F), LTags = LineT?.GetField("tags", F),
+        static readonly FieldInfo DocF = typeof(TextBoxBase).GetField("document", F), Kerning = LineT?.GetField("kerning_fonts", F), LTags = LineT?.GetField("tags", F),
             LRecalc = LineT?.GetField("recalc", F), PicField = PicTagT?.GetField("picture", F), TNext = TagT?.GetField("next", F), TPrev = TagT?.GetField("previous", F),
             TStart = TagT?.GetField("start", F), PImage = PicT?.GetField("image", F), PWidth = PicT?.GetField("width", F), PHeight = PicT?.GetField("height", F);
         static readonly MethodInfo GetLine = DocF?.FieldType.GetMethod("GetLine", F), ToLine = DocF?.FieldType.GetMethod("CharIndexToLineTag", F),
@@ -207,10 +205,17 @@ namespace TXTextControl
             Recalc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
         static readonly PropertyInfo LinesP = DocF?.FieldType.GetProperty("Lines", F), TLength = TagT?.GetProperty("Length", F);
         static readonly ConstructorInfo PicTagNew = PicTagT?.GetConstructor(F, null, new[] { LineT, typeof(int), PicT }, null);
-        static bool Ok => TFont != null && PicTagNew != null && PicField != null && PImage != null && PWidth != null && PHeight != null && Recalc != null && LinesP != null && TLength != null && Break != null && CopyFormat != null;
+        static bool Ok => Kerning != null && PicTagNew != null && PicField != null && PImage != null && PWidth != null && PHeight != null && Recalc != null && LinesP != null && TLength != null && Break != null && CopyFormat != null;
 
         bool tagged;                                // picture tags were made: they may need taking away
-        readonly HashSet<Font> markFonts = new HashSet<Font>();
+
+        /// <summary>Mono's table of fonts whose lines are measured as whole strings, kept empty.</summary>
+        class ByCharacter : System.Collections.Hashtable
+        {
+            public override bool ContainsKey(object key) { return false; }
+            public override bool Contains(object key) { return false; }
+            public override void Add(object key, object value) { }
+        }
 
         /// <summary>Puts each picture over its mark, framed when it is selected.</summary>
         internal void Show(Image selected)
@@ -240,36 +245,22 @@ namespace TXTextControl
                 want.Add(Key(a[1], (int)a[3] + 1, 1, im.shown.Width, im.shown.Height));
             }
             var tags = new List<object[]>();        // {line, picture tag}
-            bool mended = false;
-            Font font = tx.Font;
             for (int i = 1, lines = (int)LinesP.GetValue(doc, null); i <= lines; i++)
             {
                 object line = GetLine.Invoke(doc, new object[] { i });
                 for (object tag = LTags.GetValue(line); tag != null; tag = TNext.GetValue(tag))
                 {
-                    Font f = (Font)TFont.GetValue(tag);
-                    if (tag.GetType() == PicTagT)
-                    {
-                        object pic = PicField.GetValue(tag);
-                        have.Add(Key(line, (int)TStart.GetValue(tag), (int)TLength.GetValue(tag, null), (int)(float)PWidth.GetValue(pic), (int)(float)PHeight.GetValue(pic)));
-                        tags.Add(new[] { line, tag });
-                    }
-                    else if (markFonts.Contains(f))
-                    {   // text typed after a picture went into its tag and took the mark's font: it gets the text's font before
-                        TFont.SetValue(tag, font);
-                        LRecalc.SetValue(line, true);
-                        mended = true;
-                    }
-                    else font = f;
+                    if (tag.GetType() != PicTagT) continue;
+                    object pic = PicField.GetValue(tag);
+                    have.Add(Key(line, (int)TStart.GetValue(tag), (int)TLength.GetValue(tag, null), (int)(float)PWidth.GetValue(pic), (int)(float)PHeight.GetValue(pic)));
+                    tags.Add(new[] { line, tag });
                 }
             }
             want.Sort();
             have.Sort();
-            if (string.Join("|", want) == string.Join("|", have))
-            {
-                if (mended) using (Graphics g = tx.CreateGraphics()) Recalc.Invoke(doc, new object[] { g });
-                return;
-            }
+            if (string.Join("|", want) == string.Join("|", have)) return;
+            // a line measured as a whole string in one font would not make room for the picture: measure by character
+            if (!(Kerning.GetValue(null) is ByCharacter)) Kerning.SetValue(null, new ByCharacter());
             foreach (object[] lt in tags)
             {   // the tag before takes the mark back
                 object prev = TPrev.GetValue(lt[1]), next = TNext.GetValue(lt[1]);
@@ -296,9 +287,6 @@ namespace TXTextControl
                 PHeight.SetValue(pic, (float)im.shown.Height);
                 object pt = PicTagNew.Invoke(new object[] { line, at, pic });
                 CopyFormat.Invoke(pt, new object[] { mid });
-                var mf = new Font(MarkFont, Math.Max(1f, im.shown.Width / 1.33f));
-                markFonts.Add(mf);
-                TFont.SetValue(pt, mf);
                 object prev = TPrev.GetValue(mid), next = TNext.GetValue(mid);
                 TPrev.SetValue(pt, prev);
                 TNext.SetValue(pt, next);
@@ -307,9 +295,20 @@ namespace TXTextControl
                 LRecalc.SetValue(line, true);
             }
             tagged = list.Count > 0;
-            using (Graphics g = tx.CreateGraphics()) Recalc.Invoke(doc, new object[] { g });
+            Relayout(doc);
             tx.Select(tx.SelectionStart, tx.SelectionLength);   // the caret takes its tag anew
             tx.Invalidate();
+        }
+
+        /// <summary>Lays the lines out anew; twice, as the first pass may join lines that a picture's tag had wrapped.</summary>
+        void Relayout(object doc)
+        {
+            using (Graphics g = tx.CreateGraphics())
+                for (int k = 0; k < 2; k++)
+                {
+                    for (int i = (int)LinesP.GetValue(doc, null); i >= 1; i--) LRecalc.SetValue(GetLine.Invoke(doc, new object[] { i }), true);
+                    Recalc.Invoke(doc, new object[] { g });
+                }
         }
 
         static string Key(object line, int start, int len, int w, int h)

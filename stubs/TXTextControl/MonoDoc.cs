@@ -114,14 +114,13 @@ namespace TXTextControl
             Recalc(tb);
         }
 
-        static readonly MethodInfo Streamline = LineT?.GetMethod("Streamline", F), RecalcDoc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
+        static readonly MethodInfo RecalcDoc = DocF?.FieldType.GetMethod("RecalculateDocument", F, null, new[] { typeof(Graphics) }, null);
 
-        /// <summary>Lays out all lines again. Mono leaves empty pieces behind when the format of part of a
-        /// line changes and then places the rest of the line wrongly: they are merged away first.</summary>
+        /// <summary>Lays out all lines again.</summary>
         internal static void Recalc(TextBoxBase tb)
         {
-            if (RecalcDoc == null || Streamline == null || !Ok || !tb.IsHandleCreated) return;
-            foreach (object line in Lines(tb)) { Streamline.Invoke(line, new object[] { 1 }); LRecalc.SetValue(line, true); }
+            if (RecalcDoc == null || !Ok || !tb.IsHandleCreated) return;
+            foreach (object line in Lines(tb)) LRecalc.SetValue(line, true);
             using (Graphics g = tb.CreateGraphics()) RecalcDoc.Invoke(DocF.GetValue(tb), new object[] { g });
             tb.Invalidate();
         }

@@ -24,7 +24,7 @@ namespace TXTextControl
                 {
                     Font n = dlg.Font;
                     ChangeFont(_ => new Font(NameOf(n), n.SizeInPoints * Z, n.Style));
-                    SetForeColor(dlg.Color);
+                    SelectionColor = dlg.Color;
                     FormatChanged();
                 }
                 return r;

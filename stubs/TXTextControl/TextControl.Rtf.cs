@@ -93,15 +93,44 @@ namespace TXTextControl
             Select(0, 0);           // Mono fails to paint when the text is cleared under a selection
             base.Clear();
             SelectionFont = new Font("Arial", 10f * Z);
-            Text = d.Text.ToString();
+            // Mono's own RTF reader lays out lines of mixed fonts right, its format changes afterwards don't
+            string text = d.Text.ToString();
+            var fonts = new List<string>();
+            var colors = new List<Color>();
+            var sb = new StringBuilder();
             foreach (var r in d.Runs)
             {
-                if (r.Length <= 0) continue;
-                Select(r.Start, r.Length);
-                try { SelectionFont = new Font(r.Font, r.Size / 2f * Z, r.Style); } catch (ArgumentException) { SelectionFont = new Font("Arial", r.Size / 2f * Z, r.Style); }
-                if (!r.Color.IsEmpty) SelectionColor = r.Color;
-                if (!r.Back.IsEmpty) MonoDoc.SetBackColor(this, r.Back);
+                if (!fonts.Contains(r.Font)) fonts.Add(r.Font);
+                sb.Append("{\\f").Append(fonts.IndexOf(r.Font)).Append("\\fs").Append(r.Size);
+                if ((r.Style & FontStyle.Bold) != 0) sb.Append("\\b");
+                if ((r.Style & FontStyle.Italic) != 0) sb.Append("\\i");
+                if ((r.Style & FontStyle.Underline) != 0) sb.Append("\\ul");
+                if ((r.Style & FontStyle.Strikeout) != 0) sb.Append("\\strike");
+                if (!r.Color.IsEmpty) { if (!colors.Contains(r.Color)) colors.Add(r.Color); sb.Append("\\cf").Append(colors.IndexOf(r.Color) + 1); }
+                sb.Append(' ').Append(Escape(text.Substring(r.Start, r.Length))).Append('}');
             }
+            Rtf = "{\\rtf1\\ansi{\\fonttbl" + string.Concat(fonts.Select((f, i) => "{\\f" + i + " " + f + ";}")) + "}{\\colortbl;"
+                + string.Concat(colors.Select(c => "\\red" + c.R + "\\green" + c.G + "\\blue" + c.B + ";")) + "}" + sb + "}";
+            if (Text != text)
+            {   // what Mono's reader can't take is put in by hand
+                Select(0, 0);
+                base.Clear();
+                Text = text;
+                foreach (var r in d.Runs)
+                {
+                    Select(r.Start, r.Length);
+                    SelectionFont = MakeFont(r.Font, r.Size / 2f * Z, r.Style);
+                    if (!r.Color.IsEmpty) SelectionColor = r.Color;
+                }
+            }
+            else
+                foreach (var r in d.Runs)
+                    if (r.Size % 2 != 0 || Z != 1f)
+                    {   // Mono's reader takes whole points only
+                        Select(r.Start, r.Length);
+                        SelectionFont = MakeFont(r.Font, r.Size / 2f * Z, r.Style);
+                    }
+            foreach (var r in d.Runs) if (!r.Back.IsEmpty) { Select(r.Start, r.Length); MonoDoc.SetBackColor(this, r.Back); }
             Select(0, 0);
             busy--;
             shadow = Text;
@@ -119,10 +148,14 @@ namespace TXTextControl
             }
             ShowParas();
             ShowHeaderFooter();
-            MonoDoc.Recalc(this);
             ClearObjects();
             ClearUndo();
             Modified = false;
+        }
+
+        static Font MakeFont(string name, float size, FontStyle style)
+        {
+            try { return new Font(name, size, style); } catch (ArgumentException) { return new Font("Arial", size, style); }
         }
 
         /// <summary>The plain text of a header or footer group, its PAGE and NUMPAGES fields filled in for the given page.</summary>
@@ -166,7 +199,13 @@ namespace TXTextControl
             if (rtf == null || !rtf.TrimStart().StartsWith("{\\rtf")) throw new FormatException("Kein RTF-Dokument.");
             int i = 0;
             Group(rtf, ref i, new St(), "");
-            if (Text.Length > 0 && Text[Text.Length - 1] == '\n') { Text.Length--; if (Paras.Count > 1) Paras.RemoveAt(Paras.Count - 1); }
+            if (Text.Length > 0 && Text[Text.Length - 1] == '\n')
+            {   // the last paragraph end closes the document, it adds no paragraph
+                Text.Length--;
+                if (Paras.Count > 1) Paras.RemoveAt(Paras.Count - 1);
+                CharRun last = Runs[Runs.Count - 1];
+                if (--last.Length == 0) Runs.Remove(last);
+            }
             return this;
         }
 

@@ -377,13 +377,7 @@ namespace TXTextControl
         internal void SetBackColor(Color c)
         {
             SelectionBackColor = c;
-            if (SelectionLength > 0) { MonoDoc.SetBackColor(this, c); MonoDoc.Recalc(this); }
-        }
-
-        internal void SetForeColor(Color c)
-        {
-            SelectionColor = c;
-            if (SelectionLength > 0) MonoDoc.Recalc(this);
+            if (SelectionLength > 0) MonoDoc.SetBackColor(this, c);
         }
 
         Font caretFont;
@@ -412,7 +406,6 @@ namespace TXTextControl
                 SelectionFont = change(r.Font);
             }
             Select(s, l);
-            MonoDoc.Recalc(this);
             busy--;
         }
 
