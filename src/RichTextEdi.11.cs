@@ -724,7 +724,7 @@ namespace RichTextEdiN
                             string.Concat(string.Concat(string.Concat(this.PathToSave, tempentry), "RT_Templ"),
                                 tempentry), "TLst"), "."),
                     "rtx");
-                Anfangshalbwert = 3;
+                Anfangshalbwert = 2;
             }
 
             if (this.textBoxRenameTG.Text.Length < minLength)

@@ -478,9 +478,13 @@ namespace RichTextEdiN
 			try
 			{
 				Forbid_Deactivation_Main();
-				// Opens the readme with its associated program, relative to the current working
-				// directory; a missing file or association is ignored.
-				Process.Start("RichTextEdi_Liesmich.txt");
+				// Opens the readme beside the program with its associated program; Mono hands no file
+				// to the desktop's opener, so there xdg-open is asked. A missing file or opener is ignored.
+				string Liesmich = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RichTextEdi_Liesmich.txt");
+				if (Environment.OSVersion.Platform == PlatformID.Unix)
+					Process.Start("xdg-open", "\"" + Liesmich + "\"");
+				else
+					Process.Start(Liesmich);
 			}
 			catch (Exception)
 			{

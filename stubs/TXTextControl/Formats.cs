@@ -243,6 +243,5 @@ namespace TXTextControl
         public Color DesktopColor { get; set; } = SystemColors.AppWorkspace;
         public Color HeaderFooterLabelColor { get; set; } = SystemColors.Control;
         public Color HeaderFooterLineColor { get; set; } = SystemColors.ControlDark;
-        internal Action Changed;
     }
 }

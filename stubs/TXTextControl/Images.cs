@@ -110,9 +110,8 @@ namespace TXTextControl
             image.pos = pos;
             list.Add(image);
             var box = image.box = new PictureBox { SizeMode = PictureBoxSizeMode.StretchImage, Image = pic, Size = image.shown, ContextMenuStrip = tx.ContextMenuStrip };
-            MouseEventHandler down = (s, e) => tx.ImageMouse(image, Moved(box, e), true), up = (s, e) => tx.ImageMouse(image, Moved(box, e), false);
-            box.MouseDown += down;
-            box.MouseUp += up;
+            box.MouseDown += (s, e) => tx.ImageMouse(image, Moved(box, e), true);
+            box.MouseUp += (s, e) => tx.ImageMouse(image, Moved(box, e), false);
             box.MouseMove += (s, e) => box.Cursor = Corner(image, Moved(box, e).Location) ? Cursors.SizeNWSE : Cursors.Default;
             tx.Controls.Add(box);
             tx.ShowObjects();

@@ -375,7 +375,7 @@ namespace TXTextControl
             using (var g = Graphics.FromImage(bmp))
             {
                 g.PageUnit = GraphicsUnit.Point;
-                pages = Layout(g, (float)(w - left - PageMargins.Right * 0.72), (float)(h - top - PageMargins.Bottom * 0.72),
+                pages = PageLayout(g, (float)(w - left - PageMargins.Right * 0.72), (float)(h - top - PageMargins.Bottom * 0.72),
                     selectionOnly ? SelectionStart : 0, selectionOnly ? SelectionStart + SelectionLength : TextLength);
             }
             foreach (var lines in pages)

@@ -179,6 +179,7 @@ namespace TXTextControl
                     tables.list.Remove(t);
                     TableDeleted?.Invoke(this, new TableEventArgs(t));
                 }
+            if (images.list.Count > 0) images.Show(selImage);     // text put in next to a picture may have gone into its tag
         }
 
         // Moves the range [pos, pos + len) over an edit that replaced r characters at p by ins characters.

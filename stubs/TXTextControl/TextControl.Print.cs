@@ -21,32 +21,32 @@ namespace TXTextControl
         int layoutKey;
 
         /// <summary>The number of pages of the document.</summary>
-        public int Pages => Layout().Count;
+        public int Pages => PageLayout().Count;
 
         internal int PageOf(int pos)
         {
-            var pages = Layout();
+            var pages = PageLayout();
             for (int p = pages.Count - 1; p > 0; p--) if (pages[p].Count > 0 && pages[p][0].Start <= pos) return p + 1;
             return 1;
         }
 
         internal int PageStart(int page)
         {
-            var pages = Layout();
+            var pages = PageLayout();
             page = Math.Max(1, Math.Min(page, pages.Count));
             return pages[page - 1].Count > 0 ? pages[page - 1][0].Start : TextLength;
         }
 
-        List<List<PLine>> Layout()
+        List<List<PLine>> PageLayout()
         {
             string t = Text;
-            int key = (int)(PageSize.Width * 7 + PageSize.Height * 13 + PageMargins.Left * 17 + PageMargins.Right * 19 + PageMargins.Top * 23 + PageMargins.Bottom * 29) ^ FormatKey();
+            int key = (int)(PageSize.Width * 7 + PageSize.Height * 13 + PageMargins.Left * 17 + PageMargins.Right * 19 + PageMargins.Top * 23 + PageMargins.Bottom * 29) ^ formatVersion;
             if (layoutCache != null && t == layoutText && key == layoutKey) return layoutCache;
             using (var bmp = new Bitmap(1, 1))
             using (var g = Graphics.FromImage(bmp))
             {
                 g.PageUnit = GraphicsUnit.Point;
-                layoutCache = Layout(g, (float)(PageSize.Width - PageMargins.Left - PageMargins.Right) * 0.72f,
+                layoutCache = PageLayout(g, (float)(PageSize.Width - PageMargins.Left - PageMargins.Right) * 0.72f,
                     (float)(PageSize.Height - PageMargins.Top - PageMargins.Bottom) * 0.72f, 0, t.Length);
             }
             layoutText = t; layoutKey = key;
@@ -54,11 +54,10 @@ namespace TXTextControl
         }
 
         int formatVersion;
-        int FormatKey() { return formatVersion; }
         internal void FormatChanged() { formatVersion++; }
 
         /// <summary>Lays out the text from..to on pages width x height (points).</summary>
-        internal List<List<PLine>> Layout(Graphics g, float width, float height, int from, int to)
+        internal List<List<PLine>> PageLayout(Graphics g, float width, float height, int from, int to)
         {
             var pages = new List<List<PLine>> { new List<PLine>() };
             var fmt = StringFormat.GenericTypographic;
@@ -162,7 +161,7 @@ namespace TXTextControl
                 float left = (float)PageMargins.Left * 0.72f, top = (float)PageMargins.Top * 0.72f;
                 float width = e.PageBounds.Width * 0.72f - left - (float)PageMargins.Right * 0.72f;
                 float height = e.PageBounds.Height * 0.72f - top - (float)PageMargins.Bottom * 0.72f;
-                if (pages == null) pages = Layout(g, width, height, 0, TextLength);
+                if (pages == null) pages = PageLayout(g, width, height, 0, TextLength);
                 if (page < pages.Count) DrawPage(g, pages[page], left, top);
                 using (var f = new Font("Arial", 10f, GraphicsUnit.Point))
                 using (var b = new SolidBrush(ForeColor))

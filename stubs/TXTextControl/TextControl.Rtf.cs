@@ -174,7 +174,6 @@ namespace TXTextControl
         {
             public int F, Fs = 20, Cf, Cb, Up, Uc = 1;
             public FontStyle Style;
-            public bool Skip;
             public St Clone() { return (St)MemberwiseClone(); }
         }
 
@@ -372,7 +371,7 @@ namespace TXTextControl
 
         void Append(string t, St st)
         {
-            if (st.Skip || t.Length == 0) return;
+            if (t.Length == 0) return;
             if (ucSkip > 0 && t != "\n" && !(t.Length == 1 && char.IsSurrogate(t[0])))
             {   // the fallback characters after \u are dropped
                 int k = Math.Min(ucSkip, t.Length);

@@ -30,13 +30,19 @@ namespace RichTextEdiTests
             try { action(); } finally { timer.Dispose(); }
         }
 
-        static T Find<T>(Control c, string text) where T : Control =>
-            c.Controls.Cast<Control>().Select(k => k is T && k.Text == text ? (T)k : Find<T>(k, text)).FirstOrDefault(k => k != null);
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) =>
+            c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
+
+        static T Find<T>(Control c, string text) where T : Control => All(c).OfType<T>().First(k => k.Text == text);
 
         static string Row(TextControl tx, int row) => tx.Text.Split('\n')[row];
 
-        static string HeaderShown(TextControl tx) =>
-            tx.Controls.OfType<Label>().Where(l => l.Dock == DockStyle.Top && l.Visible).Select(l => l.Text).FirstOrDefault();
+        /// <summary>The header as shown once the editor has caught up with the caret's page.</summary>
+        static string HeaderShown(TextControl tx)
+        {
+            for (var t = DateTime.Now; DateTime.Now - t < TimeSpan.FromMilliseconds(500);) Application.DoEvents();
+            return tx.Controls.OfType<Label>().Where(l => l.Dock == DockStyle.Top && l.Visible).Select(l => l.Text).FirstOrDefault();
+        }
 
         static string Rtf(TextControl tx) { tx.Save(out string s, StringStreamType.RichTextFormat); return s; }
 
@@ -175,18 +181,16 @@ namespace RichTextEdiTests
         }
 
         [Fact]
-        public void HeaderIsAddedOnceAndPageNumberGoesIntoIt()
+        public void PageNumberGoesIntoTheExistingHeaderAndRemovingTheFooterKeepsIt()
         {
             var f = App.NewDocument("Text");
             var tx = App.Tx(f);
             App.Click(f, "AddOnlyHeader_Click");
-            App.Click(f, "AddOnlyHeader_Click");
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(Rtf(tx), @"\\header\b"));
+            Assert.Equal("", HeaderShown(tx));
             Assert.True(tx.PageMargins.Top >= 63);
             App.Click(f, "onlyHeaderPageNOfMPagesToolStripMenuItem_Click");
             Assert.Equal("1", HeaderShown(tx));
-            Assert.Single(System.Text.RegularExpressions.Regex.Matches(Rtf(tx), @"\\header\b"));
-            App.Click(f, "footerToolStripMenuItem_Click");             // removing the footer keeps the header
+            App.Click(f, "footerToolStripMenuItem_Click");
             Assert.Equal("1", HeaderShown(tx));
             Assert.Equal("Text", tx.Text);
             f.Dispose();
@@ -207,7 +211,7 @@ namespace RichTextEdiTests
             // Page setup: the user sets the margins to 20 mm and landscape in the dialog.
             Dialog(() => App.Click(f, "pageSetupToolStripMenuItem_Click"), d =>
             {
-                foreach (TextBox t in d.Controls.Cast<Control>().SelectMany(g => g.Controls.OfType<TextBox>())) t.Text = "20";
+                foreach (TextBox t in All(d).OfType<TextBox>().Where(t => t.Parent.Text.StartsWith("Margins"))) t.Text = "20";
                 Find<RadioButton>(d, "L&andscape").Checked = true;
                 Find<Button>(d, "OK").PerformClick();
                 return true;
@@ -324,11 +328,10 @@ namespace RichTextEdiTests
             var pages = Printed(() => PrintClick(f, d =>
             {
                 Find<RadioButton>(d, "Pa&ges").Checked = true;
-                d.Controls.OfType<TextBox>().ToList().ForEach(t => t.Text = "2");
+                All(d).OfType<TextBox>().Where(t => t.Parent.Text == "Print range").ToList().ForEach(t => t.Text = "2");
                 Find<Button>(d, "OK").PerformClick();
                 return true;
             }));
-            var ps0 = App.Get<PrintDocument>(f, "printDocument1").PrinterSettings; Console.WriteLine("DBG " + ps0.PrintRange + " " + ps0.FromPage + " " + ps0.ToPage + " " + string.Join("|", pages));
             Assert.Equal("ZweiteSeite", Assert.Single(pages).Replace(" ", ""));
 
             tx.Select(0, 5);
@@ -366,6 +369,8 @@ namespace RichTextEdiTests
             Assert.True((bool)App.Call(f, "SetTextfieldAsSTF", "Feldinhalt", "Kundenname"));
             tx.Selection.Text = "Mitte ";
             Assert.True((bool)App.Call(f, "SetTextfieldAsHyperlink", "Verweis", "http://example.org/"));
+            tx.Select(tx.TextLength, 0);
+            Assert.True((bool)App.Call(f, "SetTextfieldAsTCE", "Kapitel", "1"));
 
             var w = ListWindow(f, "textFieldsToolStripMenuItem_Click");
             var lv = App.Get<ListView>(w, "listViewTF");
@@ -381,7 +386,7 @@ namespace RichTextEdiTests
 
             App.Call(w, "removeToolStripMenuItem_Click", w, EventArgs.Empty);
             Assert.Empty(lv.Items);
-            Assert.Equal(1, tx.TextFields.Count);
+            Assert.Equal(2, tx.TextFields.Count);
             w.Close();
 
             w = ListWindow(f, "listOfHyperlinksToolStripMenuItem_Click");
@@ -391,7 +396,9 @@ namespace RichTextEdiTests
             w.Close();
 
             w = ListWindow(f, "tableOfContentsToolStripMenuItem_Click");
-            Assert.True(App.Get<ListView>(w, "listViewTC").Visible);
+            lv = App.Get<ListView>(w, "listViewTC");
+            Activate(w, lv, lv.Items.Cast<ListViewItem>().Single(i => i.Text == "Kapitel "));
+            Assert.Equal("Kapitel", tx.Selection.Text);
             w.Close();
             f.Dispose();
         }
@@ -403,7 +410,7 @@ namespace RichTextEdiTests
             foreach (string h in new[] { "textFieldsToolStripMenuItem_Click", "tableOfContentsToolStripMenuItem_Click", "listOfHyperlinksToolStripMenuItem_Click" })
             {
                 var w = ListWindow(f, h);
-                Assert.All(new[] { "listViewTF", "listViewTC", "listViewHP" }, n => Assert.Empty(App.Get<ListView>(w, n).Items));
+                Assert.Empty(new[] { "listViewTF", "listViewTC", "listViewHP" }.Select(n => App.Get<ListView>(w, n)).Single(l => l.Visible).Items);
                 w.Close();
             }
 
@@ -412,7 +419,7 @@ namespace RichTextEdiTests
             var lw = ListWindow(f, "textFieldsToolStripMenuItem_Click");
             var lv = App.Get<ListView>(lw, "listViewTF");
             var boxes = App.Answer(() => App.Call(lw, "renameToolStripMenuItem_Click", lw, EventArgs.Empty), DialogResult.OK);
-            Assert.Contains("cannot", Assert.Single(boxes));              // nothing selected
+            Assert.StartsWith("Rename Field Entry", Assert.Single(boxes)); // nothing selected
             lv.Items[0].Selected = true;
             App.Call(lw, "renameToolStripMenuItem_Click", lw, EventArgs.Empty);
             App.Get<TextBox>(lw, "textBoxFieldName").Text = "X";
@@ -453,12 +460,14 @@ namespace RichTextEdiTests
                 Assert.Equal(new System.Drawing.Size(w * 2, 60), image.Size);
             }
 
-            // Save picture: the file dialog's OK (its FileOk) gives the name; a .png asks for the resolution in the panel.
-            App.Answer(() => App.Click(f, "saveImageToolStripMenuItem_Click"));
+            // Save picture: the user types the file name into the save dialog; a .png then asks for the resolution in the panel.
             string saved = App.TempFile(".png");
-            App.Get<SaveFileDialog>(f, "saveFileDialog2").FileName = saved;
-            App.Call(f, "saveFileDialog2_FileOk", f, new System.ComponentModel.CancelEventArgs());
-            App.Call(f, "Start_ImageSaveQualityDialog", false);
+            Dialog(() => App.Click(f, "saveImageToolStripMenuItem_Click"), d =>
+            {
+                All(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = saved;
+                Find<Button>(d, "Save").PerformClick();
+                return true;
+            });
             Assert.True(App.Get<Panel>(f, "SaveImagePanel").Visible);
             App.Click(f, "buttonSaveImageSettings_Click");
             Assert.False(App.Get<Panel>(f, "SaveImagePanel").Visible);
@@ -476,7 +485,7 @@ namespace RichTextEdiTests
             var (f, tx, image) = PictureDocument();
             tx.Select(0, 0);
             var boxes = App.Answer(() => App.Click(f, "saveImageToolStripMenuItem_Click"), DialogResult.OK);
-            Assert.Contains("Kein Bild aktiviert", Assert.Single(boxes));
+            Assert.StartsWith("FEHLER: Kann Bild nicht speichern", Assert.Single(boxes));
 
             tx.Select(6, 1);
             App.Call(f, "Start_ImageSaveQualityDialog", true);

@@ -67,15 +67,16 @@ namespace RichTextEdiTests
             Assert.Equal(Color.Blue.ToArgb(), tx.Selection.ForeColor.ToArgb());
 
             int pick = family.Items.Count - 1;
+            Assert.True(family.Enabled && size.Enabled);
             App.Click(f, "toolStripComboBoxFontFamily_DropDown");
             family.SelectedIndex = pick;
             Assert.Equal(family.Items[pick], tx.Selection.FontName);
 
-            size.Text = "14";
+            size.Text = "13";
             App.Click(f, "TextBoxSize_DoubleClick");
             App.Click(f, "toolStripButtonPlus_Click");
             int twips = tx.Selection.FontSize;
-            Assert.InRange(twips, 282, 284);   // (14.5 * 1.29 + 0.2) * 14.989
+            Assert.InRange(twips, 263, 264);   // (13.5 * 1.29 + 0.2) * 14.989
 
             App.Click(f, "superToolStripMenuItem_Click");
             Assert.True(tx.Selection.Baseline > 0 && tx.Selection.FontSize < twips);
@@ -90,11 +91,11 @@ namespace RichTextEdiTests
             tx.Select(8, 0);
             App.Click(f, "richTextBoxASCII_Click", new MouseEventArgs(MouseButtons.Left, 1, 60, 10, 0));
             Assert.NotEqual(family.Items[pick], family.SelectedItem);
-            Assert.NotEqual(14.5, double.Parse(size.Text));
+            Assert.NotEqual(13.5, double.Parse(size.Text));
             tx.Select(0, 5);
             App.Click(f, "richTextBoxASCII_Click", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
             Assert.Equal(family.Items[pick], family.SelectedItem);
-            Assert.Equal(14.5, double.Parse(size.Text), 0);
+            Assert.Equal(13.5, double.Parse(size.Text), 1);
             f.Dispose();
         }
 
@@ -147,6 +148,7 @@ namespace RichTextEdiTests
             Assert.Equal("Geöffnet", tx.Text);
             Assert.Equal(TXTextControl.HorizontalAlignment.Right, tx.Selection.ParagraphFormat.Alignment);
             Assert.True(App.Get<ToolStripMenuItem>(f, "rightToolStripMenuItem").Checked);
+            App.Click(f, "leftToolStripMenuItem_Click");   // the stored alignment is kept for later starts
             f.Dispose();
         }
 
