@@ -724,7 +724,7 @@ namespace RichTextEdiN
                             string.Concat(string.Concat(string.Concat(this.PathToSave, tempentry), "RT_Templ"),
                                 tempentry), "TLst"), "."),
                     "rtx");
-                Anfangshalbwert = 2;
+                Anfangshalbwert = 3;
             }
 
             if (this.textBoxRenameTG.Text.Length < minLength)

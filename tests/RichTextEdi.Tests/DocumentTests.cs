@@ -286,11 +286,12 @@ namespace RichTextEdiTests
             {
                 string pdf = Directory.Exists(PdfFolder) ? Directory.GetFiles(PdfFolder).Except(before).FirstOrDefault() : null;
                 if (pdf != null)
-                {
-                    System.Threading.Thread.Sleep(300);
-                    using (var doc = UglyToad.PdfPig.PdfDocument.Open(pdf))
-                        return doc.GetPages().Select(p => string.Concat(p.Letters.Select(l => l.Value))).ToArray();
-                }
+                    try
+                    {
+                        using (var doc = UglyToad.PdfPig.PdfDocument.Open(pdf))
+                            return doc.GetPages().Select(p => string.Concat(p.Letters.Select(l => l.Value))).ToArray();
+                    }
+                    catch (Exception) { }                              // still being written
                 System.Threading.Thread.Sleep(100);
             }
             throw new TimeoutException("Kein Druckauftrag beim Drucker PDF angekommen: " + Process.Start(new ProcessStartInfo("lpstat", "-t") { RedirectStandardOutput = true, UseShellExecute = false }).StandardOutput.ReadToEnd());
@@ -302,12 +303,11 @@ namespace RichTextEdiTests
         public void J13_PreviewShowsThePagesAndPrintingReachesThePrinter()
         {
             var f = App.NewDocument("Erste Seite\fZweite Seite");
-            var tx = App.Tx(f);
-            int previewed = 0;
+            int previewed = 0, ticks = 0;
             App.Get<PrintDocument>(f, "printDocument1").PrintPage += (s, e) => previewed++;
             Dialog(() => App.Click(f, "printPreviewToolStripMenuItem_Click"), d =>
             {
-                if (!(d is PrintPreviewDialog) || previewed < 2) return false;
+                if (!(d is PrintPreviewDialog) || previewed < 2 && ++ticks < 50) return false;
                 d.Close();
                 return true;
             });

@@ -29,7 +29,14 @@ namespace RichTextEdiTests
             App.Click(f, "saveAsTemplateToolStripMenuItem_Click");
             App.Get<TextBox>(f, "textBoxTemplate").Text = name;
             App.Get<TextBox>(f, "textBoxTemplateG").Text = theme;
-            App.Click(f, "buttonTemplate_Click");
+            Assert.Empty(App.Answer(() => App.Click(f, "buttonTemplate_Click")));
+        }
+
+        static void Rename(RichTextEdi f, string handler, string name)
+        {
+            App.Click(f, handler);
+            App.Get<TextBox>(f, "textBoxRenameTG").Text = name;
+            Assert.Empty(App.Answer(() => App.Click(f, "buttonRenameTG_Click")));
         }
 
         static ListViewItem ListTemplate(RichTextEdi f, string name)
@@ -172,9 +179,7 @@ namespace RichTextEdiTests
             Assert.Equal(DisplayMode.isTemplate, Module1.DispMode);
 
             ListTemplate(g, "Anschreiben");
-            App.Click(g, "renameTemplateToolStripMenuItem_Click");
-            App.Get<TextBox>(g, "textBoxRenameTG").Text = "Bewerbung";
-            App.Click(g, "buttonRenameTG_Click");
+            Rename(g, "renameTemplateToolStripMenuItem_Click", "Bewerbung");
 
             var h = Restart(g);
             Assert.Null(ListTemplate(h, "Anschreiben"));
@@ -206,11 +211,9 @@ namespace RichTextEdiTests
 
             // Rename the second theme, delete the first: the second template keeps its theme and contents.
             ListTemplate(g, "Vorlage " + b);
-            App.Click(g, "renameThemeToolStripMenuItem_Click");
-            App.Get<TextBox>(g, "textBoxRenameTG").Text = b + "x";
-            App.Click(g, "buttonRenameTG_Click");
+            Rename(g, "renameThemeToolStripMenuItem_Click", b + "x");
             ListTemplate(g, "Vorlage " + a);
-            App.Answer(() => App.Click(g, "MenuDeleteTGroup_Click"), DialogResult.OK);
+            Assert.Single(App.Answer(() => App.Click(g, "MenuDeleteTGroup_Click"), DialogResult.OK));
 
             var h = Restart(g);
             Assert.Null(ListTemplate(h, "Vorlage " + a));
@@ -219,7 +222,7 @@ namespace RichTextEdiTests
             Assert.Equal("Zweite Vorlage", App.Tx(h).Text);
 
             ListTemplate(h, "Vorlage 0" + a);
-            App.Answer(() => App.Click(h, "MenuDeleteTemplate_Click"), DialogResult.OK);
+            Assert.Single(App.Answer(() => App.Click(h, "MenuDeleteTemplate_Click"), DialogResult.OK));
             Assert.Null(Template(h, "Vorlage 0" + a));
             Assert.NotNull(Template(h, "Vorlage " + b));
             h.Dispose();
