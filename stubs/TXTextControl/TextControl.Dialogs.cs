@@ -40,7 +40,7 @@ namespace TXTextControl
         {
             Table t = Tables.GetItem();
             if (t == null) return;
-            if (EditDialog("Tabelle formatieren", t) == DialogResult.OK) RaiseTableFormatChanged(t);
+            if (EditDialog("Tabelle formatieren", t.Columns.GetItem()) == DialogResult.OK) RaiseTableFormatChanged(t);
         }
 
         public void ImageAttributesDialog()

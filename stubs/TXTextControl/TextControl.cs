@@ -147,6 +147,7 @@ namespace TXTextControl
 
         protected override void OnTextChanged(EventArgs e)
         {
+            SyncObjects();
             if (busy == 0) Track();
             base.OnTextChanged(e);
         }
