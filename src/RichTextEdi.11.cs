@@ -549,7 +549,13 @@ namespace RichTextEdiN
                             // here after the file is already written, and the catch block reports
                             // it.
                             startofentry = Convert.ToInt32(xname);
-                            this.CheckBoxTemplate.Groups.Remove(this.CheckBoxTemplate.SelectedItems[0].Group);
+                            // Mono's list view fails to lay out a group removed with its items: take them out first.
+                            ListViewGroup group = this.CheckBoxTemplate.SelectedItems[0].Group;
+                            ListViewItem[] items = new ListViewItem[group.Items.Count];
+                            group.Items.CopyTo(items, 0);
+                            foreach (ListViewItem item in items)
+                                this.CheckBoxTemplate.Items.Remove(item);
+                            this.CheckBoxTemplate.Groups.Remove(group);
                             l = this.LastGrpIndex;
                             // LastGrpIndex is lowered only when the deleted key is at or above it,
                             // so the next new group index stays in range.

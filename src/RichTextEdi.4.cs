@@ -330,9 +330,10 @@ namespace RichTextEdiN
 
 					richTextASCII.Focus();
 
-					// Replays the stored alignment through the menu handlers so the checks and
-					// button images update too. An unknown value falls back to Left and is written
-					// back. Bottom stands for justify.
+					// Replays the caret paragraph's own alignment through the menu handlers so the
+					// checks and button images update too. An unknown value falls back to Left and is
+					// written back. Bottom stands for justify.
+					Module1.TBTextAlign = new[] { TextOrientation.Left, TextOrientation.Center, TextOrientation.Right, TextOrientation.Bottom }[(int)richTextASCII.Selection.ParagraphFormat.Alignment];
 					hallp = Module1.TBTextAlign;
 
 					if (TextOrientation.Right == hallp)

@@ -745,10 +745,9 @@ namespace RichTextEdiN
 
         private void RTDateCombobox_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (RTDateCombobox.SelectedIndex < 0) return;
             if (DisplayMode.InvertPageReflactions != Module1.DispMode)
             {
-                // SelectedIndex is −1 after the items are cleared, and indexing the Items
-                // collection with −1 throws.
                 richTextASCII.Selection.Text = RTDateCombobox.Items[RTDateCombobox.SelectedIndex].ToString();
             }
             else
@@ -919,6 +918,7 @@ namespace RichTextEdiN
 
         private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (toolStripComboBox1.SelectedIndex < 0) return;
             if (DisplayMode.InvertPageReflactions != Module1.DispMode)
             {
                 richTextASCII.Selection.Text = toolStripComboBox1.Items[toolStripComboBox1.SelectedIndex].ToString();

@@ -273,7 +273,7 @@ namespace RichTextEdiN
             this.dateTimeToolStripMenuItem2.Click += this.SetDateToolStripMenuItem_Click;
             this.dateSelectToolStripMenuItem1 = new ToolStripMenuItem { Name = "dateSelectToolStripMenuItem1", Text = "Datum und Uhrzeit im Format" };
             this.toolStripComboBox1 = new ToolStripComboBox { Name = "toolStripComboBox1", Text = "Format wählen", Size = new Size(200, 23), ToolTipText = "Format wählen" };
-            this.toolStripComboBox1.Click += this.toolStripComboBox1_Click;
+            this.toolStripComboBox1.DropDown += this.toolStripComboBox1_Click;
             this.toolStripComboBox1.SelectedIndexChanged += this.toolStripComboBox1_SelectedIndexChanged;
             this.fileNameToolStripMenuItem1 = new ToolStripMenuItem { Name = "fileNameToolStripMenuItem1", Text = "Dateiname" };
             this.fileNameToolStripMenuItem1.Click += this.fileNameToolStripMenuItem1_Click;
@@ -428,6 +428,7 @@ namespace RichTextEdiN
             this.boldItalicToolStripMenuItem.Click += this.boldItalicToolStripMenuItem_Click;
             this.toolStripSeparator18 = new ToolStripSeparator { Name = "toolStripSeparator18" };
             this.underlineToolStripMenuItem = new ToolStripMenuItem { Name = "underlineToolStripMenuItem", Text = "Unterstrichen" };
+            this.underlineToolStripMenuItem.Click += this.toolStripButtonUnderline_Click;
             this.strikeoutToolStripMenuItem = new ToolStripMenuItem { Name = "strikeoutToolStripMenuItem", Text = "Durchgestrichen" };
             this.strikeoutToolStripMenuItem.Click += this.strikeoutToolStripMenuItem_Click;
             this.verticalAlignementToolStripMenuItem = new ToolStripMenuItem { Name = "verticalAlignementToolStripMenuItem", Text = "Hoch- und Tiefstellung" };
@@ -485,7 +486,6 @@ namespace RichTextEdiN
             this.toolStripSeparator3 = new ToolStripSeparator { Name = "toolStripSeparator3" };
             this.insertToolStripMenuItem1 = new ToolStripMenuItem { Name = "insertToolStripMenuItem1", Text = "Einfügen" };
             this.rowAboveToolStripMenuItem = new ToolStripMenuItem { Name = "rowAboveToolStripMenuItem", Text = "Zeilen oberhalb" };
-            this.rowAboveToolStripMenuItem.Click += this.rowAboveToolStripMenuItem_Click;
             this.add1AboveToolStripMenuItem = new ToolStripMenuItem { Name = "add1AboveToolStripMenuItem", Text = "1 Zeile" };
             this.add1AboveToolStripMenuItem.Click += this.rowAboveToolStripMenuItem_Click;
             this.add2AboveToolStripMenuItem = new ToolStripMenuItem { Name = "add2AboveToolStripMenuItem", Text = "2 Zeilen" };
@@ -493,7 +493,6 @@ namespace RichTextEdiN
             this.add4AboveToolStripMenuItem = new ToolStripMenuItem { Name = "add4AboveToolStripMenuItem", Text = "4 Zeilen" };
             this.add4AboveToolStripMenuItem.Click += this.add4AboveToolStripMenuItem_Click;
             this.rowBelowToolStripMenuItem = new ToolStripMenuItem { Name = "rowBelowToolStripMenuItem", Text = "Zeilen unterhalb" };
-            this.rowBelowToolStripMenuItem.Click += this.rowBelowToolStripMenuItem_Click;
             this.add1BelowToolStripMenuItem = new ToolStripMenuItem { Name = "add1BelowToolStripMenuItem", Text = "1 Zeile" };
             this.add1BelowToolStripMenuItem.Click += this.rowBelowToolStripMenuItem_Click;
             this.add2BelowToolStripMenuItem = new ToolStripMenuItem { Name = "add2BelowToolStripMenuItem", Text = "2 Zeilen" };
@@ -537,7 +536,6 @@ namespace RichTextEdiN
             this.mergeCellsToolStripMenuItem.Click += this.mergeCellsToolStripMenuItem_Click;
             this.toolStripSeparator38 = new ToolStripSeparator { Name = "toolStripSeparator38" };
             this.gridLinesToolStripMenuItem = new ToolStripMenuItem { Name = "gridLinesToolStripMenuItem", Text = "Gitternetzlinien" };
-            this.gridLinesToolStripMenuItem.Click += this.gridLinesToolStripMenuItem_Click;
             this.oNToolStripMenuItem = new ToolStripMenuItem { Name = "oNToolStripMenuItem", Text = "Ein" };
             this.oNToolStripMenuItem.Click += this.gridLinesToolStripMenuItem_Click;
             this.oFFToolStripMenuItem = new ToolStripMenuItem { Name = "oFFToolStripMenuItem", Text = "Aus" };
@@ -598,7 +596,6 @@ namespace RichTextEdiN
             this.normalToolStripMenuItem4 = new ToolStripMenuItem { Name = "normalToolStripMenuItem4", Text = "Normal" };
             this.largeToolStripMenuItem1 = new ToolStripMenuItem { Name = "largeToolStripMenuItem1", Text = "Breit" };
             this.pageOrientationToolStripMenuItem = new ToolStripMenuItem { Name = "pageOrientationToolStripMenuItem", Text = "Seitenausrichtung" };
-            this.pageOrientationToolStripMenuItem.Click += this.pageOrientationToolStripMenuItem_Click;
             this.landscapeToolStripMenuItem = new ToolStripMenuItem { Name = "landscapeToolStripMenuItem", Text = "Querformat" };
             this.landscapeToolStripMenuItem.Click += this.pageOrientationToolStripMenuItem_Click;
             this.portraitToolStripMenuItem = new ToolStripMenuItem { Name = "portraitToolStripMenuItem", Text = "Hochformat" };
@@ -618,7 +615,8 @@ namespace RichTextEdiN
             this.toolStripMenuItem20 = new ToolStripMenuItem { Name = "toolStripMenuItem20", Text = "6" };
             this.toolStripMenuItem20.Click += this.toolStripMenuItem20_Click;
             this.ColumnsPerPageTextBox = new ToolStripTextBox { Name = "ColumnsPerPageTextBox", Size = new Size(160, 23), ToolTipText = "Anzahl der Spalten: Eingabe mit <EINGABE> oder Doppelklick" };
-            this.ColumnsPerPageTextBox.DoubleClick += this.ColumnsPerPageTextBox_DoubleClick;
+            this.ColumnsPerPageTextBox.TextBox.MinimumSize = new Size(160, 0);
+            this.ColumnsPerPageTextBox.TextBox.DoubleClick += this.ColumnsPerPageTextBox_DoubleClick;
             this.ColumnsPerPageTextBox.KeyUp += this.ColumnsPerPageTextBox_KeyUp;
             this.toolStripSeparator56 = new ToolStripSeparator { Name = "toolStripSeparator56" };
             this.codePageToolStripMenuItem = new ToolStripMenuItem { Name = "codePageToolStripMenuItem", Text = "Codepage" };
@@ -899,7 +897,10 @@ namespace RichTextEdiN
             this.toolStripComboBoxFSize.Enter += this.toolStripComboBoxFSize_Enter;
             this.toolStripComboBoxFSize.SelectedIndexChanged += this.toolStripComboBoxFSize_SelectedIndexChanged;
             this.TextBoxSize = new ToolStripTextBox { Name = "TextBoxSize", Size = new Size(45, 23), ToolTipText = "Schriftgröße: Eingabe mit <EINGABE> oder Doppelklick" };
-            this.TextBoxSize.DoubleClick += this.TextBoxSize_DoubleClick;
+            // Mono lays a tool-strip text box out 1 px wide unless its text box has a minimum width,
+            // and hands a double-click to the text box only.
+            this.TextBoxSize.TextBox.MinimumSize = new Size(45, 0);
+            this.TextBoxSize.TextBox.DoubleClick += this.TextBoxSize_DoubleClick;
             this.TextBoxSize.KeyUp += this.TextBoxSize_KeyUp;
             this.TextBoxSize.Click += this.toolStripTextBox1_Click;
             this.toolStripButtonMinus = new ToolStripButton { Name = "toolStripButtonMinus", Text = "-", DisplayStyle = ToolStripItemDisplayStyle.Text, ToolTipText = "Schrift kleiner" };
@@ -966,7 +967,7 @@ namespace RichTextEdiN
             this.dateTimeToolStripMenuItem1.Click += this.SetDateToolStripMenuItem_Click;
             this.dateSelectToolStripMenuItem = new ToolStripMenuItem { Name = "dateSelectToolStripMenuItem", Text = "Im Format" };
             this.RTDateCombobox = new ToolStripComboBox { Name = "RTDateCombobox", Text = "Format wählen", Size = new Size(200, 23), ToolTipText = "Format wählen" };
-            this.RTDateCombobox.Click += this.RTDateCombobox_Click;
+            this.RTDateCombobox.DropDown += this.RTDateCombobox_Click;
             this.RTDateCombobox.SelectedIndexChanged += this.RTDateCombobox_SelectedIndexChanged;
             this.toolStripMenuItem12 = new ToolStripMenuItem { Name = "toolStripMenuItem12", Visible = false };
             this.toolStripMenuItem1 = new ToolStripMenuItem { Name = "toolStripMenuItem1", Visible = false };

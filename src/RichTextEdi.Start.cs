@@ -30,6 +30,7 @@ namespace RichTextEdiN
 			LanguageIndex = -1;
 			TBForeColor = Color.Black;
 			TBBackColor = Color.White;
+			UnderlineStyleSet = FontUnderlineStyle.Single;
 			ReadSettingsLines = File.Exists(SettingsFile) ? File.ReadAllLines(SettingsFile, Encoding.ASCII) : new string[0];
 			// 36 lines and "---", as RichTextEdi_Shutdown writes them from WriteSettingsToStringArray.
 			if (ReadSettingsLines.Length > 36 && "---" == ReadSettingsLines[36]) {

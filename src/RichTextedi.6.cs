@@ -333,6 +333,8 @@ namespace RichTextEdiN
                         SetDesign(MW_Design);
                         TRBPen?.Dispose();
                         TRBPen = new Pen(Darkcolor, 1.4f);
+                        RBrush?.Dispose();
+                        RBrush = new System.Drawing.Drawing2D.LinearGradientBrush(richTextASCII.Bounds, Darkcolor, GradMiddleColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
                         // Setting Value to 0 on the next line raises ValueChanged again. This flag
                         // makes that nested call return at once, so it neither redraws nor counts
                         // as drag movement.

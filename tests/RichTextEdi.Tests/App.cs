@@ -15,9 +15,10 @@ namespace RichTextEdiTests
     {
         const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-        /// <summary>A fresh start: the file named on the command line ("-" for none), the form, its start-up timer.</summary>
+        /// <summary>A fresh start as Program.Main has it: the file named on the command line ("-" for none), the form, its start-up timer.</summary>
         public static RichTextEdi Start(string file = "-")
         {
+            Application.EnableVisualStyles();
             Module1.DispMode = DisplayMode.FLogo;
             Module1.ActualSafetyMode = SafetyMode.NotEncoded;
             RichTextEdi.FileNameString = file;

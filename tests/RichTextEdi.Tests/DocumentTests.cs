@@ -203,7 +203,10 @@ namespace RichTextEdiTests
         {
             var f = App.NewDocument("Text");
             var tx = App.Tx(f);
-            App.Click(f, "pageOrientationToolStripMenuItem_Click");
+            // opening the submenu turns nothing; its Querformat item does
+            App.Call(App.Get<ToolStripMenuItem>(f, "pageOrientationToolStripMenuItem"), "OnClick", EventArgs.Empty);
+            Assert.False(tx.Landscape);
+            App.Call(App.Get<ToolStripMenuItem>(f, "landscapeToolStripMenuItem"), "OnClick", EventArgs.Empty);
             Assert.True(tx.Landscape && tx.Selection.SectionFormat.Landscape);
             App.Click(f, "portraitToolStripMenuItem_Click");
             Assert.False(tx.Landscape || tx.Selection.SectionFormat.Landscape);
@@ -221,7 +224,7 @@ namespace RichTextEdiTests
             Assert.True(tx.Landscape);
 
             App.Get<ToolStripTextBox>(f, "ColumnsPerPageTextBox").Text = "2";
-            App.Call(f, "ColumnsPerPageTextBox_KeyUp", f, new KeyEventArgs(Keys.Return));
+            App.Call(App.Get<ToolStripTextBox>(f, "ColumnsPerPageTextBox"), "OnKeyUp", new KeyEventArgs(Keys.Return));
             Assert.Equal(2, tx.Selection.SectionFormat.Columns);
             App.Click(f, "toolStripMenuItem20_Click");
             Assert.Equal(6, tx.Selection.SectionFormat.Columns);

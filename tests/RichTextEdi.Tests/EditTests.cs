@@ -63,7 +63,9 @@ namespace RichTextEdiTests
             foreach (string h in new[] { "boldToolStripMenuItem_Click", "italicToolStripMenuItem_Click", "strikeoutToolStripMenuItem_Click", "blueOnWhiteToolStripMenuItem_Click" })
                 App.Click(f, h);
             tx.Select(0, 5);
+            App.Call(App.Get<ToolStripMenuItem>(f, "underlineToolStripMenuItem"), "OnClick", EventArgs.Empty);
             Assert.True(tx.Selection.Bold && tx.Selection.Italic && tx.Selection.Strikeout);
+            Assert.Equal(FontUnderlineStyle.Single, tx.Selection.Underline);
             Assert.Equal(Color.Blue.ToArgb(), tx.Selection.ForeColor.ToArgb());
 
             int pick = family.Items.Count - 1;
@@ -117,7 +119,7 @@ namespace RichTextEdiTests
         }
 
         [Fact]
-        public void J8_ParagraphsTakeTheFormatAndTheAlignmentIsReplayedAfterAnOpen()
+        public void J8_ParagraphsTakeTheFormatAndKeepTheirOwnAlignmentAfterAnOpenAndAClick()
         {
             var f = App.NewDocument("Erster Absatz\nZweiter Absatz\nDritter Absatz");
             var tx = App.Tx(f);
@@ -142,13 +144,19 @@ namespace RichTextEdiTests
             Assert.Equal(ListType.Structured, tx.Selection.ListFormat.Type);
             Assert.Equal(2, tx.Selection.ListFormat.Level);
 
-            App.Click(f, "rightToolStripMenuItem_Click");
-            App.Get<OpenFileDialog>(f, "openFileDialog1").FileName = App.TempFile(".txt", "Geöffnet");
+            // An opened or clicked-into paragraph keeps its own alignment, and the menu shows it.
+            App.Get<OpenFileDialog>(f, "openFileDialog1").FileName = App.TempFile(".rtf", "{\\rtf1\\ansi\\pard\\qc Mitte\\par\\pard\\qr Rechts\\par}");
             App.Call(f, "openFileDialog1_FileOk", f, new CancelEventArgs());
-            Assert.Equal("Geöffnet", tx.Text);
-            Assert.Equal(TXTextControl.HorizontalAlignment.Right, tx.Selection.ParagraphFormat.Alignment);
+            Assert.Equal(TXTextControl.HorizontalAlignment.Center, tx.Selection.ParagraphFormat.Alignment);
+            Assert.True(App.Get<ToolStripMenuItem>(f, "centerToolStripMenuItem").Checked);
+            tx.Select(tx.Text.IndexOf("Rechts"), 0);
+            App.Call(f, "richTextASCII_mo_up_and_click");
             Assert.True(App.Get<ToolStripMenuItem>(f, "rightToolStripMenuItem").Checked);
-            App.Click(f, "leftToolStripMenuItem_Click");   // the stored alignment is kept for later starts
+            tx.Select(0, 0);
+            App.Call(f, "richTextASCII_mo_up_and_click");
+            Assert.Equal(TXTextControl.HorizontalAlignment.Center, tx.Selection.ParagraphFormat.Alignment);
+            tx.Select(tx.Text.IndexOf("Rechts"), 0);
+            Assert.Equal(TXTextControl.HorizontalAlignment.Right, tx.Selection.ParagraphFormat.Alignment);
             f.Dispose();
         }
 
@@ -166,6 +174,15 @@ namespace RichTextEdiTests
             tx.Text = "";
             App.Click(f, "SetDateToolStripMenuItem_Click");
             Assert.True(DateTime.Now - DateTime.Parse(tx.Text) < TimeSpan.FromMinutes(1));
+            // the format list is filled when it opens; a format picked twice is inserted twice
+            tx.Text = "";
+            var formats = App.Get<ToolStripComboBox>(f, "RTDateCombobox");
+            for (int i = 0; i < 2; i++)
+            {
+                App.Call(formats, "OnDropDown", EventArgs.Empty);
+                formats.SelectedIndex = 0;
+            }
+            Assert.Equal(formats.Items[0].ToString() + formats.Items[0], tx.Text);
 
             tx.Text = "AB";
             tx.Select(1, 0);

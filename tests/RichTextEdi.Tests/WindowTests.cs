@@ -181,14 +181,21 @@ namespace RichTextEdiTests
             ListTemplate(g, "Anschreiben");
             Rename(g, "renameTemplateToolStripMenuItem_Click", "Bewerbung");
 
+            SaveAsTemplate(g, "Zweite", theme);
             var h = Restart(g);
             Assert.Null(ListTemplate(h, "Anschreiben"));
             Assert.NotNull(ListTemplate(h, "Bewerbung"));
+            // Deleting the theme removes both of its templates and their data files, with no error.
+            string folder = App.Get<string>(h, "PathToSave").Replace('\\', '/') + "/RT_Templ";
+            int files = Directory.GetFiles(folder, "TData*").Length;
             var boxes = App.Answer(() => App.Click(h, "MenuDeleteTGroup_Click"), DialogResult.OK);
             Assert.Single(boxes);
-            Assert.Null(Template(h, "Bewerbung"));
-            Assert.DoesNotContain(theme, App.Get<ComboBox>(h, "TemplateThemes").Items.Cast<string>());
-            h.Dispose();
+            Assert.Equal(files - 2, Directory.GetFiles(folder, "TData*").Length);
+            var k = Restart(h);
+            Assert.Null(ListTemplate(k, "Bewerbung"));
+            Assert.Null(Template(k, "Zweite"));
+            Assert.DoesNotContain(theme, App.Get<ComboBox>(k, "TemplateThemes").Items.Cast<string>());
+            k.Dispose();
         }
 
         [Fact]
