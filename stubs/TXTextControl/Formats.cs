@@ -159,16 +159,7 @@ namespace TXTextControl
         internal SectionFormat(TextControl tc) { this.tc = tc; }
         public PageMargins PageMargins { get { return tc.PageMargins; } set { tc.PageMargins = value; } }
         public PageSize PageSize { get { return tc.PageSize; } set { tc.PageSize = value; } }
-        public bool Landscape
-        {
-            get { return tc.Landscape; }
-            set
-            {   // turning the page swaps its sides
-                if (value != tc.Landscape && (value == tc.PageSize.Width < tc.PageSize.Height))
-                    tc.PageSize = new PageSize(tc.PageSize.Height, tc.PageSize.Width);
-                tc.Landscape = value;
-            }
-        }
+        public bool Landscape { get { return tc.Landscape; } set { tc.Landscape = value; } }
         public int Columns { get { return columns; } set { columns = Math.Max(1, value); tc.Invalidate(); } }
     }
 

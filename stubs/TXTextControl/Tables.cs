@@ -19,11 +19,12 @@ namespace TXTextControl
 
         public bool GridLines { get { return gridLines; } set { gridLines = value; tx.ShowObjects(); } }
 
-        /// <summary>Puts a table of 3 rows and 3 columns on lines of its own at the caret (not inside a table).</summary>
+        /// <summary>Asks for the rows and columns and puts the table on lines of its own at the caret (not inside a table); false on Cancel.</summary>
         public bool Add()
         {
             if (GetItem() != null) return false;
-            const int rows = 3, cols = 3;
+            int rows = 3, cols = 3;
+            if (!tx.TableSizeDialog(ref rows, ref cols)) return false;
             int c = tx.SelectionStart;
             string text = tx.Text, row = new string('\t', cols - 1), body = row;
             for (int i = 1; i < rows; i++) body += "\n" + row;
@@ -52,6 +53,18 @@ namespace TXTextControl
             Table t = GetItem();
             if (t == null) return false;
             t.Remove();
+            return true;
+        }
+
+        /// <summary>Tab in a table: the caret goes to the next cell (the next row's first; in the last cell it stays); false outside a table.</summary>
+        internal bool NextCell()
+        {
+            Table t = GetItem();
+            if (t == null) return false;
+            List<int[]> rows = t.RowSpans();
+            int c = tx.SelectionStart, r = Table.RowAt(rows, c), cell = t.CellAt(rows[r], c) + 1;
+            if (cell == t.CellSpans(rows[r]).Count) { if (r == rows.Count - 1) return true; r++; cell = 0; }
+            t.CaretTo(r, cell, 0);
             return true;
         }
 

@@ -66,6 +66,25 @@ namespace TXTextControl
             }
         }
 
+        /// <summary>Asks for the rows and columns of a new table; false on Cancel.</summary>
+        internal bool TableSizeDialog(ref int rows, ref int cols)
+        {
+            using (var dlg = new Form { Text = "Tabelle einfügen", ClientSize = new Size(230, 110), StartPosition = FormStartPosition.CenterParent, FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false })
+            {
+                var r = new NumericUpDown { Minimum = 1, Maximum = 500, Value = rows, Location = new Point(110, 12), Width = 100 };
+                var c = new NumericUpDown { Minimum = 1, Maximum = 50, Value = cols, Location = new Point(110, 42), Width = 100 };
+                var ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(20, 76) };
+                var cancel = new Button { Text = "Abbrechen", DialogResult = DialogResult.Cancel, Location = new Point(120, 76) };
+                dlg.Controls.AddRange(new Control[] { new Label { Text = "Zeilen:", Location = new Point(12, 15) }, r, new Label { Text = "Spalten:", Location = new Point(12, 45) }, c, ok, cancel });
+                dlg.AcceptButton = ok;
+                dlg.CancelButton = cancel;
+                if (dlg.ShowDialog(FindForm()) != DialogResult.OK) return false;
+                rows = (int)r.Value;
+                cols = (int)c.Value;
+                return true;
+            }
+        }
+
         /// <summary>A table of characters; the one chosen is inserted at the caret.</summary>
         public void AddSymbolDialog()
         {

@@ -1,18 +1,23 @@
 // Stand-in for the commercial text control's undo and redo. Mono's RichTextBox undo loses text, so
-// the control keeps its own history of text edits (what was replaced where), one step per word typed
-// or per other edit; list markers that an edit brings along belong to the same step.
+// the control keeps its own history of text edits (what was replaced where, with the format of the
+// text replaced), one step per word typed or per other edit; list markers that an edit brings along
+// belong to the same step.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace TXTextControl
 {
     public partial class TextControl
     {
-        class Edit { public int Pos; public string Old, New; }
+        class Edit { public int Pos; public string Old, New; public List<Run> Format; }
 
         readonly List<List<Edit>> undoSteps = new List<List<Edit>>(), redoSteps = new List<List<Edit>>();
         bool undoing;
+        List<Run> keptFormat;       // the format of the selection about to be replaced
+        int keptAt;
+        string keptText;
 
         public new bool CanUndo => undoSteps.Count > 0;
         public new bool CanRedo => redoSteps.Count > 0;
@@ -40,9 +45,11 @@ namespace TXTextControl
                 for (int i = step.Count - 1; i >= 0; i--)
                 {
                     Edit e = step[i];
+                    List<Run> now = FormatOf(e.Pos, e.New.Length);
                     Select(e.Pos, e.New.Length);
                     SelectedText = e.Old;
-                    back.Insert(0, new Edit { Pos = e.Pos, Old = e.New, New = e.Old });
+                    if (e.Format != null) RestoreFormat(e.Pos, e.Old.Length, e.Format);
+                    back.Insert(0, new Edit { Pos = e.Pos, Old = e.New, New = e.Old, Format = now });
                 }
             }
             finally { undoing = false; }
@@ -54,9 +61,12 @@ namespace TXTextControl
         {
             if (undoing || !AllowUndo) return;
             redoSteps.Clear();
+            List<Run> format = keptText != null && old.Length > 0 && pos >= keptAt && pos + old.Length <= keptAt + keptText.Length
+                && string.CompareOrdinal(keptText, pos - keptAt, old, 0, old.Length) == 0 ? keptFormat : null;
+            keptText = null;
             List<Edit> last = undoSteps.Count > 0 ? undoSteps[undoSteps.Count - 1] : null;
             Edit prev = last?[last.Count - 1];
-            if (joinStep && last != null) { last.Add(new Edit { Pos = pos, Old = old, New = now }); return; }
+            if (joinStep && last != null) { last.Add(new Edit { Pos = pos, Old = old, New = now, Format = format }); return; }
             // typing goes on the same word: one step
             if (prev != null && old.Length == 0 && now.Length == 1 && !char.IsWhiteSpace(now[0]) && prev.Old.Length == 0
                 && prev.Pos + prev.New.Length == pos && prev.New.Length > 0 && !char.IsWhiteSpace(prev.New[prev.New.Length - 1]) && last.Count == 1)
@@ -64,8 +74,62 @@ namespace TXTextControl
                 prev.New += now;
                 return;
             }
-            undoSteps.Add(new List<Edit> { new Edit { Pos = pos, Old = old, New = now } });
+            undoSteps.Add(new List<Edit> { new Edit { Pos = pos, Old = old, New = now, Format = format } });
             if (undoSteps.Count > 500) undoSteps.RemoveAt(0);
+        }
+
+        /// <summary>Notes the format of the selection before it is replaced, for undo.</summary>
+        void KeepFormat()
+        {
+            if (busy > 0 || undoing || !AllowUndo || SelectionLength == 0) return;
+            keptAt = SelectionStart;
+            keptText = SelectedText;
+            keptFormat = FormatOf(keptAt, keptText.Length);
+        }
+
+        /// <summary>The runs over pos..pos+len, their fonts unzoomed.</summary>
+        List<Run> FormatOf(int pos, int len)
+        {
+            List<Run> l = MonoDoc.Runs(this).FindAll(r => r.Start < pos + len && r.Start + r.Text.Length > pos);
+            foreach (Run r in l) r.Font = new Font(NameOf(r.Font), r.Font.Size / Z, r.Font.Style);
+            return l;
+        }
+
+        /// <summary>Gives the text at pos..pos+len back the format of the runs; the caret goes after it.</summary>
+        void RestoreFormat(int pos, int len, List<Run> runs)
+        {
+            foreach (Run r in runs)
+            {
+                int a = Math.Max(pos, r.Start), b = Math.Min(pos + len, r.Start + r.Text.Length);
+                if (a >= b) continue;
+                Select(a, b - a);
+                SelectionFont = new Font(NameOf(r.Font), r.Font.Size * Z, r.Font.Style);
+                SelectionColor = r.Color;
+                if (r.Back.ToArgb() != BackColor.ToArgb()) MonoDoc.SetBackColor(this, r.Back);
+            }
+            Select(pos + len, 0);
+        }
+
+        public override string SelectedText
+        {
+            get { return base.SelectedText; }
+            set { KeepFormat(); base.SelectedText = value; }
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            KeepFormat();
+            base.OnKeyDown(e);
+        }
+
+        /// <summary>Pastes the clipboard; the caret goes after the pasted text (Mono's paste at the end leaves it one short).</summary>
+        public new void Paste()
+        {
+            if (ReadOnly) return;
+            KeepFormat();
+            int s = SelectionStart, rest = TextLength - SelectionLength;
+            base.Paste();
+            Select(Math.Min(TextLength, s + TextLength - rest), 0);
         }
 
         /// <summary>Copies the selection as text and as RTF (without the paragraph end Mono would add when pasting).</summary>
@@ -86,13 +150,15 @@ namespace TXTextControl
             if (!ReadOnly && SelectionLength > 0) SelectedText = "";
         }
 
-        /// <summary>Ctrl+Z, Ctrl+Y, Ctrl+C and Ctrl+X use these members too.</summary>
+        /// <summary>Ctrl+Z, Ctrl+Y, Ctrl+C, Ctrl+X and Ctrl+V use these members too; Tab in a table goes to the next cell.</summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
             if (keyData == (Keys.Control | Keys.Y)) { Redo(); return true; }
             if (keyData == (Keys.Control | Keys.C)) { Copy(); return true; }
             if (keyData == (Keys.Control | Keys.X)) { Cut(); return true; }
+            if (keyData == (Keys.Control | Keys.V) || keyData == (Keys.Shift | Keys.Insert)) { Paste(); return true; }
+            if (keyData == Keys.Tab && Tables.NextCell()) return true;
             return base.ProcessCmdKey(ref msg, keyData);
         }
     }

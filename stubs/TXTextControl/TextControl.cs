@@ -61,7 +61,18 @@ namespace TXTextControl
         public PageSize PageSize { get; set; } = new PageSize(827, 1169);
         public PageMargins PageMargins { get; set; } = new PageMargins(100, 100, 100, 100);
         internal SectionFormat section;
-        public bool Landscape { get; set; }
+        bool landscape;
+
+        /// <summary>Turning the page swaps its sides.</summary>
+        public bool Landscape
+        {
+            get { return landscape; }
+            set
+            {
+                if (value != landscape && value == PageSize.Width < PageSize.Height) PageSize = new PageSize(PageSize.Height, PageSize.Width);
+                landscape = value;
+            }
+        }
         public bool ControlChars { get; set; }
         public bool AllowUndo { get; set; } = true;
         public bool IsLanguageDetectionEnabled { get; set; }

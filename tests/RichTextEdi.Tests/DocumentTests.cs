@@ -46,6 +46,16 @@ namespace RichTextEdiTests
 
         static string Rtf(TextControl tx) { tx.Save(out string s, StringStreamType.RichTextFormat); return s; }
 
+        /// <summary>Tabelle einfügen…, its dialog answered with rows and columns (0 rows: Abbrechen).</summary>
+        static void AddTable(RichTextEdi f, int rows, int cols) =>
+            Dialog(() => App.Click(f, "tableToolStripMenuItem1_Click"), d =>
+            {
+                var n = All(d).OfType<NumericUpDown>().ToArray();
+                if (rows > 0) { n[0].Value = rows; n[1].Value = cols; }
+                Find<Button>(d, rows > 0 ? "OK" : "Abbrechen").PerformClick();
+                return true;
+            });
+
         // ---------------- J10 tables ----------------
 
         [Fact]
@@ -54,13 +64,22 @@ namespace RichTextEdiTests
             var f = App.NewDocument("Anfang");
             var tx = App.Tx(f);
             tx.Select(tx.TextLength, 0);
-            App.Click(f, "tableToolStripMenuItem1_Click");
-            Assert.Equal("Anfang\n\t\t\n\t\t\n\t\t\n", tx.Text);
+            App.Set(f, "AskSaveFile", false);
+            AddTable(f, 0, 0);                                        // Abbrechen: no table, no change
+            Assert.Equal("Anfang", tx.Text);
+            Assert.False(App.Get<bool>(f, "AskSaveFile"));
+            AddTable(f, 2, 4);
+            Assert.Equal("Anfang\n\t\t\t\n\t\t\t\n", tx.Text);
+            Assert.True(App.Get<bool>(f, "AskSaveFile"));
+            for (int i = 0; i < 4; i++) Assert.True((bool)App.Call(tx, "ProcessCmdKey", new Message(), Keys.Tab));
+            Assert.Equal(11, tx.SelectionStart);                     // Tab went cell by cell to the second row, adding none
+            Assert.Equal("Anfang\n\t\t\t\n\t\t\t\n", tx.Text);
+            tx.Select(7, 0);
             tx.Selection.Text = "A";
-            App.Click(f, "rowBelowToolStripMenuItem_Click");          // 4 rows
-            App.Click(f, "columnToTheToolStripMenuItem_Click");       // 4 columns, the new one right of A
-            Assert.Equal(new[] { "Anfang", "A\t\t\t", "\t\t\t", "\t\t\t", "\t\t\t", "" }, tx.Text.Split('\n'));
-            Assert.Equal(4, tx.Tables.GetItem().Columns.Count);
+            App.Click(f, "rowBelowToolStripMenuItem_Click");          // 3 rows
+            App.Click(f, "columnToTheToolStripMenuItem_Click");       // 5 columns, the new one right of A
+            Assert.Equal(new[] { "Anfang", "A\t\t\t\t", "\t\t\t\t", "\t\t\t\t", "" }, tx.Text.Split('\n'));
+            Assert.Equal(5, tx.Tables.GetItem().Columns.Count);
 
             App.Click(f, "rowToolStripMenuItem_Click");               // select the row, merge its cells
             App.Click(f, "mergeCellsToolStripMenuItem_Click");
@@ -86,15 +105,15 @@ namespace RichTextEdiTests
             Assert.Equal("Tabelle formatieren", seen);
 
             App.Click(f, "tableToolStripMenuItem4_Click");            // select the table
-            Assert.Equal("A\t\n\t\t\t\n\t\t\t\n\t\t\t", tx.Selection.Text);
+            Assert.Equal("A\t\n\t\t\t\t\n\t\t\t\t", tx.Selection.Text);
             tx.Select(tx.Text.IndexOf("\nA") + 1, 0);
             App.Click(f, "tableBelowToolStripMenuItem_Click");        // split below the first row
-            Assert.Equal(new[] { "Anfang", "A\t", "", "\t\t\t", "\t\t\t", "\t\t\t", "" }, tx.Text.Split('\n'));
+            Assert.Equal(new[] { "Anfang", "A\t", "", "\t\t\t\t", "\t\t\t\t", "" }, tx.Text.Split('\n'));
             tx.Select(tx.Text.IndexOf("\nA") + 1, 0);
             App.Click(f, "columnToolStripMenuItem1_Click");           // remove A's column
             Assert.Equal("", Row(tx, 1));
             App.Click(f, "tableToolStripMenuItem5_Click");            // remove the table
-            Assert.Equal(new[] { "Anfang", "", "\t\t\t", "\t\t\t", "\t\t\t", "" }, tx.Text.Split('\n'));
+            Assert.Equal(new[] { "Anfang", "", "\t\t\t\t", "\t\t\t\t", "" }, tx.Text.Split('\n'));
             f.Dispose();
         }
 
@@ -103,7 +122,7 @@ namespace RichTextEdiTests
         {
             var f = App.NewDocument();
             var tx = App.Tx(f);
-            App.Click(f, "tableToolStripMenuItem1_Click");
+            AddTable(f, 3, 3);
             App.Click(f, "centimeterToolStripMenuItem_Click");
             var box = App.Get<TextBox>(f, "TextBoxColumn");
             int before = tx.Tables.GetItem().Columns.GetItem(1).Width;
@@ -205,8 +224,11 @@ namespace RichTextEdiTests
             var tx = App.Tx(f);
             App.Click(f, "pageOrientationToolStripMenuItem_Click");
             Assert.True(tx.Landscape && tx.Selection.SectionFormat.Landscape);
+            var paper = System.Text.RegularExpressions.Regex.Match(Rtf(tx), @"\\paperw(\d+)\\paperh(\d+)");
+            Assert.True(int.Parse(paper.Groups[1].Value) > int.Parse(paper.Groups[2].Value));   // the page turned
             App.Click(f, "portraitToolStripMenuItem_Click");
             Assert.False(tx.Landscape || tx.Selection.SectionFormat.Landscape);
+            Assert.True(tx.PageSize.Width < tx.PageSize.Height);
 
             // Page setup: the user sets the margins to 20 mm and landscape in the dialog.
             Dialog(() => App.Click(f, "pageSetupToolStripMenuItem_Click"), d =>

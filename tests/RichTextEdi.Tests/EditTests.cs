@@ -47,6 +47,18 @@ namespace RichTextEdiTests
             App.Click(f, "onlyTextToolStripMenuItem_Click");
             App.Click(f, "pasteToolStripMenuItem2_Click");
             Assert.Equal("Zwei EinsEins Drei", tx.Text);
+            tx.Select(tx.TextLength, 0);                              // pasted at the end, the caret goes after the text
+            App.Click(f, "pasteToolStripMenuItem_Click");
+            App.Type(f, "#");
+            Assert.Equal("Zwei EinsEins DreiEins#", tx.Text);
+
+            tx.Select(0, 4);                                          // typing over bold text, then undo: bold again
+            App.Click(f, "boldToolStripMenuItem_Click");
+            tx.Select(0, 4);
+            App.Type(f, "X");
+            App.Click(f, "undoToolStripMenuItem_Click");
+            tx.Select(0, 4);
+            Assert.True(tx.Selection.Text == "Zwei" && tx.Selection.Bold);
             App.Click(f, "selectAllToolStripMenuItem_Click");
             Assert.Equal(tx.Text, tx.Selection.Text);
             f.Dispose();
