@@ -97,19 +97,31 @@ namespace TXTextControl
             return true;
         }
 
-        /// <summary>Puts a loaded picture into the text at pos (also for a reader that finds pictures in a file).</summary>
+        /// <summary>Puts a loaded picture into the text at pos.</summary>
         internal void Insert(Image image, System.Drawing.Image pic, int pos)
         {
             image.picture = pic;
-            float w = pic.Width * 96f / pic.HorizontalResolution, h = pic.Height * 96f / pic.VerticalResolution;
-            float k = Math.Min(1f, Math.Min(400f / w, 300f / h));
-            image.shown = new Size(Math.Max(1, (int)(w * k)), Math.Max(1, (int)(h * k)));
+            image.shown = Natural(pic);
             pos = Math.Max(0, Math.Min(pos, tx.TextLength));
             tx.ObjEdit(pos, 0, Mark.ToString());
-            image.owner = this;
             image.pos = pos;
+            Place(image);
+        }
+
+        /// <summary>The size a picture comes in at: its own at 96 dpi, at most 400 x 300 pixels.</summary>
+        internal static Size Natural(System.Drawing.Image pic)
+        {
+            float w = pic.Width * 96f / pic.HorizontalResolution, h = pic.Height * 96f / pic.VerticalResolution;
+            float k = Math.Min(1f, Math.Min(400f / w, 300f / h));
+            return new Size(Math.Max(1, (int)(w * k)), Math.Max(1, (int)(h * k)));
+        }
+
+        /// <summary>Shows the picture over its mark at image.pos (also for a reader that finds pictures in a file).</summary>
+        internal void Place(Image image)
+        {
+            image.owner = this;
             list.Add(image);
-            var box = image.box = new PictureBox { SizeMode = PictureBoxSizeMode.StretchImage, Image = pic, Size = image.shown, ContextMenuStrip = tx.ContextMenuStrip };
+            var box = image.box = new PictureBox { SizeMode = PictureBoxSizeMode.StretchImage, Image = image.picture, Size = image.shown, ContextMenuStrip = tx.ContextMenuStrip };
             box.MouseDown += (s, e) => tx.ImageMouse(image, Moved(box, e), true);
             box.MouseUp += (s, e) => tx.ImageMouse(image, Moved(box, e), false);
             box.MouseMove += (s, e) => box.Cursor = Corner(image, Moved(box, e).Location) ? Cursors.SizeNWSE : Cursors.Default;

@@ -1,5 +1,5 @@
 // Stand-in for the commercial text control's Load and Save: RTF, plain text, HTML (with the CSS
-// mode of SaveSettings), its own XML, its own internal format (its RTF as bytes, lossless), Word
+// mode of SaveSettings), its own XML, its own internal format (its RTF as UTF-8 bytes), Word
 // .docx through DocumentFormat.OpenXml and PDF through PdfPig. What it can't read throws.
 using System;
 using System.Collections.Generic;

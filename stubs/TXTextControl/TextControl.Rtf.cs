@@ -1,12 +1,16 @@
 // Stand-in for the commercial text control's RTF filter: writes and reads the document as RTF with
 // the version group {\*\txInfo{\txVer 31.0.822.500}} after the RTF header, the header and footer
-// groups kept as their own parts, page settings, paragraph format, character format and fields.
+// groups kept as their own parts, page settings, paragraph format with tab stops, character format,
+// tables (\trowd rows), pictures (PNG \pict at their shown size) and fields; a text field keeps its ID,
+// flags and Name in {\*\txfield ID flags name}, a hyperlink its address in the HYPERLINK instruction.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace TXTextControl
 {
@@ -24,25 +28,43 @@ namespace TXTextControl
             Func<Color, int> ci = c => { c = Color.FromArgb(255, c); int i = colors.IndexOf(c); if (i < 0) { colors.Add(c); i = colors.Count - 1; } return i + 1; };
             var body = new StringBuilder();
             int para = ParaOf(from);
-            body.Append(ParaRtf(para));
+            SyncObjects();
+            // fields of one paragraph go as \field groups, the others as their text
+            List<TextField> fields = textFields == null ? new List<TextField>() : textFields.list.FindAll(tf => tf.len > 0 && tf.pos >= from && tf.pos + tf.len <= to && text.IndexOf('\n', tf.pos, tf.len) < 0);
+            string row = RowRtf(from, text);
+            body.Append(row).Append(ParaRtf(para, row.Length > 0));
             foreach (Run r in Pieces(from, to))
             {
-                if (r.Text == "\n") { body.Append("\\par\r\n").Append(ParaRtf(++para)); continue; }
+                if (r.Text == "\n")
+                {
+                    body.Append(TableAt(r.Start) != null ? "\\cell\\row\r\n" : "\\par\r\n");
+                    row = RowRtf(r.Start + 1, text);
+                    body.Append(row).Append(ParaRtf(++para, row.Length > 0));
+                    continue;
+                }
                 Font f = r.Font;
                 int fi = fonts.IndexOf(NameOf(f)), bl = BaselineAt(r.Start);
                 if (fi < 0) { fonts.Add(NameOf(f)); fi = fonts.Count - 1; }
-                body.Append("{\\f").Append(fi).Append("\\fs").Append((int)Math.Round(f.Size / Z * 2));
-                if (f.Bold) body.Append("\\b");
-                if (f.Italic) body.Append("\\i");
-                if (f.Underline) body.Append("\\ul");
-                if (f.Strikeout) body.Append("\\strike");
-                if (r.Color.ToArgb() != ForeColor.ToArgb()) body.Append("\\cf").Append(ci(r.Color));
-                if (r.Back.ToArgb() != BackColor.ToArgb()) body.Append("\\highlight").Append(ci(r.Back));
-                if (bl > 0) body.Append("\\up").Append(bl / 10);
-                if (bl < 0) body.Append("\\dn").Append(-bl / 10);
-                body.Append(' ').Append(Escape(r.Text)).Append('}');
+                for (int a = r.Start, e = a + r.Text.Length, b; a < e; a = b)
+                {   // the piece is cut where fields start or end
+                    b = e;
+                    foreach (TextField tf in fields) { if (tf.pos > a && tf.pos < b) b = tf.pos; if (tf.pos + tf.len > a && tf.pos + tf.len < b) b = tf.pos + tf.len; }
+                    TextField open = fields.Find(tf => tf.pos == a);
+                    if (open != null) body.Append(FieldRtf(open));
+                    body.Append("{\\f").Append(fi).Append("\\fs").Append((int)Math.Round(f.Size / Z * 2));
+                    if (f.Bold) body.Append("\\b");
+                    if (f.Italic) body.Append("\\i");
+                    if (f.Underline) body.Append("\\ul");
+                    if (f.Strikeout) body.Append("\\strike");
+                    if (r.Color.ToArgb() != ForeColor.ToArgb()) body.Append("\\cf").Append(ci(r.Color));
+                    if (r.Back.ToArgb() != BackColor.ToArgb()) body.Append("\\highlight").Append(ci(r.Back));
+                    if (bl > 0) body.Append("\\up").Append(bl / 10);
+                    if (bl < 0) body.Append("\\dn").Append(-bl / 10);
+                    body.Append(' ').Append(ObjRtf(a, text.Substring(a, b - a))).Append('}');
+                    if (fields.Exists(tf => tf.pos + tf.len == b)) body.Append("}}");
+                }
             }
-            body.Append("\\par\r\n}");
+            body.Append(TableAt(to) != null && !selectionOnly ? "\\cell\\row\r\n}" : "\\par\r\n}");
             var sb = new StringBuilder("{\\rtf1\\ansi\\ansicpg1252\\deff0{\\fonttbl");
             for (int i = 0; i < fonts.Count; i++) sb.Append("{\\f").Append(i).Append("\\fnil ").Append(fonts[i]).Append(";}");
             sb.Append("}{\\colortbl;");
@@ -58,16 +80,68 @@ namespace TXTextControl
 
         static int Tw(double hundredthInch) { return (int)Math.Round(hundredthInch * 14.4); }
 
-        string ParaRtf(int i)
+        string ParaRtf(int i, bool inTable)
         {
             Para p = i < paras.Count ? paras[i] : new Para();
             string s = "\\pard" + (p.Align == HorizontalAlignment.Center ? "\\qc" : p.Align == HorizontalAlignment.Right ? "\\qr" : p.Align == HorizontalAlignment.Justify ? "\\qj" : "\\ql");
             if (p.LeftIndent + p.ListIndent > 0) s += "\\li" + (p.LeftIndent + p.ListIndent);
-            s += " ";
+            foreach (int t in tabStops) s += "\\tx" + t;
+            s += inTable ? "\\intbl " : " ";
             if (p.List != ListType.None)
                 s += "{\\*\\txlist " + string.Join(",", (int)p.List, p.Level, (int)p.Format, p.FirstNumber, (int)p.CharAfter, (int)p.FormatChar, p.MarkerLen, p.ListIndent, p.LeftIndent)
                     + " " + Escape(p.Before) + "\\tab " + Escape(p.After) + "}";
             return s;
+        }
+
+        /// <summary>The table whose rows hold text position p, or null.</summary>
+        Table TableAt(int p) { return tables?.list.Find(t => t.pos <= p && p <= t.pos + t.len); }
+
+        /// <summary>Where a table row starts at p: \trowd with a \cellx per cell at the right edge of its column (twips).</summary>
+        string RowRtf(int p, string text)
+        {
+            Table t = TableAt(p);
+            if (t == null) return "";
+            int end = text.IndexOf('\n', p), x = 0;
+            var sb = new StringBuilder("\\trowd");
+            for (int k = 0, n = text.Substring(p, (end < 0 ? text.Length : end) - p).Count(c => c == '\t'); k <= n; k++) sb.Append("\\cellx").Append(x += t.Width(k));
+            return sb.ToString();
+        }
+
+        /// <summary>Text at position a: a tab in a table row ends a cell, a picture's mark is the picture.</summary>
+        string ObjRtf(int a, string s)
+        {
+            bool row = TableAt(a) != null;
+            var sb = new StringBuilder();
+            for (int k = 0, done = 0; k <= s.Length; k++)
+            {
+                Image im = k < s.Length && s[k] == Images.Mark && images != null ? images.At(a + k) : null;
+                if (k < s.Length && im == null && !(row && s[k] == '\t')) continue;
+                sb.Append(Escape(s.Substring(done, k - done)));
+                if (im != null) sb.Append(PictRtf(im));
+                else if (k < s.Length) sb.Append("\\cell ");
+                done = k + 1;
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>The picture as PNG at its shown size (twips, 15 to the pixel).</summary>
+        static string PictRtf(Image im)
+        {
+            using (var ms = new MemoryStream())
+            {
+                im.picture.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                return "{\\pict\\pngblip\\picw" + im.picture.Width + "\\pich" + im.picture.Height + "\\picwgoal" + im.shown.Width * 15 + "\\pichgoal" + im.shown.Height * 15
+                    + "\r\n" + BitConverter.ToString(ms.ToArray()).Replace("-", "") + "}";
+            }
+        }
+
+        /// <summary>The start of a field group up to its result: {\*\txfield ID flags name} keeps the field, a hyperlink's
+        /// address (its Name) goes in the HYPERLINK instruction. Flags: 1 editable, 2 deleteable.</summary>
+        static string FieldRtf(TextField f)
+        {
+            bool link = f.ID >= 100000 && f.ID < 2000000;
+            return "{\\field{\\*\\txfield " + f.ID + " " + ((f.Editable ? 1 : 0) + (f.Deleteable ? 2 : 0)) + (link ? "" : " " + Escape(f.Name))
+                + "}{\\*\\fldinst" + (link ? " HYPERLINK \"" + Escape(f.Name) + "\"" : "") + "}{\\fldrslt ";
         }
 
         internal static string Escape(string s)
@@ -146,9 +220,17 @@ namespace TXTextControl
                 Landscape = d.Landscape;
                 Selection.SectionFormat.Columns = d.Columns;
             }
+            tabStops = d.TabStops.OrderBy(t => t).ToArray();
             ShowParas();
             ShowHeaderFooter();
             ClearObjects();
+            if (d.Tables.Count + d.Fields.Count + d.Pictures.Count > 0)
+            {   // the objects found in the file
+                Tables.list.AddRange(d.Tables);
+                foreach (TextField f in d.Fields) { f.owner = textFields; textFields.list.Add(f); }
+                foreach (Image im in d.Pictures) images.Place(im);
+                ShowObjects();
+            }
             ClearUndo();
             Modified = false;
         }
@@ -187,6 +269,12 @@ namespace TXTextControl
         internal int PaperW, PaperH, Columns = 1;
         internal int[] Margins;
         internal bool Landscape;
+        internal List<int> TabStops = new List<int>();
+        internal List<Table> Tables = new List<Table>();
+        internal List<TextField> Fields = new List<TextField>();
+        internal List<Image> Pictures = new List<Image>();
+        int rowX, cellEnd = -1;                     // the table row being read: its last \cellx, where its last \cell ended
+        List<int> rowWidths;
         readonly Dictionary<int, string> fonts = new Dictionary<int, string>();
         readonly List<Color> colors = new List<Color>();
         Encoding enc = Encoding.GetEncoding(1252);
@@ -225,7 +313,7 @@ namespace TXTextControl
         {
             int start = i;
             i++;
-            string fieldInst = null;
+            string fieldInst = null, fieldData = null;
             int fontNo = -1; var fontName = new StringBuilder();
             int r = 0, g = 0, b = 0;
             while (i < s.Length)
@@ -245,11 +333,15 @@ namespace TXTextControl
                         else if (w == "\\footer") Footer = grp;
                         else if (w2 == "\\fldinst") fieldInst = new RtfReader(tc).Plain(grp);
                         else if (w2 == "\\txlist") ListData(grp);
+                        else if (w2 == "\\txfield") fieldData = new RtfReader(tc).Plain(grp);
+                        else if (w == "\\pict") Picture(grp, st);
                         else if (w == "\\fldrslt")
                         {
                             string v = Page > 0 ? FieldValue(fieldInst) : null;
+                            int from = Text.Length;
                             if (v != null) Append(v, st);
                             else { int k = i; Group(s, ref k, st.Clone(), "fldrslt"); }
+                            if (fieldData != null) Field(fieldData, fieldInst, from);
                         }
                         else if (w == "\\fonttbl" || w == "\\colortbl") { int k = i; Group(s, ref k, st.Clone(), w); }
                         i = end + 1;
@@ -320,9 +412,14 @@ namespace TXTextControl
             Para para = Paras[Paras.Count - 1];
             switch (w)
             {
-                case "par": case "line": case "sect": case "row": Append("\n", st); break;
+                case "par": case "line": case "sect": Append("\n", st); break;
                 case "page": Append("\f", st); break;
-                case "tab": case "cell": Append("\t", st); break;
+                case "tab": Append("\t", st); break;
+                case "trowd": rowX = 0; rowWidths = new List<int>(); break;
+                case "cellx": if (rowWidths != null) { rowWidths.Add(Math.Max(1, p - rowX)); rowX = p; } break;
+                case "cell": Append("\t", st); cellEnd = Text.Length; break;
+                case "row": Row(st); break;
+                case "tx": if (!TabStops.Contains(p)) TabStops.Add(p); break;
                 case "bullet": Append("\u2022", st); break;
                 case "emdash": Append("\u2014", st); break;
                 case "endash": Append("\u2013", st); break;
@@ -395,6 +492,58 @@ namespace TXTextControl
                 if (lb != null && lb[0] + lb[1] == start && lb[2] == st.Up) lb[1] += t.Length;
                 else Baselines.Add(new[] { start, t.Length, st.Up });
             }
+        }
+
+        /// <summary>The end of a table row (its line): it joins the table whose last row ends right before it, or starts a table.</summary>
+        void Row(St st)
+        {
+            if (Text.Length == cellEnd)
+            {   // the last cell's end is the row's end
+                Text.Length--;
+                CharRun last = Runs[Runs.Count - 1];
+                if (--last.Length == 0) Runs.Remove(last);
+            }
+            int start = Text.Length;
+            while (start > 0 && Text[start - 1] != '\n') start--;
+            Table t = Tables.Count > 0 ? Tables[Tables.Count - 1] : null;
+            if (t == null || t.pos + t.len + 1 != start) Tables.Add(t = new Table(tc.Tables, start, 0));
+            t.len = Text.Length - t.pos;
+            for (int k = t.widths.Count; rowWidths != null && k < rowWidths.Count; k++) t.widths.Add(rowWidths[k]);
+            Append("\n", st);
+        }
+
+        /// <summary>A picture: its mark goes into the text, the picture at its shown size (\picwgoal, \pichgoal) to Pictures.</summary>
+        void Picture(string grp, St st)
+        {
+            string inner = Regex.Replace(grp.Substring(1, grp.Length - 2), "\\{[^{}]*\\}", "");
+            Match w = Regex.Match(inner, "\\\\picwgoal(\\d+)"), h = Regex.Match(inner, "\\\\pichgoal(\\d+)");
+            string hex = Regex.Replace(inner, "\\\\[a-z]+-?\\d* ?|\\s", "");
+            var im = new Image();
+            try
+            {
+                var data = new byte[hex.Length / 2];
+                for (int k = 0; k < data.Length; k++) data[k] = Convert.ToByte(hex.Substring(2 * k, 2), 16);
+                im.picture = System.Drawing.Image.FromStream(new MemoryStream(data));
+            }
+            catch (Exception) { return; }       // a picture that can't be read is left out
+            im.shown = w.Success && h.Success ? new Size(int.Parse(w.Groups[1].Value) / 15, int.Parse(h.Groups[1].Value) / 15) : Images.Natural(im.picture);
+            Append(Images.Mark.ToString(), st);
+            im.pos = Text.Length - 1;
+            Pictures.Add(im);
+        }
+
+        /// <summary>A text field read from {\*\txfield ID flags name} and the text since from; a HYPERLINK's address is its Name.</summary>
+        void Field(string data, string inst, int from)
+        {
+            string[] v = data.Split(new[] { ' ' }, 3);
+            int id, flags;
+            if (v.Length < 2 || !int.TryParse(v[0], out id) || !int.TryParse(v[1], out flags) || Text.Length <= from) return;
+            inst = (inst ?? "").Trim();
+            Fields.Add(new TextField(Text.ToString(from, Text.Length - from))
+            {
+                ID = id, Name = inst.StartsWith("HYPERLINK") ? inst.Substring(9).Trim().Trim('"') : v.Length > 2 ? v[2] : "",
+                Editable = (flags & 1) != 0, Deleteable = (flags & 2) != 0, pos = from, len = Text.Length - from
+            });
         }
 
         void ListData(string grp)

@@ -81,6 +81,21 @@ namespace RichTextEdiTests
             Assert.Equal((int)(2 * 96f * 14.989f), tx.Tables.GetItem().Columns.GetItem().Width);
             Assert.True(tx.Enabled);
 
+            // saved and opened again it is the same table: rows, cells, column widths, and the commands act on it
+            string rtf = App.TempFile(".rtf");
+            tx.Save(rtf, StreamType.RichTextFormat);
+            var g = App.Start(rtf);
+            var gx = App.Tx(g);
+            Assert.Equal(tx.Text, gx.Text);
+            gx.Select(gx.Text.IndexOf("\nA") + 1, 0);
+            var (t, u) = (tx.Tables.GetItem(), gx.Tables.GetItem());
+            Assert.Equal(4, u.Columns.Count);
+            for (int i = 1; i <= 4; i++) Assert.Equal(t.Columns.GetItem(i).Width, u.Columns.GetItem(i).Width);
+            App.Click(g, "rowBelowToolStripMenuItem_Click");
+            App.Click(g, "tableToolStripMenuItem4_Click");
+            Assert.Equal("A\t\n\t\n\t\t\t\n\t\t\t\n\t\t\t", gx.Selection.Text);
+            g.Dispose();
+
             string seen = null;
             Dialog(() => App.Click(f, "formatToolStripMenuItem_Click"), d => { seen = d.Text; d.Close(); return true; });
             Assert.Equal("Tabelle formatieren", seen);
@@ -459,6 +474,14 @@ namespace RichTextEdiTests
                 });
                 Assert.Equal(new System.Drawing.Size(w * 2, 60), image.Size);
             }
+
+            // saved and opened again the picture comes back at its size
+            string rtf = App.TempFile(".rtf");
+            tx.Save(rtf, StreamType.RichTextFormat);
+            var g = App.Start(rtf);
+            Assert.Equal("Bild: \uFFFC", App.Tx(g).Text);
+            Assert.Equal(image.Size, App.Tx(g).Images.GetItem(100000).Size);
+            g.Dispose();
 
             // Save picture: the user types the file name into the save dialog; a .png then asks for the resolution in the panel.
             string saved = App.TempFile(".png");
