@@ -108,11 +108,11 @@ namespace RichTextEdiTests
             Assert.Equal(tx.Text, gx.Text);
             gx.Select(gx.Text.IndexOf("\nA") + 1, 0);
             var (t, u) = (tx.Tables.GetItem(), gx.Tables.GetItem());
-            Assert.Equal(4, u.Columns.Count);
-            for (int i = 1; i <= 4; i++) Assert.Equal(t.Columns.GetItem(i).Width, u.Columns.GetItem(i).Width);
+            Assert.Equal(5, u.Columns.Count);
+            for (int i = 1; i <= 5; i++) Assert.Equal(t.Columns.GetItem(i).Width, u.Columns.GetItem(i).Width);
             App.Click(g, "rowBelowToolStripMenuItem_Click");
             App.Click(g, "tableToolStripMenuItem4_Click");
-            Assert.Equal("A\t\n\t\n\t\t\t\n\t\t\t\n\t\t\t", gx.Selection.Text);
+            Assert.Equal("A\t\n\t\n\t\t\t\t\n\t\t\t\t", gx.Selection.Text);
             g.Dispose();
 
             string seen = null;
