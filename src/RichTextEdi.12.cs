@@ -197,15 +197,13 @@ namespace RichTextEdiN
 					MW_Design = 1;
 				}
 				SetDesign(MW_Design);
-				// The pen and the curtain brush depend on the design's colours, so they are rebuilt after SetDesign;
-				// the old ones are disposed first to release their GDI handles.
+				// The pen depends on the design's shadow colour, so it is rebuilt after SetDesign;
+				// the old one is disposed first to release its GDI handle.
 				if (TRBPen != null)
 				{
 					TRBPen.Dispose();
 				}
 				TRBPen = new Pen(richTextASCII.DisplayColors.DarkShadowColor, 1.4f);
-				RBrush?.Dispose();
-				RBrush = new System.Drawing.Drawing2D.LinearGradientBrush(richTextASCII.Bounds, Darkcolor, GradMiddleColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
 			}
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
 using System.Globalization;
 using System.IO;
 using System.Text;
@@ -80,7 +79,6 @@ namespace RichTextEdiN
 			Button_LRT_Click(this, EventArgs.Empty);
 			SetDesign(MW_Design);
 			TRBPen = new Pen(Darkcolor, 1.4f);
-			RBrush = new LinearGradientBrush(richTextASCII.Bounds, Darkcolor, GradMiddleColor, LinearGradientMode.Horizontal);
 
 			if (Module1.DisableDeactivation)
 				forbidFadingAndIconToolStripMenuItem_Click(this, EventArgs.Empty);

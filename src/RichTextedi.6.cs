@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 using TXTextControl;
@@ -303,6 +304,9 @@ namespace RichTextEdiN
                 AboutPanel_Startup.richTextBox1.ForeColor = DesignForeColor;
             }
             catch (Exception) { }
+            // The curtain is drawn in the design's colours.
+            RBrush?.Dispose();
+            RBrush = new LinearGradientBrush(richTextASCII.Bounds, Darkcolor, GradMiddleColor, LinearGradientMode.Horizontal);
         }
         #endregion
 
@@ -333,8 +337,6 @@ namespace RichTextEdiN
                         SetDesign(MW_Design);
                         TRBPen?.Dispose();
                         TRBPen = new Pen(Darkcolor, 1.4f);
-                        RBrush?.Dispose();
-                        RBrush = new System.Drawing.Drawing2D.LinearGradientBrush(richTextASCII.Bounds, Darkcolor, GradMiddleColor, System.Drawing.Drawing2D.LinearGradientMode.Horizontal);
                         // Setting Value to 0 on the next line raises ValueChanged again. This flag
                         // makes that nested call return at once, so it neither redraws nor counts
                         // as drag movement.
