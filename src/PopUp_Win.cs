@@ -881,6 +881,8 @@ namespace RichTextEdiN
 				{
                     throw new System.InvalidOperationException();
 				}
+				// centred as its Anchor None keeps it in the resized window (Mono doesn't move the hidden panel)
+				panelFieldName.Location = new System.Drawing.Point((ClientSize.Width - panelFieldName.Width) / 2, (ClientSize.Height - panelFieldName.Height) / 2);
 				panelFieldName.Visible = true;
 			}
 			catch (System.Exception)

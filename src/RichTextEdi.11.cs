@@ -178,6 +178,7 @@ namespace RichTextEdiN
             this.contextMenuTemplates.Visible = false;
             this.PanelTemplate.Visible = false;
             this.richTextASCII.Enabled = true;
+            this.richTextASCII.Focus();
             this.menuStrip1.Enabled = true;
             this.toolStrip1.Enabled = true;
             this.rulerBar1.Enabled = true;

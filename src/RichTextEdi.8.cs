@@ -198,6 +198,7 @@ namespace RichTextEdiN
             PictureLink = false;
             IsHyperlinkEdit = false;
             panelHyperlink.Visible = false; 
+            richTextASCII.Focus();
             GC.KeepAlive(this);
         }
 

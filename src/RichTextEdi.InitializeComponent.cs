@@ -618,6 +618,8 @@ namespace RichTextEdiN
             this.ColumnsPerPageTextBox.TextBox.MinimumSize = new Size(160, 0);
             this.ColumnsPerPageTextBox.TextBox.DoubleClick += this.ColumnsPerPageTextBox_DoubleClick;
             this.ColumnsPerPageTextBox.KeyUp += this.ColumnsPerPageTextBox_KeyUp;
+            // Mono hands Return to KeyDown while the open menu holds the keyboard, and only its KeyUp once the menu took it
+            this.ColumnsPerPageTextBox.KeyDown += this.ColumnsPerPageTextBox_KeyUp;
             this.toolStripSeparator56 = new ToolStripSeparator { Name = "toolStripSeparator56" };
             this.codePageToolStripMenuItem = new ToolStripMenuItem { Name = "codePageToolStripMenuItem", Text = "Codepage" };
             this.codePageToolStripMenuItem.Click += this.codePageToolStripMenuItem_Click;

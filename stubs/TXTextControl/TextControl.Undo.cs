@@ -153,6 +153,10 @@ namespace TXTextControl
         /// <summary>Ctrl+Z, Ctrl+Y, Ctrl+C, Ctrl+X and Ctrl+V use these members too; Tab in a table goes to the next cell.</summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
+            // KeyPress comes first with the control character of Ctrl+Z, Ctrl+Y, Ctrl+X and Ctrl+V, as for any character key
+            Keys key = keyData & ~Keys.Control;
+            if ((keyData & Keys.Modifiers) == Keys.Control && (key == Keys.Z || key == Keys.Y || key == Keys.X || key == Keys.V))
+                OnKeyPress(new KeyPressEventArgs((char)(key - Keys.A + 1)));
             if (keyData == (Keys.Control | Keys.Z)) { Undo(); return true; }
             if (keyData == (Keys.Control | Keys.Y)) { Redo(); return true; }
             if (keyData == (Keys.Control | Keys.C)) { Copy(); return true; }

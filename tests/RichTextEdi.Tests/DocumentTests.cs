@@ -263,6 +263,9 @@ namespace RichTextEdiTests
             App.Get<ToolStripTextBox>(f, "ColumnsPerPageTextBox").Text = "2";
             App.Call(App.Get<ToolStripTextBox>(f, "ColumnsPerPageTextBox"), "OnKeyUp", new KeyEventArgs(Keys.Return));
             Assert.Equal(2, tx.Selection.SectionFormat.Columns);
+            App.Get<ToolStripTextBox>(f, "ColumnsPerPageTextBox").Text = "3";    // Mono's Return while the menu holds the keys
+            App.Call(App.Get<ToolStripTextBox>(f, "ColumnsPerPageTextBox"), "OnKeyDown", new KeyEventArgs(Keys.Return));
+            Assert.Equal(3, tx.Selection.SectionFormat.Columns);
             App.Click(f, "toolStripMenuItem20_Click");
             Assert.Equal(6, tx.Selection.SectionFormat.Columns);
 
@@ -419,6 +422,8 @@ namespace RichTextEdiTests
             Assert.Equal("Feldinhalt", tx.Selection.Text);
 
             App.Call(w, "renameToolStripMenuItem_Click", w, EventArgs.Empty);
+            var panel = App.Get<Panel>(w, "panelFieldName");
+            Assert.InRange(panel.Left, 0, w.ClientSize.Width - panel.Width);  // inside the window narrowed to its entries
             App.Get<TextBox>(w, "textBoxFieldName").Text = "Kunde";
             App.Call(w, "buttonFieldName_Click", w, EventArgs.Empty);
             Assert.Equal("Kunde", tx.TextFields.GetItem(lv.Items[0].IndentCount).Name);

@@ -238,6 +238,7 @@ namespace RichTextEdiTests
             App.Get<TextBox>(f, "textBoxHyperlink_Hyperlink").Text = "https://example.org";
             App.Click(f, "buttonHyperlinkPanel_OK_Click");
             Assert.False(App.Get<Panel>(f, "panelHyperlink").Visible);
+            Assert.True(tx.Focused);                                    // typing goes on in the text
             var field = tx.TextFields.GetItem(100000);
             Assert.Equal("https://example.org", field.Name);
             Assert.Equal("hier", tx.Text.Substring(field.Start - 1, field.Length));

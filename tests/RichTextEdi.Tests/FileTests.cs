@@ -116,6 +116,17 @@ namespace RichTextEdiTests
             App.Answer(() => App.Click(f, "closeToolButton_Click"), DialogResult.No);
             Assert.Equal("", App.Tx(f).Text);
             f.Dispose();
+
+            // Ctrl+V reaches the program's KeyPress as the control's keys do: the paste is a change to save
+            var g = App.Start(App.TempFile(".txt", "Wort"));
+            Assert.False(App.Get<bool>(g, "AskSaveFile"));
+            App.Tx(g).SelectAll();
+            App.Tx(g).Copy();
+            App.Tx(g).Select(4, 0);
+            App.Call(App.Tx(g), "ProcessCmdKey", new Message(), Keys.Control | Keys.V);
+            Assert.Equal("WortWort", App.Tx(g).Text);
+            Assert.True(App.Get<bool>(g, "AskSaveFile"));
+            g.Dispose();
         }
 
         [Fact]

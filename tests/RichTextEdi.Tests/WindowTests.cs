@@ -30,6 +30,7 @@ namespace RichTextEdiTests
             App.Get<TextBox>(f, "textBoxTemplate").Text = name;
             App.Get<TextBox>(f, "textBoxTemplateG").Text = theme;
             Assert.Empty(App.Answer(() => App.Click(f, "buttonTemplate_Click")));
+            Assert.True(App.Tx(f).Focused);                             // not the hidden panel's button
         }
 
         static void Rename(RichTextEdi f, string handler, string name)
