@@ -664,6 +664,8 @@ namespace RichTextEdiN
             this.toolStripTextBox1.Click += this.toolStripTextBox1_Click_1;
             this.toolStripTextBox1.DoubleClick += this.toolStripTextBox1_DoubleClick;
             this.toolStripTextBox1.KeyUp += this.toolStripTextBox1_KeyUp;
+            // as for ColumnsPerPageTextBox: Mono may hand Return only to KeyDown while the open menu holds the keyboard
+            this.toolStripTextBox1.KeyDown += this.toolStripTextBox1_KeyUp;
             this.toolStripSeparator44 = new ToolStripSeparator { Name = "toolStripSeparator44" };
             this.hTMLPicturesToolStripMenuItem = new ToolStripMenuItem { Name = "hTMLPicturesToolStripMenuItem", Text = "Bilder" };
             this.saveInlineToolStripMenuItem = new ToolStripMenuItem { Name = "saveInlineToolStripMenuItem", Text = "Eingebettet speichern" };

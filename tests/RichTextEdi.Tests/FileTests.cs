@@ -97,6 +97,19 @@ namespace RichTextEdiTests
         }
 
         [Fact]
+        public void J4_ReturnInTheCssNameBoxLinksTheStylesheetOfTheSavedHtml()
+        {
+            string path = App.TempFile(".htm", "<html><body><p>Alt</p></body></html>");
+            var f = App.Start(path);
+            var box = App.Get<ToolStripTextBox>(f, "toolStripTextBox1");
+            box.Text = "meinstil";
+            App.Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));    // Mono's Return while the menu holds the keys
+            App.Click(f, "saveButton_Click");
+            f.Dispose();
+            Assert.Contains("href=\"meinstil.css\"", File.ReadAllText(path));
+        }
+
+        [Fact]
         public void J5_UnsavedChangesAskAndCancelKeepsTheDocument()
         {
             var f = App.NewDocument();
