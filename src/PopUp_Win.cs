@@ -487,12 +487,6 @@ namespace RichTextEdiN
 				{
 					st = " ";
 					tocItem = new System.Windows.Forms.ListViewItem(ftf.Text + st, st, lg);
-					// htc is compared before lc is recomputed below, so it tracks the widest entry
-					// seen before the current one.
-					if (lc > htc)
-					{
-						htc = lc;
-					}
 					tocItem.ToolTipText = "";
 					tocItem.IndentCount = ftf.ID;
 					try
@@ -547,6 +541,11 @@ namespace RichTextEdiN
 					// px and at 8 pt it gives 6 px. Then 7 px are added, so 20 characters at 12 pt
 					// give 167.
 					lc = (6 -((int) ((tocItem.Font.Size - 7.6f) * -0.5)))*lc + 7;
+					// htc tracks the widest entry.
+					if (lc > htc)
+					{
+						htc = lc;
+					}
 					listViewTC.Items.Add(tocItem);
 					
 					if (this.Height < maxheight)

@@ -572,6 +572,10 @@ namespace RichTextEdiN
                         TmpWSt = PathNameString + @"\" + OnlyFileName.Replace(FileType, "." + "rtfq" + "");
                         File.WriteAllBytes(TmpWSt, Z_Buff);
                     }
+                    else
+                    {
+                        throw new IOException("Komprimieren war nicht erfolgreich: " + OnlyFileName);
+                    }
 
                     Zust = Zust.ToLower();
                     if (Zust.Contains(TmpWSt.ToLower()))//was genau wie befor

@@ -944,6 +944,7 @@ namespace RichTextEdiN
             this.panelRenameTG.Visible = false;
             this.CheckBoxTemplate.Refresh();
             this.CheckBoxTemplate.Focus();
+            Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate : true;
             GC.KeepAlive(this);
         }
 

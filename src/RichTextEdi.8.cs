@@ -59,6 +59,7 @@ namespace RichTextEdiN
                     }
                     catch (Exception ex)
                     {
+                        RtAsc_Print.Visible = false;
                         Forbid_Deactivation_Main();
                         if (System.Windows.Forms.DialogResult.Yes == MessageBox.Show(this, "Kann den Inhalt dieses Dateityps nicht einfügen " + InsertFileType + "\r\n" +
                             "Datei trotzdem als Text einfügen? " + InsertFileType, "FEHLER: Inhalt Einfügen", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation))
@@ -496,7 +497,7 @@ namespace RichTextEdiN
                     Forbid_Deactivation_Main();
                     richTextASCII.ImageAttributesDialog();
                     Module1.DoDeactivate = (!Module1.DisableDeactivation) || Module1.DoDeactivate;
-                } catch (Exception){ } // Fehler verschlucken (hier: Bildbereich nicht ganz angeklickt)
+                } catch (Exception){ Module1.DoDeactivate = (!Module1.DisableDeactivation) || Module1.DoDeactivate; } // Fehler verschlucken (hier: Bildbereich nicht ganz angeklickt)
                 GC.KeepAlive(this);
             }
         }
@@ -513,15 +514,20 @@ namespace RichTextEdiN
                 // stored text is ignored without a message.
                 if (IsOpenableLink(link))
                 {
-                    // occ is kept only to build the error text in the catch block.
-                    occ = System.Diagnostics.Process.Start(link).StartInfo.Verb;// open
+                    // occ is kept only to build the error text in the catch block. A browser that
+                    // is already running takes the link and gives no new process.
+                    using (System.Diagnostics.Process started = System.Diagnostics.Process.Start(link))
+                        occ = started == null ? "" : started.StartInfo.Verb;// open
                     Label_Hyperlink.Visible = false;
                 }
             }
             catch (Exception ex)
             {
                 String whole = occ + " -> " + ex.Message;
+                MessageBox.Show(this, "Kann den Hyperlink nicht öffnen: " + whole, "FEHLER: Hyperlink" + "        ",
+                    MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
+            Module1.DoDeactivate = (!Module1.DisableDeactivation) || Module1.DoDeactivate;
             GC.KeepAlive(this);
         }
 
@@ -676,11 +682,9 @@ namespace RichTextEdiN
                     return;
                 }
 
-                // Moves Pos past the whole txInfo group, so the header group goes in right after
-                // it. The length is worked out from a fixed version string, so the insert point is
-                // only right when the saved RTF carries that exact version; a longer or shorter
-                // version puts the header inside or after the wrong group.
-                Pos = Pos + ("{\\*\\txInfo{\\txVer " + "31.0.822.500" + "}}}").Length;
+                // Moves Pos past the whole txInfo group (the "}}}" after its version, whatever
+                // the version), so the header group goes in right after it.
+                Pos = ShowFileString.IndexOf("}}}", Pos) + "}}}".Length;
 
                 ShowFileString = ShowFileString.Insert(Pos,
                     "{\\header\\pard\\ltrpar\\s17\\itap0\\widctlpar\\qc\\li0\\ri0\\lin0\\rin0\\tqc\\tx4536\\tqr\\tx9605\\plain\\rtlch\\af1\\afs22\\alang0\\ltrch\\f0\\fs22\\lang0\\langnp0\\langfe0\\langfenp0 " +
@@ -702,9 +706,11 @@ namespace RichTextEdiN
             }
             catch (Exception exi)
             {
-                // The exception is stored and not shown or thrown again, so a failed save, insert
-                // or load leaves no trace for the user.
                 ex = exi;
+                Forbid_Deactivation_Main();
+                MessageBox.Show(this, "Kopfzeile konnte nicht eingefügt werden: " + ex.Message, "FEHLER: Kopfzeile" + "        ",
+                    MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                Module1.DoDeactivate = (!Module1.DisableDeactivation) || Module1.DoDeactivate;
             }
         }
 
@@ -766,7 +772,7 @@ namespace RichTextEdiN
                     {
                         return;
                     }
-                    Pos = Pos + ("{\\*\\txInfo{\\txVer " + "31.0.822.500" + "}}}").Length;
+                    Pos = ShowFileString.IndexOf("}}}", Pos) + "}}}".Length;
 
                     ShowFileString = ShowFileString.Insert(Pos,
                     "{\\header\\pard\\ltrpar\\s17\\itap0\\widctlpar\\qc\\li0\\ri0\\lin0\\rin0\\tqc\\tx4536\\tqr\\tx9605\\plain\\rtlch\\af1\\afs22\\alang0\\ltrch\\f0\\fs22\\lang0\\langnp0\\langfe0\\langfenp0 " +
@@ -786,6 +792,10 @@ namespace RichTextEdiN
             catch (Exception exi)
             {
                 ex = exi;
+                Forbid_Deactivation_Main();
+                MessageBox.Show(this, "Kopfzeile konnte nicht eingefügt werden: " + ex.Message, "FEHLER: Kopfzeile" + "        ",
+                    MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                Module1.DoDeactivate = (!Module1.DisableDeactivation) || Module1.DoDeactivate;
             }
 
             GC.KeepAlive(this);
@@ -848,7 +858,7 @@ namespace RichTextEdiN
                         return;
                     }
 
-                    Pos = Pos + ("{\\*\\txInfo{\\txVer " + "31.0.822.500" + "}}}").Length;
+                    Pos = ShowFileString.IndexOf("}}}", Pos) + "}}}".Length;
 
                     ShowFileString = ShowFileString.Insert(Pos,
                     "{\\header\\pard\\ltrpar\\s17\\itap0\\widctlpar\\qc\\li0\\ri0\\lin0\\rin0\\tqc\\tx4536\\tqr\\tx9605\\plain\\rtlch\\af1\\afs22\\alang0\\ltrch\\f0\\fs22" +
@@ -868,6 +878,10 @@ namespace RichTextEdiN
             catch (Exception exi)
             {
                 ex = exi;
+                Forbid_Deactivation_Main();
+                MessageBox.Show(this, "Kopfzeile konnte nicht eingefügt werden: " + ex.Message, "FEHLER: Kopfzeile" + "        ",
+                    MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                Module1.DoDeactivate = (!Module1.DisableDeactivation) || Module1.DoDeactivate;
             }
 
             GC.KeepAlive(this);

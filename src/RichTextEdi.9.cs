@@ -582,7 +582,9 @@ namespace RichTextEdiN {
         private void pageBreakToolStripMenuItem_Click(object sender, EventArgs e) {
             // Factor from the horizontal screen DPI: 1440 / DpiX, truncated to an int. At 96 DPI
             // this is 15, at 120 DPI it is 12. It is worked out before the terminal-mode check.
-            int num = (int)(1440 / this.richTextASCII.CreateGraphics().DpiX);
+            int num;
+            using (Graphics graphics = this.richTextASCII.CreateGraphics())
+                num = (int)(1440 / graphics.DpiX);
             if (Module1.DispMode == DisplayMode.Terminal) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);

@@ -59,6 +59,13 @@ namespace RichTextEdiTests
             int design = App.Get<int>(f, "MW_Design");
             Assert.NotEqual(before, status.BackColor);
 
+            // Control characters: the toolbar toggle shows them when hidden and hides them when shown.
+            bool shown = App.Tx(f).ControlChars;
+            App.Click(f, "toolStripButton1_Click");
+            Assert.Equal(!shown, App.Tx(f).ControlChars);
+            App.Click(f, "toolStripButton1_Click");
+            Assert.Equal(shown, App.Tx(f).ControlChars);
+
             // UTF-16 chosen: the text file is written in it.
             App.Get<ToolStripComboBox>(f, "listBoxCodepages").SelectedIndex = 1;
             App.Tx(f).Text = "Grüße";
@@ -197,6 +204,17 @@ namespace RichTextEdiTests
             Assert.Null(Template(k, "Zweite"));
             Assert.DoesNotContain(theme, App.Get<ComboBox>(k, "TemplateThemes").Items.Cast<string>());
             k.Dispose();
+
+            // A theme that is the first and only one in its list file is deleted with no error, too.
+            var m = App.NewDocument("Einzige Vorlage");
+            string own = App.TempFile("");
+            Directory.CreateDirectory(own + "/RT_Templ");
+            App.Set(m, "PathToSave", own);
+            SaveAsTemplate(m, "Einzige", "Allein");
+            ListTemplate(m, "Einzige");
+            Assert.Single(App.Answer(() => App.Click(m, "MenuDeleteTGroup_Click"), DialogResult.OK));
+            Assert.Null(ListTemplate(m, "Einzige"));
+            m.Dispose();
         }
 
         [Fact]
