@@ -169,15 +169,13 @@ namespace RichTextEdiN
                 this.LastFilesOpened.Items.Remove(this.LastFilesOpened.SelectedItem);
                 int num4 = 0;
                 // The width is rebuilt as the widest remaining entry. With no entries left the
-                // loop is skipped and the width becomes 0.
+                // loop is skipped and the width is that of an emptied list (a width of 0 throws).
                 if (0 < this.LastFilesOpened.Items.Count)
                 {
                     do
                     {
                         int num5 = this.LastFilesOpened.Items[index].ToString().Length * 7;
-                        // The quarter-length term comes from FullFileName, not from the item being
-                        // measured, so every entry gets the same extra amount.
-                        int num6 = (FullFileName.Length >> 2) + num5 + 7;
+                        int num6 = (this.LastFilesOpened.Items[index].ToString().Length >> 2) + num5 + 7;
                         int num7;
                         if (num6 <= num4)
                         {
@@ -192,7 +190,7 @@ namespace RichTextEdiN
                     }
                     while (index < this.LastFilesOpened.Items.Count);
                 }
-                this.LastFilesOpened.DropDownWidth = num4;
+                this.LastFilesOpened.DropDownWidth = 0 < num4 ? num4 : 56;
             }
             GC.KeepAlive((object)this);
         }
@@ -524,7 +522,7 @@ namespace RichTextEdiN
         /// <summary>
         /// This acts only after a word ends (keyhandled false). A detected address is selected from
         /// its start position over its collected length and replaced by a hyperlink whose target is
-        /// the lower-cased text.
+        /// the text as typed.
         /// </summary>
         private void richTextASCII_KeyUp(object sender, KeyEventArgs e)
         {
@@ -533,7 +531,7 @@ namespace RichTextEdiN
                 if (HLFound)
                 {
                     this.richTextASCII.Select(Linkstart, Linklen);
-                    SetTextfieldAsHyperlink(LinkBuffer, LinkBuffer.ToLower());
+                    SetTextfieldAsHyperlink(LinkBuffer, LinkBuffer);
                 }
                 // The next word is taken to start at the current caret. All tracking state is
                 // reset, and keyhandled is set back to true until the next delimiter.
@@ -638,10 +636,10 @@ namespace RichTextEdiN
             {
                 bool? nullable = new bool?(true);
                 this.richTextASCII.InputFormat.Superscript = nullable;
-                // The original size is stored only on the first sub- or superscript. Repeated
-                // clicks therefore do not keep shrinking the text, and normToolStripMenuItem_Click
-                // can restore it.
-                if (!SuBPScriptSet)
+                // The original size is stored only when the selection is not raised or lowered yet.
+                // Repeated clicks therefore do not keep shrinking the text, and
+                // normToolStripMenuItem_Click can restore it.
+                if (!SuBPScriptSet || 0 == this.richTextASCII.Selection.Baseline)
                 {
                     SuBPScriptSet = true;
                     LastFSize = this.richTextASCII.Selection.FontSize;
@@ -681,7 +679,7 @@ namespace RichTextEdiN
             {
                 bool? nullable = new bool?(true);
                 this.richTextASCII.InputFormat.Subscript = nullable;
-                if (!SuBPScriptSet)
+                if (!SuBPScriptSet || 0 == this.richTextASCII.Selection.Baseline)
                 {
                     SuBPScriptSet = true;
                     LastFSize = this.richTextASCII.Selection.FontSize;
@@ -718,9 +716,10 @@ namespace RichTextEdiN
         {
             if (DisplayMode.PDF != Module1.DispMode)
             {
-                // The stored size is restored only if a sub- or superscript shrank the text. The
-                // baseline and both input flags are reset in every case.
-                if (SuBPScriptSet)
+                // The stored size is restored only if a sub- or superscript shrank the text, and
+                // the selection is still raised or lowered. The baseline and both input flags are
+                // reset in every case.
+                if (SuBPScriptSet && 0 != this.richTextASCII.Selection.Baseline)
                 {
                     SuBPScriptSet = false;
                     this.richTextASCII.Selection.FontSize = LastFSize;

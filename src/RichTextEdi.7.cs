@@ -54,7 +54,10 @@ namespace RichTextEdiN
 
                     if (openFileDialog1.ShowDialog() == DialogResult.OK)
                     {
-                        InsertImageToTxt();
+                        if (!InsertImageToTxt())
+                        {
+                            MessageBox.Show(this, "Kann das Bild nicht einfügen: " + InsertFileLink, "FEHLER: Bild einfügen" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        }
                     }
 
                     // DoDeactivate is left unchanged when DisableDeactivation is set; otherwise it
@@ -167,16 +170,17 @@ namespace RichTextEdiN
 
             try
             {
-                // Image.FromFile keeps the file open until the image is disposed; imageFromFile is
-                // not disposed here.
-                imageFromFile = System.Drawing.Image.FromFile(InsertFileLink);
-                // This path replaces whatever the user had on the clipboard and then clears it, so
-                // earlier clipboard content is lost.
-                Clipboard.SetImage(imageFromFile);
-                richTextASCII.Paste();
-                AskSaveFile = true;
-                flag = true;
-                Clipboard.Clear();
+                // Image.FromFile keeps the file open until the image is disposed, once it is pasted.
+                using (imageFromFile = System.Drawing.Image.FromFile(InsertFileLink))
+                {
+                    // This path replaces whatever the user had on the clipboard and then clears it, so
+                    // earlier clipboard content is lost.
+                    Clipboard.SetImage(imageFromFile);
+                    richTextASCII.Paste();
+                    AskSaveFile = true;
+                    flag = true;
+                    Clipboard.Clear();
+                }
 
             }
             catch (Exception)

@@ -245,6 +245,8 @@ namespace RichTextEdiN
             catch (Exception ex1)
             {
                 ex = ex1;
+                Forbid_Deactivation_Main();
+                MessageBox.Show(this, "Gründe: Die Bilddatei konnte nicht geschrieben werden! Ist der Pfad beschreibbar?" + "\r\n" + ex.Message, "FEHLER: Kann Bild nicht speichern" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
 
             if (Module1.DisableDeactivation)
@@ -563,7 +565,7 @@ namespace RichTextEdiN
                         }
                         else
                         {
-                            FilterString2 = "pdf";
+                            FilterString2 = ".pdf";
                             if (FilterString2.Contains(InsertFileType))
                             {
                                 iTemp = TXTextControl.StreamType.AdobePDF;
@@ -635,11 +637,14 @@ namespace RichTextEdiN
                 IsCurrentThread.CurrentUICulture = MainProgramLangCult;
                 if (DialogResult.OK == saveFileDialog2.ShowDialog())
                 {
-
-
-                    richTextASCII.Selection.Save(InsertFileLink, GetStreamTypeToLoad());
-
-
+                    try
+                    {
+                        richTextASCII.Selection.Save(InsertFileLink, GetStreamTypeToLoad());
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show(this, "Speicher in Datei: " + InsertFileLink + " war nicht erfolgreich! Ist der Pfad beschreibbar?", "FEHLER: Auswahl speichern" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    }
                 }
 
                 Application.CurrentCulture = AvailableCultures[CultureIndex];
@@ -839,7 +844,9 @@ namespace RichTextEdiN
             LabelTextHyperlink.Visible = false;
             try
             {
-                hstring = Process.Start(NewTextfield.Name).StartInfo.Verb;
+                // A browser that is already running takes the link and gives no new process.
+                using (Process started = Process.Start(NewTextfield.Name))
+                    hstring = started == null ? "" : started.StartInfo.Verb;
                 if (Module1.DisableDeactivation)
                 {
                     Module1.DoDeactivate = Module1.DoDeactivate;
@@ -855,6 +862,8 @@ namespace RichTextEdiN
             {
                 ex = ex1;
                 hstring = hstring + " -> " + ex.Message;
+                MessageBox.Show(this, "Kann den Hyperlink nicht öffnen: " + hstring, "FEHLER: Hyperlink" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate : true;
             }
 
             GC.KeepAlive(this);

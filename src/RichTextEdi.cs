@@ -421,7 +421,7 @@ namespace RichTextEdiN
 							StreamTypeToLoad = TXTextControl.StreamType.MSWord;
 							HeaderString = @"" + "Öffne als MS Word Dokument: " + FileNameString + " > ";
 						} else {
-							SelectedExt = "pdf";
+							SelectedExt = ".pdf";
 							if (SelectedExt.Contains(FileType)) {
 								Module1.DispMode = DisplayMode.FPDF;
 								StreamTypeToLoad = TXTextControl.StreamType.AdobePDF;
@@ -558,7 +558,7 @@ namespace RichTextEdiN
 					string TabForOutput5 = "|";
 					saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + TabForOutput5 + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + TabForOutput5 + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + TabForOutput5 + "Alle Dateien " + "(*.*)|*.*";
 					saveFileDialog1.Title = @"" + "Speichern unter " + " [ Windows Oberfläche ]";
-					saveFileDialog1.FilterIndex = 1;
+					saveFileDialog1.FilterIndex = 2;
 					saveFileDialog1.InitialDirectory = PathNameString;
 					SaveDialogAndSave();
 					if (!Module1.DisableDeactivation) {
@@ -589,17 +589,20 @@ namespace RichTextEdiN
 										}
 										break;
 									// Encrypted documents are not written from here; the message
-									// points to the tools menu, and the status still shows as
-									// saved.
+									// points to the tools menu, and the document stays unsaved
+									// (close and exit keep it).
 									case SafetyMode.Encrypted:
 										MessageBox.Show(this, "ACHTUNG: Über" + " die Speichern Schaltfläche ist es weder praktisch noch möglich verschlüsselt zu speichern. " + "Bitte verwenden Sie das <Werkzeuge> Menü um verschlüsselt zu speichern oder <Speichern Unter...> um in einem anderen Format zu speichern.", @"" + "Verschlüsseltes speichern " + "        ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+										GetResultFromVoidFunctions = DialogResult.Abort;
 										break;
 									default:
 										throw new InvalidOperationException();
 								}
 								MyByteArray = null;
-								AskSaveFile = false;
-								SetStatusBar(HeaderString + " |> " + SavetimeString);
+								if (SafetyMode.Encrypted != Module1.ActualSafetyMode) {
+									AskSaveFile = false;
+									SetStatusBar(HeaderString + " |> " + SavetimeString);
+								}
 							} catch (Exception BangBang) {
 								bang2 = BangBang;
 								GetResultFromVoidFunctions = DialogResult.Abort;

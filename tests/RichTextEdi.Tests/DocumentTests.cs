@@ -14,7 +14,7 @@ namespace RichTextEdiTests
     public class DocumentTests
     {
         /// <summary>Runs the action; each modal window it opens (other than a message box) is handed to answer, which closes it.</summary>
-        static void Dialog(Action action, Func<Form, bool> answer)
+        internal static void Dialog(Action action, Func<Form, bool> answer)
         {
             bool busy = false;
             var timer = new Timer { Interval = 100 };
@@ -30,10 +30,10 @@ namespace RichTextEdiTests
             try { action(); } finally { timer.Dispose(); }
         }
 
-        static System.Collections.Generic.IEnumerable<Control> All(Control c) =>
+        internal static System.Collections.Generic.IEnumerable<Control> All(Control c) =>
             c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
 
-        static T Find<T>(Control c, string text) where T : Control => All(c).OfType<T>().First(k => k.Text == text);
+        internal static T Find<T>(Control c, string text) where T : Control => All(c).OfType<T>().First(k => k.Text == text);
 
         static string Row(TextControl tx, int row) => tx.Text.Split('\n')[row];
 
@@ -42,6 +42,20 @@ namespace RichTextEdiTests
         {
             for (var t = DateTime.Now; DateTime.Now - t < TimeSpan.FromMilliseconds(500);) Application.DoEvents();
             return tx.Controls.OfType<Label>().Where(l => l.Dock == DockStyle.Top && l.Visible).Select(l => l.Text).FirstOrDefault();
+        }
+
+        /// <summary>Runs the action, types the name into its save dialog and returns the captions of the message boxes it shows.</summary>
+        internal static string[] SaveAs(Action action, string name)
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            Dialog(action, d =>
+            {
+                if (d.GetType().Name == "MessageBoxForm") { seen.Add(d.Text); d.DialogResult = DialogResult.OK; return true; }
+                All(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = name;
+                Find<Button>(d, "Save").PerformClick();
+                return true;
+            });
+            return seen.ToArray();
         }
 
         static string Rtf(TextControl tx) { tx.Save(out string s, StringStreamType.RichTextFormat); return s; }
@@ -515,12 +529,7 @@ namespace RichTextEdiTests
 
             // Save picture: the user types the file name into the save dialog; a .png then asks for the resolution in the panel.
             string saved = App.TempFile(".png");
-            Dialog(() => App.Click(f, "saveImageToolStripMenuItem_Click"), d =>
-            {
-                All(d).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = saved;
-                Find<Button>(d, "Save").PerformClick();
-                return true;
-            });
+            SaveAs(() => App.Click(f, "saveImageToolStripMenuItem_Click"), saved);
             Assert.True(App.Get<Panel>(f, "SaveImagePanel").Visible);
             App.Click(f, "buttonSaveImageSettings_Click");
             Assert.False(App.Get<Panel>(f, "SaveImagePanel").Visible);
@@ -545,6 +554,11 @@ namespace RichTextEdiTests
             App.Get<TextBox>(f, "textBox1").Text = "hoch";
             boxes = App.Answer(() => App.Click(f, "buttonSaveImageSettings_Click"), DialogResult.OK);
             Assert.Contains("Max Auflösung", Assert.Single(boxes));
+
+            // a picture file that can't be written (a name too long for the file system)
+            SaveAs(() => App.Click(f, "saveImageToolStripMenuItem_Click"), Path.Combine(Path.GetTempPath(), new string('x', 300) + ".bmp"));
+            boxes = App.Answer(() => App.Click(f, "buttonSaveImageSettings_Click"), DialogResult.OK);
+            Assert.StartsWith("FEHLER: Kann Bild nicht speichern", Assert.Single(boxes));
             f.Dispose();
         }
     }

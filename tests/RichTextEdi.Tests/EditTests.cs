@@ -100,6 +100,14 @@ namespace RichTextEdiTests
             Assert.True(tx.Selection.Baseline < 0);
             App.Click(f, "normToolStripMenuItem_Click");
             Assert.Equal(twips, tx.Selection.FontSize);
+            App.Click(f, "superToolStripMenuItem_Click");             // "normal" on another word keeps its own size
+            tx.Select(6, 4);
+            int other = tx.Selection.FontSize;
+            App.Click(f, "normToolStripMenuItem_Click");
+            Assert.Equal(other, tx.Selection.FontSize);
+            tx.Select(0, 5);
+            App.Click(f, "normToolStripMenuItem_Click");
+            Assert.Equal(twips, tx.Selection.FontSize);
 
             // a click into the text: the toolbar shows the family and size there
             tx.Select(8, 0);
@@ -244,11 +252,11 @@ namespace RichTextEdiTests
             Assert.Equal("hier", tx.Text.Substring(field.Start - 1, field.Length));
 
             tx.Select(tx.Text.Length, 0);
-            App.Type(f, " Siehe www.Beispiel.de und mehr");
+            App.Type(f, " Siehe www.Beispiel.de/Seite und mehr");
             Assert.Equal(2, tx.TextFields.Count);
             field = tx.TextFields.GetItem(100001);
-            Assert.Equal("www.beispiel.de", field.Name);
-            Assert.Equal("www.Beispiel.de", tx.Text.Substring(field.Start - 1, field.Length));
+            Assert.Equal("www.Beispiel.de/Seite", field.Name);                 // the path as typed
+            Assert.Equal("www.Beispiel.de/Seite", tx.Text.Substring(field.Start - 1, field.Length));
             f.Dispose();
         }
 

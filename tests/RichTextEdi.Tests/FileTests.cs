@@ -74,6 +74,15 @@ namespace RichTextEdiTests
             RichTextEdi f = null;
             var boxes = App.Answer(() => f = App.Start(missing), DialogResult.OK);
             Assert.Contains("Datei nicht gefunden", Assert.Single(boxes));
+
+            // Picked from the recent list, a file that is gone leaves the list, also as its only entry.
+            App.Click(f, "deleteListToolStripMenuItem_Click");
+            string gone = App.TempFile(".txt", "weg");
+            Open(f, gone);
+            File.Delete(gone);
+            var list = App.Get<ToolStripComboBox>(f, "LastFilesOpened");
+            list.SelectedItem = gone;
+            Assert.Empty(list.Items);
             f.Dispose();
         }
 
@@ -94,6 +103,20 @@ namespace RichTextEdiTests
             var g = App.Start(path);
             Assert.Contains("Gespeicherter Inhalt", App.Tx(g).Text);
             g.Dispose();
+        }
+
+        [Fact]
+        public void J4_SaveSelectionWritesOnlyTheSelectionAndAFailedWriteGivesTheProgramsMessage()
+        {
+            var f = App.NewDocument("Erster Teil. Zweiter Teil.");
+            App.Tx(f).Select(13, 13);
+            string txt = App.TempFile(".txt");
+            Assert.Empty(DocumentTests.SaveAs(() => App.Click(f, "saveSelectionAsToolStripMenuItem_Click"), txt));
+            Assert.Equal("Zweiter Teil.", File.ReadAllText(txt));
+            string refused = Path.Combine(Path.GetTempPath(), new string('x', 300) + ".txt");
+            var boxes = DocumentTests.SaveAs(() => App.Click(f, "saveSelectionAsToolStripMenuItem_Click"), refused);
+            Assert.StartsWith("FEHLER: Auswahl speichern", Assert.Single(boxes));
+            f.Dispose();
         }
 
         [Fact]

@@ -155,7 +155,8 @@ namespace RichTextEdiTests
         [InlineData(".htm", StreamType.HTMLFormat, DisplayMode.FHtml, SafetyMode.NotEncoded, "HTML")]
         [InlineData(".xml", StreamType.XMLFormat, DisplayMode.FXaml, SafetyMode.NotEncoded, "XML")]
         [InlineData(".docx", StreamType.MSWord, DisplayMode.FMSWordA, SafetyMode.NotEncoded, "Word")]
-        [InlineData(".pdf", StreamType.AdobePDFA, DisplayMode.FPDFA, SafetyMode.NotEncoded, "PDF")]
+        [InlineData(".pdf", StreamType.AdobePDF, DisplayMode.FPDF, SafetyMode.NotEncoded, "PDF")]
+        [InlineData(".pdfa", StreamType.AdobePDFA, DisplayMode.FPDFA, SafetyMode.NotEncoded, "PDF")]
         [InlineData(".rtfq", StreamType.InternalFormat, DisplayMode.FRichText, SafetyMode.Compressed, "komprimierte")]
         [InlineData(".xyz", StreamType.PlainText, DisplayMode.FOTHER, SafetyMode.NotEncoded, "Fehler beim Öffnen")]
         public void ExtensionGivesStreamTypeAndDisplayMode(string ext, StreamType stream, DisplayMode mode, SafetyMode safety, string header)
