@@ -3,28 +3,13 @@ using System.Runtime.InteropServices;
 
 namespace RichTextEdiN
 {
-    // What the editor shows. The no-document state (logo, curtain) has one name per file;
-    // all of them are the same value.
+    // What the editor shows: the no-document state (logo, curtain) or the kind of document opened.
     public enum DisplayMode
     {
         FLogo = 0,
-        Practice = FLogo,
-        Welcome = FLogo,
-        ShowingANSI = FLogo,
-        PDF = FLogo,
-        Design = FLogo,
-        InvertPageReflactions = FLogo,
-        Terminal = FLogo,
-        FILEIO_Error = FLogo,
-        NoChange = FLogo,
-        ReadOnly = FLogo,
         FRichText,
         FText,
         FHtml,
-        // Further names of an opened HTML document.
-        HTML = FHtml,
-        PRINTING_Error = FHtml,
-        HTMLJS4 = FHtml,
         FXaml,
         FMSWordA,
         FPDF,
@@ -40,22 +25,18 @@ namespace RichTextEdiN
     public enum SafetyMode
     {
         Compressed,
-        PerTimer = Compressed,
         Encrypted,
         NotEncoded,
         GUI,
         selfHealing
     }
 
-    // Middle and Center, Top and Bottom are stored under one name and read under the other.
     public enum TextOrientation
     {
         Left,
         Right,
         Center,
-        Middle = Center,
-        Bottom,
-        Top = Bottom
+        Justify
     }
 
     public enum BulNum
@@ -68,16 +49,7 @@ namespace RichTextEdiN
         cNum1Big,
         cBracketNote,
         cBracketNoteSmall,
-        cBracketNoteBig,
-        // The numberings of the structured lists, in the order of Set_Num_Bul's switch.
-        NumBul1 = cNumbering,
-        NumBul2 = cNumberingSmall,
-        NumBul3 = cNumberingBig,
-        NumBul4 = cNum1Small,
-        NumBul5 = cNum1Big,
-        NumBul6 = cBracketNote,
-        NumBul7 = cBracketNoteSmall,
-        NumBul8 = cBracketNoteBig
+        cBracketNoteBig
     }
 
     public enum DragDropButtons
@@ -88,7 +60,7 @@ namespace RichTextEdiN
         Abbrechen
     }
 
-    // Only named by the parameter of RSADecrypt_Start (RichTextEdi.10.cs), which nothing calls.
+    // Only named by the parameter of RSADecrypt_Start (RichTextEdi.CompressedFiles.cs), which nothing calls.
     public enum EncypherModes
     {
     }

@@ -35,7 +35,7 @@ namespace RichTextEdiN
     {
         private void hideControlCharsToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -55,7 +55,7 @@ namespace RichTextEdiN
         {
             bool controlCharsShown = true;
 
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -77,7 +77,7 @@ namespace RichTextEdiN
 
         private void pasteToolStripMenuItem2_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -93,7 +93,7 @@ namespace RichTextEdiN
 
         private void onlyTextToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -109,7 +109,7 @@ namespace RichTextEdiN
 
         private void columnsPerPageToolStripMenuItem_DropDownOpened(object sender, System.EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 Forbid_Deactivation_Main();
                 int columns = richTextASCII.Selection.SectionFormat.Columns;
@@ -219,7 +219,7 @@ namespace RichTextEdiN
         }
         private void goToPageToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -248,7 +248,7 @@ namespace RichTextEdiN
         }
         private void goToLineAndTable_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -288,7 +288,7 @@ namespace RichTextEdiN
 
         private void deleteToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -304,7 +304,7 @@ namespace RichTextEdiN
 
         private void toolStripTextBox1_Click_1(object sender, EventArgs e)
         {
-            if (DisplayMode.PRINTING_Error != Module1.DispMode)
+            if (DisplayMode.FHtml != Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -318,7 +318,7 @@ namespace RichTextEdiN
 
         private void fileNameToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -334,7 +334,7 @@ namespace RichTextEdiN
 
         private void fileNamePathToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -532,7 +532,7 @@ namespace RichTextEdiN
             Zust = null;
             HeaderStr = null;
             TmpWSt = null;
-            if (DisplayMode.FILEIO_Error == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -627,7 +627,7 @@ namespace RichTextEdiN
             openFileDialog1.InitialDirectory = PathNameString;
             openFileDialog1.FilterIndex = 0;
             Forbid_Deactivation_Main();
-            if (DisplayMode.FILEIO_Error != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
 
                 if (AskSaveFile)
@@ -705,7 +705,7 @@ namespace RichTextEdiN
                         buttonBarStyles.Enabled = true;
                         HeaderString = "Öffne als komprimierte RichText Datei: " + FileNameString + " > " + "\r\n" + TmpDT.ToLongDateString() + " " + TmpDT.ToLongTimeString() + ":";
                         Module1.DispMode = DisplayMode.DEVELOPMENT_Enterprise;//first this then next no deactivation
-                        Module1.ActualSafetyMode = SafetyMode.PerTimer;
+                        Module1.ActualSafetyMode = SafetyMode.Compressed;
                         StreamTypeToLoad = StreamType.InternalFormat;
                         SetStatusBar(HeaderString);
                         SetFileListElement(true, FileNameString);
@@ -726,7 +726,7 @@ namespace RichTextEdiN
                     richTextASCII.Visible = false;
                     SetStatusBar("");
                     Text = "QuariRia RichTextEdi " + "    ";
-                    Module1.DispMode = DisplayMode.FILEIO_Error;
+                    Module1.DispMode = DisplayMode.FLogo;
                     Initialize_FontSize_Controls();
                     Button_Info.Visible = false;
                     rulerBar1.Visible = false;

@@ -270,7 +270,7 @@ namespace RichTextEdiN
             // FilterIndex is 1-based, so 0 falls back to the first filter, RichText.
             this.openFileDialog1.FilterIndex = 0;
             this.Forbid_Deactivation_Main();
-            if (Module1.DispMode != RichTextEdiN.DisplayMode.Welcome)
+            if (Module1.DispMode != RichTextEdiN.DisplayMode.FLogo)
             {
                 if (this.AskSaveFile)
                 {
@@ -306,7 +306,7 @@ namespace RichTextEdiN
         {
             bool flag = true;
             this.Forbid_Deactivation_Main();
-            if (Module1.DispMode != RichTextEdiN.DisplayMode.Welcome)
+            if (Module1.DispMode != RichTextEdiN.DisplayMode.FLogo)
             {
                 if (this.AskSaveFile)
                 {
@@ -334,7 +334,7 @@ namespace RichTextEdiN
                     this.panelHyperlink.Visible = false;
                 }
             }
-            // On first start the editor is fully initialised and put into the Welcome state once.
+            // On first start the editor is fully initialised and put into the no-document state once.
             // The code below then switches straight to a new, empty RTF document.
             if (this.FirstStart)
             {
@@ -370,7 +370,7 @@ namespace RichTextEdiN
                 ((Control) this.richTextASCII).Visible = false;
                 this.SetStatusBar("");
                 this.Text = "QuariRia RichTextEdi " + "    ";
-                Module1.DispMode = RichTextEdiN.DisplayMode.Welcome;
+                Module1.DispMode = RichTextEdiN.DisplayMode.FLogo;
                 this.Initialize_FontSize_Controls();
                 this.Button_Info.Visible = false;
                 ((Control) this.rulerBar1).Visible = false;
@@ -492,7 +492,7 @@ namespace RichTextEdiN
         private void toolStripButtonBold_Click(object sender, EventArgs e)
         {
             bool flag = true;
-            if (RichTextEdiN.DisplayMode.Welcome != Module1.DispMode)
+            if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
             {
                 this.richTextASCII.Selection.Bold = !this.richTextASCII.Selection.Bold;
                 // RichTFontStyle tracks the style as a sum of FontStyle bits: Bold adds or removes
@@ -502,7 +502,7 @@ namespace RichTextEdiN
             }
             else
             {
-                // In the Welcome screen there is no document, so the click only gives an audible
+                // With no document open, so the click only gives an audible
                 // refusal.
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -516,7 +516,7 @@ namespace RichTextEdiN
         private void toolStripButtonItalic_Click(object sender, EventArgs e)
         {
             bool flag = true;
-            if (RichTextEdiN.DisplayMode.Welcome != Module1.DispMode)
+            if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
             {
                 this.richTextASCII.Selection.Italic = !this.richTextASCII.Selection.Italic;
                 // Italic adds or removes 2 in RichTFontStyle.
@@ -536,7 +536,7 @@ namespace RichTextEdiN
 
         private void toolStripButtonUnderline_Click(object sender, EventArgs e)
         {
-            if (RichTextEdiN.DisplayMode.Welcome != Module1.DispMode)
+            if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
             {
                 if (this.richTextASCII.Selection.Underline == TXTextControl.FontUnderlineStyle.None)
                 {
@@ -612,7 +612,7 @@ namespace RichTextEdiN
         private void toolStripComboBoxFontFamily_DropDownClosed(object sender, EventArgs e)
         {
             this.FontFam_Set = false;
-            if (RichTextEdiN.DisplayMode.Welcome != Module1.DispMode)
+            if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
                 ((Control) this.richTextASCII).Focus();
             Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
             GC.KeepAlive((object)this);
@@ -630,7 +630,7 @@ namespace RichTextEdiN
                 // SelectedIndex indexes both.
                 string name = this.ExistingFontFamilies[this.toolStripComboBoxFontFamily.SelectedIndex].Name;
                 this.RTFontFamily = name;
-                if (RichTextEdiN.DisplayMode.Welcome != Module1.DispMode)
+                if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
                 {
                     this.ChangeFontFamRTF(name);
                     ((Control) this.richTextASCII).Focus();
@@ -694,7 +694,7 @@ namespace RichTextEdiN
 
         private void toolStripComboBoxFSize_DropDownClosed(object sender, EventArgs e)
         {
-            if (RichTextEdiN.DisplayMode.Welcome != Module1.DispMode)
+            if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
                 ((Control) this.richTextASCII).Focus();
             this.FontSize_Set = false;
         }
@@ -722,7 +722,7 @@ namespace RichTextEdiN
 
         private void toolStripTextBox1_Click(object sender, EventArgs e)
         {
-            if (RichTextEdiN.DisplayMode.Welcome == Module1.DispMode)
+            if (RichTextEdiN.DisplayMode.FLogo == Module1.DispMode)
                 return;
             this.Forbid_Deactivation_Main();
             this.toolStripButtonMinus.Visible = false;

@@ -321,7 +321,7 @@ namespace RichTextEdiN
                 return;
             }
             Int32 pos;
-            if (Module1.DispMode == DisplayMode.Design)
+            if (Module1.DispMode == DisplayMode.FLogo)
             {
                 if (trackBar1.Value == trackBar1.Maximum)
                 {
@@ -405,7 +405,7 @@ namespace RichTextEdiN
             }
             else
             {
-                // Outside Design mode each step is TRB_resolution pixels, offset by 7 pixels for
+                // With a document open each step is TRB_resolution pixels, offset by 7 pixels for
                 // the thumb margin.
                 Int32 TRB_wohin = trackBar1.Value * (Int32)TRB_resolution + 7;
                 LineUp = new PointF((Single)TRB_wohin, (Single)0);
@@ -437,9 +437,9 @@ namespace RichTextEdiN
             try
             {
                 base.OnPaint(e);
-                // In Design mode, or before a file is loaded, the slider's bar rectangle is
+                // With no document open, or before a file is loaded, the slider's bar rectangle is
                 // painted instead of the page margins.
-                if (Module1.DispMode != DisplayMode.Design && FileLoaded)
+                if (Module1.DispMode != DisplayMode.FLogo && FileLoaded)
                 {
                     Show_Page_Margins();
                 }
@@ -473,9 +473,9 @@ namespace RichTextEdiN
             // offset the thumb margin, and the 0.5 biases rounding.
             double X_minus_Location = (double)e.X + (-9 - TextBarDiff) - 0.5;
             double Teiler;
-            // The step in pixels. In Design mode it is the track span divided by Maximum;
+            // The step in pixels. With no document open it is the track span divided by Maximum;
             // otherwise it is TRB_resolution.
-            Teiler = ((Module1.DispMode == DisplayMode.Design) ? (double)(trackBar1.Width - 16 + 0.5) / (double)trackBar1.Maximum : TRB_resolution);                     
+            Teiler = ((Module1.DispMode == DisplayMode.FLogo) ? (double)(trackBar1.Width - 16 + 0.5) / (double)trackBar1.Maximum : TRB_resolution);                     
             // First estimate of the tick under the click, using the same width - 16 + 0.5 span
             // that the Design-mode drawing uses.
             double Faktor = ((double)trackBar1.Maximum * X_minus_Location);
@@ -507,7 +507,7 @@ namespace RichTextEdiN
         {
             // In points mode one step is ZoomFactor*5/100 pixels, for example 5 pixels at 100 %
             // zoom.
-            if (!rulerBar2.Visible && Module1.DispMode != DisplayMode.Design) TRB_resolution = (double)richTextASCII.ZoomFactor * 5 / (double)100;
+            if (!rulerBar2.Visible && Module1.DispMode != DisplayMode.FLogo) TRB_resolution = (double)richTextASCII.ZoomFactor * 5 / (double)100;
             Adapt_Trackerbar();
         }
         #endregion
@@ -515,7 +515,7 @@ namespace RichTextEdiN
         #region Ascii-Display
         private void inchToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (Module1.DispMode != DisplayMode.Design)
+            if (Module1.DispMode != DisplayMode.FLogo)
             {
                 try { 
                     // Inch and centimetre modes use 20 pixels per step and hand the measuring over
@@ -544,7 +544,7 @@ namespace RichTextEdiN
             }
             else
             {
-                // In Design mode unit changes are refused, and the beep sequence signals this.
+                // With no document open unit changes are refused, and the beep sequence signals this.
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -557,7 +557,7 @@ namespace RichTextEdiN
         /// </summary>
         private void centimeterToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (Module1.DispMode != DisplayMode.Design)
+            if (Module1.DispMode != DisplayMode.FLogo)
             {
                 try
                 {
@@ -611,7 +611,7 @@ namespace RichTextEdiN
         /// </summary>
         private void pointsToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (Module1.DispMode != DisplayMode.Design)
+            if (Module1.DispMode != DisplayMode.FLogo)
             {
                 try
                 {

@@ -1,5 +1,5 @@
-// Designer code of the main window RichTextEdi, which the first commit lacks: creates every control
-// declared in RichTextediN.cs, names it (handlers compare Name), places it in its menu, tool strip,
+// Designer code of the main window RichTextEdi: creates every control
+// declared in RichTextEdi.Fields.cs, names it (handlers compare Name), places it in its menu, tool strip,
 // context menu or panel, sets the start state of the no-document screen and wires the handlers.
 using System;
 using System.Drawing;

@@ -98,7 +98,7 @@ namespace RichTextEdiN
 
 			// In ANSI display mode there is no rich text to format, so the request only beeps and
 			// changes nothing.
-			if (DisplayMode.ShowingANSI ==Module1.DispMode)
+			if (DisplayMode.FLogo ==Module1.DispMode)
             {
 				Console.Beep(1000, 70);
 				Console.Beep(1500, 50);
@@ -259,7 +259,7 @@ namespace RichTextEdiN
 					}
 				}
 			}
-			if (DisplayMode.ShowingANSI !=Module1.DispMode) 
+			if (DisplayMode.FLogo !=Module1.DispMode) 
 			{ 
 			richTextASCII.Focus();
 			}
@@ -290,7 +290,7 @@ namespace RichTextEdiN
 			{
 
 
-				if (DisplayMode.ShowingANSI !=Module1.DispMode)
+				if (DisplayMode.FLogo !=Module1.DispMode)
 				{
 					// RTEditor ist aktiviert, die Steuerelemente für Fontfamilie
 					// und Fontgröße werden initialisiert
@@ -333,7 +333,7 @@ namespace RichTextEdiN
 					// Replays the caret paragraph's own alignment through the menu handlers so the
 					// checks and button images update too. An unknown value falls back to Left and is
 					// written back. Bottom stands for justify.
-					Module1.TBTextAlign = new[] { TextOrientation.Left, TextOrientation.Center, TextOrientation.Right, TextOrientation.Bottom }[(int)richTextASCII.Selection.ParagraphFormat.Alignment];
+					Module1.TBTextAlign = new[] { TextOrientation.Left, TextOrientation.Center, TextOrientation.Right, TextOrientation.Justify }[(int)richTextASCII.Selection.ParagraphFormat.Alignment];
 					hallp = Module1.TBTextAlign;
 
 					if (TextOrientation.Right == hallp)
@@ -350,7 +350,7 @@ namespace RichTextEdiN
 						// centern
 						centerToolStripMenuItem_Click(this, einggs);
 					}
-					else if (TextOrientation.Bottom == hallp)
+					else if (TextOrientation.Justify == hallp)
 					{
 						// Distribute - auf Block klicken
 						justifyToolStripMenuItem_Click(this, einggs);
@@ -488,7 +488,7 @@ namespace RichTextEdiN
 							{
 
 								e.Effect = DragDropEffects.None;
-								if (Module1.DispMode != DisplayMode.ShowingANSI)
+								if (Module1.DispMode != DisplayMode.FLogo)
 								{
 									// muss zunächst die vorhandene Datei gesichert werden?
 									if (AskSaveFile)
@@ -769,7 +769,7 @@ namespace RichTextEdiN
 			// with Abort or Cancel.
 			e.Cancel = false;
 
-			if (Module1.DispMode != DisplayMode.ShowingANSI)
+			if (Module1.DispMode != DisplayMode.FLogo)
 			{
 				if (AskSaveFile == bn)
 				{
@@ -796,7 +796,7 @@ namespace RichTextEdiN
 			DateTime CurrDTime = DateAndTime.Now;
 
 			// RTE Feld
-			if (DisplayMode.ShowingANSI != Module1.DispMode)
+			if (DisplayMode.FLogo != Module1.DispMode)
             {
 				richTextASCII.Selection.Text = CurrDTime.ToString();
 			}
@@ -818,7 +818,7 @@ namespace RichTextEdiN
 		private void printPreviewToolStripMenuItem_Click(System.Object sender, EventArgs e)
 		{
 
-			if (DisplayMode.ShowingANSI !=Module1.DispMode) 
+			if (DisplayMode.FLogo !=Module1.DispMode) 
 			{ 
 				Forbid_Deactivation_Main();
 
@@ -858,7 +858,7 @@ namespace RichTextEdiN
 			PrintDocument pd;
 			pd = null;
 
-			if (DisplayMode.ShowingANSI !=Module1.DispMode) 
+			if (DisplayMode.FLogo !=Module1.DispMode) 
 			{
 				Forbid_Deactivation_Main();
 

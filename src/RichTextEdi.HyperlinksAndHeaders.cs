@@ -487,7 +487,7 @@ namespace RichTextEdiN
             {
                 // HTML output keeps only inline image wrapping, so the user is warned before the
                 // dialog opens.
-                if (DisplayMode.HTMLJS4 == Module1.DispMode)
+                if (DisplayMode.FHtml == Module1.DispMode)
                 {
                     MessageBox.Show(this, "Nur <In Line> wird für HTML unterstützt. Ergebnis für andere Varianten selbst testen!",
                         "Warnung: HTML kann nicht jede Umbruchart für Bilder speichern" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

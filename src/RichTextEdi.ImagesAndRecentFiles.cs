@@ -25,7 +25,7 @@ namespace RichTextEdiN
             filetoopen = (string)LastFilesOpened.SelectedItem; // Convert item in string
             if (filetoopen != null && filetoopen.Length > 3)
             {
-                if ((int)Module1.DispMode != (int)DisplayMode.Practice)
+                if ((int)Module1.DispMode != (int)DisplayMode.FLogo)
                 {
                     if (AskSaveFile)
                     {
@@ -69,7 +69,7 @@ namespace RichTextEdiN
                     richTextASCII.Visible = false;
                     SetStatusBar("");
                     Text = "QuariRia RichTextEdi " + "    ";
-                    Module1.DispMode = DisplayMode.Practice;
+                    Module1.DispMode = DisplayMode.FLogo;
                     Initialize_FontSize_Controls();
                     Button_Info.Visible = false;
                     rulerBar1.Visible = false;
@@ -141,42 +141,42 @@ namespace RichTextEdiN
 
         private void toolStripMenuItem14_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul1, 2);
+            Set_Num_Bul(BulNum.cNumbering, 2);
         }
 
         private void a2ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul2, 2);
+            Set_Num_Bul(BulNum.cNumberingSmall, 2);
         }
 
         private void iToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul4, 2);
+            Set_Num_Bul(BulNum.cNum1Small, 2);
         }
 
         private void aToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul3, 2);
+            Set_Num_Bul(BulNum.cNumberingBig, 2);
         }
 
         private void iToolStripMenuItem1_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul5, 2);
+            Set_Num_Bul(BulNum.cNum1Big, 2);
         }
 
         private void toolStripMenuItem15_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul6, 2);
+            Set_Num_Bul(BulNum.cBracketNote, 2);
         }
 
         private void aToolStripMenuItem1_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul7, 2);
+            Set_Num_Bul(BulNum.cBracketNoteSmall, 2);
         }
 
         private void iToolStripMenuItem2_Click(object sender, System.EventArgs e)
         {
-            Set_Num_Bul(BulNum.NumBul8, 2);
+            Set_Num_Bul(BulNum.cBracketNoteBig, 2);
         }
 
         private void Start_ImageSaveQualityDialog(bool both)
@@ -269,7 +269,7 @@ namespace RichTextEdiN
             oImage = null;
 
 
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -595,7 +595,7 @@ namespace RichTextEdiN
         private void saveSelectionAsToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             string FilterString2;
-            if (DisplayMode.Practice != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 if (richTextASCII.Selection.Length < 10)
                 {
@@ -667,7 +667,7 @@ namespace RichTextEdiN
 
         private void toolStripMenuItem16_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -692,7 +692,7 @@ namespace RichTextEdiN
 
         private void toolStripMenuItem17_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -717,7 +717,7 @@ namespace RichTextEdiN
 
         private void toolStripMenuItem18_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -742,7 +742,7 @@ namespace RichTextEdiN
 
         private void toolStripMenuItem19_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -767,7 +767,7 @@ namespace RichTextEdiN
 
         private void toolStripMenuItem20_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -879,7 +879,7 @@ namespace RichTextEdiN
 
         private void ColumnsPerPageTextBox_DoubleClick(object sender, System.EventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -927,7 +927,7 @@ namespace RichTextEdiN
 
         private void ColumnsPerPageTextBox_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -945,7 +945,7 @@ namespace RichTextEdiN
 
         private void controlCharsToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            if (DisplayMode.Practice == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);

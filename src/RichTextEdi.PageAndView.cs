@@ -16,12 +16,12 @@ namespace RichTextEdiN
     public partial class RichTextEdi : Form
     {
         /// <summary>
-        /// Opens a picture file dialog and inserts the chosen file; in InvertPageReflactions mode
+        /// Opens a picture file dialog and inserts the chosen file; with no document open
         /// editing is blocked and only the warning beep sequence plays.
         /// </summary>
         private void pictureToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 try
                 {
@@ -196,7 +196,7 @@ namespace RichTextEdiN
             Timer_Trackbar.Stop();
             Timer_Trackbar.Enabled = false;
 
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Refresh();
             }
@@ -209,7 +209,7 @@ namespace RichTextEdiN
         /// <summary>
         /// Draws the margin guide lines over the page view. Margins and page size are scaled by
         /// 0.96 and offset by the scroll position and the zoom factor. Lines are drawn only in page
-        /// view, outside InvertPageReflactions mode and while Show_Margins_On is set.
+        /// view, with a document open and while Show_Margins_On is set.
         /// </summary>
         private void Show_Page_Margins()
         {
@@ -246,7 +246,7 @@ namespace RichTextEdiN
 
             }
 
-            if ((DisplayMode.InvertPageReflactions != Module1.DispMode) && (TXTextControl.ViewMode.PageView == richTextASCII.ViewMode) && Show_Margins_On)
+            if ((DisplayMode.FLogo != Module1.DispMode) && (TXTextControl.ViewMode.PageView == richTextASCII.ViewMode) && Show_Margins_On)
             {
                 float MarginLeft_X;
                 float MarginRight_X;
@@ -351,7 +351,7 @@ namespace RichTextEdiN
             // for example 150 % gives 7.5.
             double zoom = richTextASCII.ZoomFactor / 100d;
 
-            if (!rulerBar2.Visible && DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (!rulerBar2.Visible && DisplayMode.FLogo != Module1.DispMode)
             {
                 TRB_resolution = zoom * 5d;
                 Adapt_Trackerbar();
@@ -366,7 +366,7 @@ namespace RichTextEdiN
        
         private void normalToolStripMenuItem2_Click(object sender, EventArgs e)
         {          
-            if (DisplayMode.InvertPageReflactions == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 System.Console.Beep(1000, 70);
                 System.Console.Beep(1500, 50);
@@ -384,7 +384,7 @@ namespace RichTextEdiN
 
         private void pageViewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.InvertPageReflactions == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 System.Console.Beep(1000, 70);
                 System.Console.Beep(1500, 50);
@@ -422,7 +422,7 @@ namespace RichTextEdiN
             LineUp = lupu;
 
 
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
 
                 // The control is refreshed before drawing so the previous guide line is erased;
@@ -460,7 +460,7 @@ namespace RichTextEdiN
             PointF llft = new PointF(0f, PointXLeft);
             LineLeft = llft;
 
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
 
                 richTextASCII.Refresh();
@@ -476,10 +476,10 @@ namespace RichTextEdiN
 
         private void justifyToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Justify;
-                Module1.TBTextAlign = TextOrientation.Top;
+                Module1.TBTextAlign = TextOrientation.Justify;
 
                 leftToolStripMenuItem.Checked = false;
                 rightToolStripMenuItem.Checked = false;
@@ -505,7 +505,7 @@ namespace RichTextEdiN
 
         private void StructNumberedButton_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {                
                 // The parent menu is opened first so the submenu has something to attach to. The
                 // parent dropdown is then closed and the submenu opened again, which leaves only
@@ -530,7 +530,7 @@ namespace RichTextEdiN
         private void NumberButton_Click(object sender, EventArgs e)
         {
             
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 insertToolStripMenuItem.ShowDropDown();
                 numberingToolStripMenuItem.ShowDropDown();
@@ -576,7 +576,7 @@ namespace RichTextEdiN
         private void marginsONToolStripMenuItem_Click(object sender, EventArgs e)
         {
 
-            if (DisplayMode.InvertPageReflactions == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 System.Console.Beep(1000, 70);
                 System.Console.Beep(1500, 50);
@@ -596,7 +596,7 @@ namespace RichTextEdiN
 
         private void marginsOFFToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.InvertPageReflactions == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 System.Console.Beep(1000, 70);
                 System.Console.Beep(1500, 50);
@@ -614,7 +614,7 @@ namespace RichTextEdiN
 
         private void pargraphToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.InvertPageReflactions == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 System.Console.Beep(1000, 70);
                 System.Console.Beep(1500, 50);
@@ -668,7 +668,7 @@ namespace RichTextEdiN
 
         private void pageSetupToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.InvertPageReflactions == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 System.Console.Beep(1000, 70);
                 System.Console.Beep(1500, 50);
@@ -750,7 +750,7 @@ namespace RichTextEdiN
         private void RTDateCombobox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (RTDateCombobox.SelectedIndex < 0) return;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Selection.Text = RTDateCombobox.Items[RTDateCombobox.SelectedIndex].ToString();
             }
@@ -773,7 +773,7 @@ namespace RichTextEdiN
         private void RTDateCombobox_Click(object sender, EventArgs e)
         {
             DateTime DT = DateTime.Now;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 Forbid_Deactivation_Main();
                 int k;
@@ -812,7 +812,7 @@ namespace RichTextEdiN
         private void dateToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             DateTime Datum = DateTime.Now;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Selection.Text = Datum.ToShortDateString();
             }
@@ -831,7 +831,7 @@ namespace RichTextEdiN
         private void dateLongToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             DateTime Datum = DateTime.Now;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Selection.Text = Datum.ToLongDateString();
             }
@@ -850,7 +850,7 @@ namespace RichTextEdiN
         private void timeToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             DateTime Zeit = DateTime.Now;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Selection.Text = Zeit.ToShortTimeString();
             }
@@ -869,7 +869,7 @@ namespace RichTextEdiN
         private void timeLongToolStripMenuItem1_Click(object sender, EventArgs e)
         {
             DateTime Zeit = DateTime.Now;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Selection.Text = Zeit.ToLongTimeString();
             }
@@ -888,7 +888,7 @@ namespace RichTextEdiN
         private void toolStripComboBox1_Click(object sender, EventArgs e)
         {
             DateTime DT = DateTime.Now;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 Forbid_Deactivation_Main();
                 int k;
@@ -923,7 +923,7 @@ namespace RichTextEdiN
         private void toolStripComboBox1_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (toolStripComboBox1.SelectedIndex < 0) return;
-            if (DisplayMode.InvertPageReflactions != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 richTextASCII.Selection.Text = toolStripComboBox1.Items[toolStripComboBox1.SelectedIndex].ToString();
                 // The insert menu is closed after insertion because the combo box sits inside its

@@ -184,7 +184,7 @@ namespace RichTextEdiN
 
 		private void changeDesignToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			if (Module1.DispMode == DisplayMode.ReadOnly)
+			if (Module1.DispMode == DisplayMode.FLogo)
 			{
 				PlayFeatureUnavailableBeep();
 			}
@@ -217,7 +217,7 @@ namespace RichTextEdiN
 
 		private void Symbol_Click(object sender, EventArgs e)
 		{
-			if (Module1.DispMode != DisplayMode.ReadOnly)
+			if (Module1.DispMode != DisplayMode.FLogo)
 			{
 				try
 				{

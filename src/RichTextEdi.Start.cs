@@ -203,7 +203,7 @@ namespace RichTextEdiN
 
 		/// <summary>
 		/// Cuts the group that starts with GroupStart out of the document's RTF and loads it back,
-		/// the way the header commands of RichTextEdi.8.cs splice it in.
+		/// the way the header commands of RichTextEdi.HyperlinksAndHeaders.cs splice it in.
 		/// </summary>
 		private void RemoveHeaderFooterGroup(string GroupStart)
 		{

@@ -12,11 +12,11 @@ namespace RichTextEdiN {
     public partial class RichTextEdi : System.Windows.Forms.Form {
 
         /// <summary>
-        /// In Terminal mode this command, like the other guarded menu commands, is refused with the
+        /// With no document open this command, like the other guarded menu commands, is refused with the
         /// same five-tone beep sequence and nothing else happens.
         /// </summary>
         private void romanToolStripMenuItem_Click(object sender, EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -41,7 +41,7 @@ namespace RichTextEdiN {
         }
         #region Uebernommen von Configure, um Versehentliche Änderungen an Header/ Footer zu verhindern
         private void headerToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -53,7 +53,7 @@ namespace RichTextEdiN {
         }
 
         private void footerToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -67,7 +67,7 @@ namespace RichTextEdiN {
 
         #region Uebernommen von Schaubild, zur Tabellenbearbeitung
         private void rowAboveToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -82,7 +82,7 @@ namespace RichTextEdiN {
         }
 
         private void rowBelowToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -94,7 +94,7 @@ namespace RichTextEdiN {
         }
 
         private void add2AboveToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -106,7 +106,7 @@ namespace RichTextEdiN {
         }
 
         private void add4AboveToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -118,7 +118,7 @@ namespace RichTextEdiN {
         }
 
         private void add2BelowToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -130,7 +130,7 @@ namespace RichTextEdiN {
         }
 
         private void add4BelowToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -142,7 +142,7 @@ namespace RichTextEdiN {
         }
 
         private void columnToTheLeftToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -154,7 +154,7 @@ namespace RichTextEdiN {
         }
 
         private void columnToTheToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -166,7 +166,7 @@ namespace RichTextEdiN {
         }
 
         private void tableToolStripMenuItem4_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -178,7 +178,7 @@ namespace RichTextEdiN {
         }
 
         private void columnToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -190,7 +190,7 @@ namespace RichTextEdiN {
         }
 
         private void rowToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -202,7 +202,7 @@ namespace RichTextEdiN {
         }
 
         private void cellToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -214,7 +214,7 @@ namespace RichTextEdiN {
         }
 
         private void tableToolStripMenuItem5_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -227,7 +227,7 @@ namespace RichTextEdiN {
         }
 
         private void rowToolStripMenuItem1_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -239,7 +239,7 @@ namespace RichTextEdiN {
         }
 
         private void columnToolStripMenuItem1_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -251,7 +251,7 @@ namespace RichTextEdiN {
         }
 
         private void cellsToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -263,7 +263,7 @@ namespace RichTextEdiN {
         }
 
         private void tableAboveToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -277,7 +277,7 @@ namespace RichTextEdiN {
         }
 
         private void tableBelowToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -289,7 +289,7 @@ namespace RichTextEdiN {
         }
 
         private void cellsToolStripMenuItem1_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -301,7 +301,7 @@ namespace RichTextEdiN {
         }
 
         private void mergeCellsToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -313,7 +313,7 @@ namespace RichTextEdiN {
         }
 
         private void gridLinesToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -328,7 +328,7 @@ namespace RichTextEdiN {
         }
 
         private void oFFToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -400,7 +400,7 @@ namespace RichTextEdiN {
         }
 
         private void actualColumnToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -413,7 +413,7 @@ namespace RichTextEdiN {
         }
 
         private void allColumnsToolStripMenuItem_Click(object sender, System.EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -543,7 +543,7 @@ namespace RichTextEdiN {
         }
 
         private void fileToolStripMenuItem1_Click(object sender, EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -585,7 +585,7 @@ namespace RichTextEdiN {
             int num;
             using (Graphics graphics = this.richTextASCII.CreateGraphics())
                 num = (int)(1440 / graphics.DpiX);
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -604,7 +604,7 @@ namespace RichTextEdiN {
         }
 
         private void bulletsAndNumberingToolStripMenuItem_Click(object sender, EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -627,7 +627,7 @@ namespace RichTextEdiN {
         }
 
         private void formattingSytlesToolStripMenuItem_Click(object sender, EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -648,7 +648,7 @@ namespace RichTextEdiN {
         private void inlineStylesheetToolStripMenuItem_Click(object sender, EventArgs e) {
             // Stylesheet options apply only in HTML mode. In every other mode they are refused
             // with the beep.
-            if (Module1.DispMode != DisplayMode.HTML) {
+            if (Module1.DispMode != DisplayMode.FHtml) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -664,7 +664,7 @@ namespace RichTextEdiN {
         }
 
         private void saveStylesheetAsCSSToolStripMenuItem_Click(object sender, EventArgs e) {
-            if (Module1.DispMode != DisplayMode.HTML) {
+            if (Module1.DispMode != DisplayMode.FHtml) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -688,7 +688,7 @@ namespace RichTextEdiN {
         }
 
         private void toolStripTextBox1_DoubleClick(object sender, EventArgs e) {
-            if (Module1.DispMode != DisplayMode.HTML) {
+            if (Module1.DispMode != DisplayMode.FHtml) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -709,7 +709,7 @@ namespace RichTextEdiN {
         }
 
         private void toolStripTextBox1_KeyUp(object sender, KeyEventArgs e) {
-            if (Module1.DispMode != DisplayMode.HTML) {
+            if (Module1.DispMode != DisplayMode.FHtml) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -742,7 +742,7 @@ namespace RichTextEdiN {
 
         #region More Page Settings that get lost on opening an Rich Text Document {portrait, landscape
         private void portraitToolStripMenuItem_Click(object sender, EventArgs e) {
-            if (Module1.DispMode == DisplayMode.Terminal) {
+            if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);

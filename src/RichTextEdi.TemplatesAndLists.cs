@@ -34,7 +34,7 @@ namespace RichTextEdiN
                 this.richTextASCII.Visible = false;
                 this.SetStatusBar("");
                 base.Text = string.Concat("QuariRia RichTextEdi ", "    ");
-                Module1.DispMode = DisplayMode.NoChange;
+                Module1.DispMode = DisplayMode.FLogo;
                 this.Initialize_FontSize_Controls();
                 this.Button_Info.Visible = false;
                 this.rulerBar1.Visible = false;
@@ -127,12 +127,12 @@ namespace RichTextEdiN
         }
 
         /// <summary>
-        /// Saving as a template needs an open document. With DispMode NoChange, the handler only
+        /// Saving as a template needs an open document. With no document open, the handler only
         /// beeps.
         /// </summary>
         private void saveAsTemplateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (Module1.DispMode == DisplayMode.NoChange)
+            if (Module1.DispMode == DisplayMode.FLogo)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -278,7 +278,7 @@ namespace RichTextEdiN
             this.contextMenuTemplates.Close();
             this.contextMenuTemplates.Visible = false;
             this.contextMenuTemplates.Enabled = false;
-            if (Module1.DispMode != DisplayMode.NoChange)
+            if (Module1.DispMode != DisplayMode.FLogo)
             {
                 if (this.AskSaveFile)
                 {
@@ -371,13 +371,13 @@ namespace RichTextEdiN
             catch (Exception)
             {
                 // This mirrors the reset in button1_Click_1 and leaves the editor in the empty
-                // no-document state with DispMode NoChange.
+                // no-document state (DispMode FLogo).
                 this.FileLoaded = false;
                 this.Setup_Language();
                 this.richTextASCII.Visible = false;
                 this.SetStatusBar("");
                 base.Text = string.Concat("QuariRia RichTextEdi ", "    ");
-                Module1.DispMode = DisplayMode.NoChange;
+                Module1.DispMode = DisplayMode.FLogo;
                 this.Initialize_FontSize_Controls();
                 this.Button_Info.Visible = false;
                 this.rulerBar1.Visible = false;

@@ -250,7 +250,7 @@ namespace RichTextEdiN
         {
             // In PDF display mode the five-tone beep sequence signals that list formatting is not
             // available, and nothing is changed.
-            if (DisplayMode.PDF == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -272,7 +272,7 @@ namespace RichTextEdiN
         /// </summary>
         private void Set_Num_Bul(BulNum NumBulType, byte level)
         {
-            if (DisplayMode.PDF == Module1.DispMode)
+            if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -550,7 +550,7 @@ namespace RichTextEdiN
 
             bool? structuredList;
 
-            if (DisplayMode.PDF != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 this.richTextASCII.Selection.DecreaseIndent();
                 structuredList = this.richTextASCII.InputFormat.StructuredList;
@@ -577,7 +577,7 @@ namespace RichTextEdiN
 
             bool? structuredList;
 
-            if (DisplayMode.PDF != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 this.richTextASCII.Selection.IncreaseIndent();
                 structuredList = this.richTextASCII.InputFormat.StructuredList;
@@ -602,7 +602,7 @@ namespace RichTextEdiN
         private void strikeoutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             const bool flag = true;
-            if (DisplayMode.PDF != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 // This toggles strikeout on the selection.
                 byte b = (byte)((!this.richTextASCII.Selection.Strikeout) ? 1 : 0);
@@ -632,7 +632,7 @@ namespace RichTextEdiN
 
         private void superToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.PDF != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 bool? nullable = new bool?(true);
                 this.richTextASCII.InputFormat.Superscript = nullable;
@@ -675,7 +675,7 @@ namespace RichTextEdiN
 
         private void subToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.PDF != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 bool? nullable = new bool?(true);
                 this.richTextASCII.InputFormat.Subscript = nullable;
@@ -714,7 +714,7 @@ namespace RichTextEdiN
 
         private void normToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (DisplayMode.PDF != Module1.DispMode)
+            if (DisplayMode.FLogo != Module1.DispMode)
             {
                 // The stored size is restored only if a sub- or superscript shrank the text, and
                 // the selection is still raised or lowered. The baseline and both input flags are

@@ -886,7 +886,7 @@ namespace RichTextEdiN
 			
 			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
 				richTextASCII.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Center;
-				Module1.TBTextAlign = TextOrientation.Middle;
+				Module1.TBTextAlign = TextOrientation.Center;
 				leftToolStripMenuItem.Checked = false;
 				rightToolStripMenuItem.Checked = false;
 				centerToolStripMenuItem.Checked = true;

@@ -1,5 +1,5 @@
-// Stand-in for the images of the project's resource file, which the first commit does not hold:
-// blank placeholder bitmaps made in code. A "Checked" toolbar image is a filled square and an
+// Stand-in for the images of the project's resource file: blank placeholder bitmaps made in code.
+// A "Checked" toolbar image is a filled square and an
 // "UnChecked" one is empty, so the state stays visible; window and menu backgrounds are plain
 // colour tiles of their design. The last five are the pictures of the hidden BitmapTrick buttons
 // (designs 7 to 9).
