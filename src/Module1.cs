@@ -72,7 +72,7 @@ namespace RichTextEdiN
         public static bool DisableDeactivation;
         public static SafetyMode ActualSafetyMode = SafetyMode.NotEncoded;
         public static TextOrientation TBTextAlign = TextOrientation.Left;
-        public static int bj;
+        public static int LastMouseX;
 
         // Halves round away from zero.
         public static double round(double x)

@@ -302,7 +302,7 @@ namespace RichTextEdiN
             GC.KeepAlive(this);
         }
 
-        private void toolStripTextBox1_Click_1(object sender, EventArgs e)
+        private void toolStripTextBox1_Click(object sender, EventArgs e)
         {
             if (DisplayMode.FHtml != Module1.DispMode)
             {

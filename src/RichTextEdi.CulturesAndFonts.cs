@@ -720,7 +720,7 @@ namespace RichTextEdiN
             this.Forbid_Deactivation_Main();
         }
 
-        private void toolStripTextBox1_Click(object sender, EventArgs e)
+        private void TextBoxSize_Click(object sender, EventArgs e)
         {
             if (RichTextEdiN.DisplayMode.FLogo == Module1.DispMode)
                 return;

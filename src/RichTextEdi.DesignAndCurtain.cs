@@ -364,9 +364,9 @@ namespace RichTextEdiN
                     TRB_wohin = (int)Module1.round(xpos / (double)trackBar1.Maximum) + 3;
 
                     //Cortinafarbbalken
-                    if (Control.MousePosition.X < Module1.bj) Cortina_Counter -= 1; else Cortina_Counter +=1;
+                    if (Control.MousePosition.X < Module1.LastMouseX) Cortina_Counter -= 1; else Cortina_Counter +=1;
                     if (Cortina_Counter < 0) Cortina_Counter = 0;
-                    Module1.bj =Control.MousePosition.X;
+                    Module1.LastMouseX =Control.MousePosition.X;
 
                     // Value 0 draws a zero-width bar, without the +3 offset.
                     TRB_wohin = (trackBar1.Value != 0) ? TRB_wohin : 0;

@@ -284,7 +284,7 @@ namespace RichTextEdiN
             this.bulletToolStripMenuItem.Click += this.bulletToolStripMenuItem_Click;
             this.numberingToolStripMenuItem = new ToolStripMenuItem { Name = "numberingToolStripMenuItem", Text = "Nummerierung" };
             this.toolStripMenuItem2 = new ToolStripMenuItem { Name = "toolStripMenuItem2", Text = "1. 2. 3." };
-            this.toolStripMenuItem2.Click += this.toolStripMenuItem2_Click_1;
+            this.toolStripMenuItem2.Click += this.toolStripMenuItem2_Click;
             this.aBToolStripMenuItem = new ToolStripMenuItem { Name = "aBToolStripMenuItem", Text = "a. b. c." };
             this.aBToolStripMenuItem.Click += this.aBToolStripMenuItem_Click;
             this.aBToolStripMenuItem1 = new ToolStripMenuItem { Name = "aBToolStripMenuItem1", Text = "A. B. C." };
@@ -340,8 +340,8 @@ namespace RichTextEdiN
             this.level5ToolStripMenuItem.Click += this.level5ToolStripMenuItem_Click;
             this.level6LowestToolStripMenuItem = new ToolStripMenuItem { Name = "level6LowestToolStripMenuItem", Text = "Ebene 6 (unterste)" };
             this.level6LowestToolStripMenuItem.Click += this.level6LowestToolStripMenuItem_Click;
-            this.automaticalllyGenerateToolStripMenuItem = new ToolStripMenuItem { Name = "automaticalllyGenerateToolStripMenuItem", Text = "Automatisch nach Schrift erzeugen" };
-            this.automaticalllyGenerateToolStripMenuItem.Click += this.automaticalllyGenerateToolStripMenuItem_Click;
+            this.automaticallyGenerateToolStripMenuItem = new ToolStripMenuItem { Name = "automaticallyGenerateToolStripMenuItem", Text = "Automatisch nach Schrift erzeugen" };
+            this.automaticallyGenerateToolStripMenuItem.Click += this.automaticallyGenerateToolStripMenuItem_Click;
             this.level1ToolStripMenuItem = new ToolStripMenuItem { Name = "level1ToolStripMenuItem", Text = "Schrift der Ebene 1" };
             this.level1ToolStripMenuItem.Click += this.level1ToolStripMenuItem_Click;
             this.level2ToolStripMenuItem1 = new ToolStripMenuItem { Name = "level2ToolStripMenuItem1", Text = "Schrift der Ebene 2" };
@@ -400,8 +400,8 @@ namespace RichTextEdiN
             this.headerAndFooterToolStripMenuItem2.Click += this.footerToolStripMenuItem_Click;
             this.fontToolStripMenuItem = new ToolStripMenuItem { Name = "fontToolStripMenuItem", Text = "F&ormat" };
             this.typeToolStripMenuItem = new ToolStripMenuItem { Name = "typeToolStripMenuItem", Text = "Schriftart" };
-            this.arialToolStripMenuItem = new ToolStripMenuItem { Name = "arialToolStripMenuItem", Text = "Microsoft Sans Serif" };
-            this.arialToolStripMenuItem.Click += this.MSSansSerifToolStripMenuItem_Click;
+            this.MSSansSerifToolStripMenuItem = new ToolStripMenuItem { Name = "MSSansSerifToolStripMenuItem", Text = "Microsoft Sans Serif" };
+            this.MSSansSerifToolStripMenuItem.Click += this.MSSansSerifToolStripMenuItem_Click;
             this.arialBlackToolStripMenuItem = new ToolStripMenuItem { Name = "arialBlackToolStripMenuItem", Text = "Arial Black" };
             this.arialBlackToolStripMenuItem.Click += this.arialBlackToolStripMenuItem_Click;
             this.courierNewToolStripMenuItem = new ToolStripMenuItem { Name = "courierNewToolStripMenuItem", Text = "Courier New" };
@@ -469,20 +469,20 @@ namespace RichTextEdiN
             this.dedentToolStripMenuItem = new ToolStripMenuItem { Name = "dedentToolStripMenuItem", Text = "Einzug verkleinern" };
             this.dedentToolStripMenuItem.Click += this.ButtonDedent_Click;
             this.toolStripSeparator41 = new ToolStripSeparator { Name = "toolStripSeparator41" };
-            this.pargraphToolStripMenuItem = new ToolStripMenuItem { Name = "pargraphToolStripMenuItem", Text = "Absatz..." };
-            this.pargraphToolStripMenuItem.Click += this.pargraphToolStripMenuItem_Click;
+            this.paragraphToolStripMenuItem = new ToolStripMenuItem { Name = "paragraphToolStripMenuItem", Text = "Absatz..." };
+            this.paragraphToolStripMenuItem.Click += this.paragraphToolStripMenuItem_Click;
             this.tabsToolStripMenuItem = new ToolStripMenuItem { Name = "tabsToolStripMenuItem", Text = "Tabulatoren..." };
             this.tabsToolStripMenuItem.Click += this.tabsToolStripMenuItem_Click;
             this.bulletsAndNumberingToolStripMenuItem = new ToolStripMenuItem { Name = "bulletsAndNumberingToolStripMenuItem", Text = "Aufzählung und Nummerierung..." };
             this.bulletsAndNumberingToolStripMenuItem.Click += this.bulletsAndNumberingToolStripMenuItem_Click;
             this.formattingStyleToolStripMenuItem = new ToolStripMenuItem { Name = "formattingStyleToolStripMenuItem", Text = "Formatvorlagen..." };
-            this.formattingStyleToolStripMenuItem.Click += this.formattingSytlesToolStripMenuItem_Click;
+            this.formattingStyleToolStripMenuItem.Click += this.formattingStyleToolStripMenuItem_Click;
             this.toolStripSeparator46 = new ToolStripSeparator { Name = "toolStripSeparator46" };
             this.pictureToolStripMenuItem1 = new ToolStripMenuItem { Name = "pictureToolStripMenuItem1", Text = "Bild..." };
             this.pictureToolStripMenuItem1.Click += this.formatPictureToolStripMenuItem_Click;
             this.tableToolStripMenuItem = new ToolStripMenuItem { Name = "tableToolStripMenuItem", Text = "&Tabelle" };
             this.tableToolStripMenuItem3 = new ToolStripMenuItem { Name = "tableToolStripMenuItem3", Text = "Tabelle einfügen..." };
-            this.tableToolStripMenuItem3.Click += this.tableToolStripMenuItem1_Click;
+            this.tableToolStripMenuItem3.Click += this.tableToolStripMenuItem3_Click;
             this.toolStripSeparator3 = new ToolStripSeparator { Name = "toolStripSeparator3" };
             this.insertToolStripMenuItem1 = new ToolStripMenuItem { Name = "insertToolStripMenuItem1", Text = "Einfügen" };
             this.rowAboveToolStripMenuItem = new ToolStripMenuItem { Name = "rowAboveToolStripMenuItem", Text = "Zeilen oberhalb" };
@@ -566,16 +566,16 @@ namespace RichTextEdiN
             this.pointsToolStripMenuItem.Click += this.pointsToolStripMenuItem_Click;
             this.zoomToolStripMenuItem1 = new ToolStripMenuItem { Name = "zoomToolStripMenuItem1", Text = "Zoom" };
             this.toolStripMenuItemZoom50 = new ToolStripMenuItem { Name = "toolStripMenuItemZoom50", Text = "50 %" };
-            this.toolStripMenuItemZoom50.Click += this.toolStripMenuItem2_Click;
+            this.toolStripMenuItemZoom50.Click += this.toolStripMenuItemZoom_Click;
             this.toolStripMenuItemZoom100 = new ToolStripMenuItem { Name = "toolStripMenuItemZoom100", Text = "100 %" };
-            this.toolStripMenuItemZoom100.Click += this.toolStripMenuItem2_Click;
+            this.toolStripMenuItemZoom100.Click += this.toolStripMenuItemZoom_Click;
             this.toolStripMenuItemZoom200 = new ToolStripMenuItem { Name = "toolStripMenuItemZoom200", Text = "200 %" };
-            this.toolStripMenuItemZoom200.Click += this.toolStripMenuItem2_Click;
+            this.toolStripMenuItemZoom200.Click += this.toolStripMenuItemZoom_Click;
             this.toolStripSeparator31 = new ToolStripSeparator { Name = "toolStripSeparator31" };
             this.plusToolStripMenuItemZoom = new ToolStripMenuItem { Name = "plusToolStripMenuItemZoom", Text = "Vergrößern (+10 %)" };
-            this.plusToolStripMenuItemZoom.Click += this.toolStripMenuItem2_Click;
+            this.plusToolStripMenuItemZoom.Click += this.toolStripMenuItemZoom_Click;
             this.minusToolStripMenuItemZoom = new ToolStripMenuItem { Name = "minusToolStripMenuItemZoom", Text = "Verkleinern (-10 %)" };
-            this.minusToolStripMenuItemZoom.Click += this.toolStripMenuItem2_Click;
+            this.minusToolStripMenuItemZoom.Click += this.toolStripMenuItemZoom_Click;
             this.toolStripSeparator54 = new ToolStripSeparator { Name = "toolStripSeparator54" };
             this.controlCharsToolStripMenuItem = new ToolStripMenuItem { Name = "controlCharsToolStripMenuItem", Text = "Steuerzeichen anzeigen" };
             this.controlCharsToolStripMenuItem.Click += this.controlCharsToolStripMenuItem_Click;
@@ -661,7 +661,7 @@ namespace RichTextEdiN
             this.saveStylesheetAsCSSToolStripMenuItem = new ToolStripMenuItem { Name = "saveStylesheetAsCSSToolStripMenuItem", Text = "Stylesheet als CSS-Datei speichern" };
             this.saveStylesheetAsCSSToolStripMenuItem.Click += this.saveStylesheetAsCSSToolStripMenuItem_Click;
             this.toolStripTextBox1 = new ToolStripTextBox { Name = "toolStripTextBox1", Size = new Size(160, 23), ToolTipText = "Name der CSS-Datei: Übernehmen mit <EINGABE> oder Doppelklick" };
-            this.toolStripTextBox1.Click += this.toolStripTextBox1_Click_1;
+            this.toolStripTextBox1.Click += this.toolStripTextBox1_Click;
             this.toolStripTextBox1.DoubleClick += this.toolStripTextBox1_DoubleClick;
             this.toolStripTextBox1.KeyUp += this.toolStripTextBox1_KeyUp;
             // as for ColumnsPerPageTextBox: Mono may hand Return only to KeyDown while the open menu holds the keyboard
@@ -741,13 +741,13 @@ namespace RichTextEdiN
                 this.iToolStripMenuItem1, this.toolStripSeparator43, this.toolStripMenuItem15, this.aToolStripMenuItem1,
                 this.iToolStripMenuItem2 });
             this.contentsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
-                this.setForContentsToolStripMenuItem, this.automaticalllyGenerateToolStripMenuItem, this.toolStripSeparator58,
+                this.setForContentsToolStripMenuItem, this.automaticallyGenerateToolStripMenuItem, this.toolStripSeparator58,
                 this.buildTableOfContentsToolStripMenuItem, this.insertIndexTOFileToolStripMenuItem, this.toolStripSeparator59,
                 this.deleteTableOfContentsToolStripMenuItem });
             this.setForContentsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.level1UpperToolStripMenuItem, this.level2ToolStripMenuItem, this.level3ToolStripMenuItem,
                 this.level4ToolStripMenuItem, this.level5ToolStripMenuItem, this.level6LowestToolStripMenuItem });
-            this.automaticalllyGenerateToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.automaticallyGenerateToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.level1ToolStripMenuItem, this.level2ToolStripMenuItem1, this.level3ToolStripMenuItem1,
                 this.level4ToolStripMenuItem1, this.level5ToolStripMenuItem1, this.level6ToolStripMenuItem });
             this.deleteTableOfContentsToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
@@ -769,11 +769,11 @@ namespace RichTextEdiN
                 this.verticalAlignementToolStripMenuItem, this.toolStripSeparator42, this.fontAndColorsDialogToolStripMenuItem,
                 this.customizeToolStripMenuItem1, this.customizeBackgroundToolStripMenuItem, this.styleToolStripMenuItem,
                 this.toolStripSeparatorR1, this.alignLeftToolStripMenuItem, this.indentToolStripMenuItem,
-                this.dedentToolStripMenuItem, this.toolStripSeparator41, this.pargraphToolStripMenuItem,
+                this.dedentToolStripMenuItem, this.toolStripSeparator41, this.paragraphToolStripMenuItem,
                 this.tabsToolStripMenuItem, this.bulletsAndNumberingToolStripMenuItem, this.formattingStyleToolStripMenuItem,
                 this.toolStripSeparator46, this.pictureToolStripMenuItem1 });
             this.typeToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
-                this.arialToolStripMenuItem, this.arialBlackToolStripMenuItem, this.courierNewToolStripMenuItem,
+                this.MSSansSerifToolStripMenuItem, this.arialBlackToolStripMenuItem, this.courierNewToolStripMenuItem,
                 this.timesNewRomanToolStripMenuItem });
             this.sizeToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.smallToolStripMenuItem, this.normalToolStripMenuItem, this.tallToolStripMenuItem,
@@ -906,7 +906,7 @@ namespace RichTextEdiN
             this.TextBoxSize.TextBox.MinimumSize = new Size(45, 0);
             this.TextBoxSize.TextBox.DoubleClick += this.TextBoxSize_DoubleClick;
             this.TextBoxSize.KeyUp += this.TextBoxSize_KeyUp;
-            this.TextBoxSize.Click += this.toolStripTextBox1_Click;
+            this.TextBoxSize.Click += this.TextBoxSize_Click;
             this.toolStripButtonMinus = new ToolStripButton { Name = "toolStripButtonMinus", Text = "-", DisplayStyle = ToolStripItemDisplayStyle.Text, ToolTipText = "Schrift kleiner" };
             this.toolStripButtonMinus.Click += this.toolStripButtonMinus_Click;
             this.toolStripButtonPlus = new ToolStripButton { Name = "toolStripButtonPlus", Text = "+", DisplayStyle = ToolStripItemDisplayStyle.Text, ToolTipText = "Schrift größer" };
@@ -1067,7 +1067,7 @@ namespace RichTextEdiN
             // contextMenuGoTo
             // 
             this.toolStripMenuItemGoToClose = new ToolStripMenuItem { Name = "toolStripMenuItemGoToClose", Text = "Schließen" };
-            this.toolStripMenuItemGoToClose.Click += this.toolStripMenuItem25_Click;
+            this.toolStripMenuItemGoToClose.Click += this.toolStripMenuItemGoToClose_Click;
             this.contextMenuGoTo.Items.AddRange(new ToolStripItem[] {
                 this.toolStripMenuItemGoToClose });
             this.contextMenuGoTo.Name = "contextMenuGoTo";
@@ -1136,9 +1136,9 @@ namespace RichTextEdiN
             this.richTextASCII.TextFieldLeft += this.richTextASCII_TextFieldLeft;
             this.richTextASCII.VScroll += this.richTextASCII_VScroll;
             this.richTextASCII.Zoomed += this.richTextASCII_Zoomed;
-            this.richTextASCII.DragDrop += this.richTextASCI_DragDrop;
-            this.richTextASCII.DragEnter += this.richTextASCI_DragEnter;
-            this.richTextASCII.Click += this.richTextBoxASCII_Click;
+            this.richTextASCII.DragDrop += this.richTextASCII_DragDrop;
+            this.richTextASCII.DragEnter += this.richTextASCII_DragEnter;
+            this.richTextASCII.Click += this.richTextASCII_Click;
             // 
             // RtAsc_Print: hidden second editor for printing the selection and reading files to insert
             // 
@@ -1266,7 +1266,7 @@ namespace RichTextEdiN
             this.prevbut.Visible = false;
             // 
             // panel_DragDrop: covers the editor while a file is dragged over it; the drop point picks the action:
-            // richTextASCI_DragDrop reads fixed bands (Y 50-130, X 27-237-462-647), which the buttons fill
+            // richTextASCII_DragDrop reads fixed bands (Y 50-130, X 27-237-462-647), which the buttons fill
             // 
             this.panel_DragDrop.Controls.Add(this.button_Open);
             this.panel_DragDrop.Controls.Add(this.button_Paste);

@@ -453,7 +453,7 @@ namespace RichTextEdiN
         private System.Windows.Forms.Timer PosChangedTimer;
         private ToolStripMenuItem fontToolStripMenuItem;
         private ToolStripMenuItem typeToolStripMenuItem;
-        private ToolStripMenuItem arialToolStripMenuItem;
+        private ToolStripMenuItem MSSansSerifToolStripMenuItem;
         private ToolStripMenuItem arialBlackToolStripMenuItem;
         private ToolStripMenuItem courierNewToolStripMenuItem;
         private ToolStripMenuItem timesNewRomanToolStripMenuItem;
@@ -597,7 +597,7 @@ namespace RichTextEdiN
         private ToolStripSeparator toolStripSeparator26;
         private ToolStripMenuItem hyperlinkToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator27;
-        private ToolStripMenuItem pargraphToolStripMenuItem;
+        private ToolStripMenuItem paragraphToolStripMenuItem;
         private ToolStripMenuItem pageSetupToolStripMenuItem;
         private PageSetupDialog pageSetupDialog1;
         private ToolStripMenuItem dateSelectToolStripMenuItem;
@@ -866,7 +866,7 @@ namespace RichTextEdiN
         private ToolStripMenuItem level4ToolStripMenuItem1;
         private ToolStripMenuItem level5ToolStripMenuItem1;
         private ToolStripMenuItem level6ToolStripMenuItem;
-        private ToolStripMenuItem automaticalllyGenerateToolStripMenuItem;
+        private ToolStripMenuItem automaticallyGenerateToolStripMenuItem;
         private ToolStripMenuItem deleteIndexToolStripMenuItem;
         private ToolStripMenuItem deleteTableOfContentsToolStripMenuItem1;
         private ToolStripMenuItem editHyperlinkToolStripMenuItem1;

@@ -383,7 +383,7 @@ namespace RichTextEdiN
 			GC.KeepAlive(this);
 		}
 
-		private void richTextBoxASCII_Click(System.Object sender, EventArgs e)
+		private void richTextASCII_Click(System.Object sender, EventArgs e)
 		{
 
 			Point Sync_Point;
@@ -404,7 +404,7 @@ namespace RichTextEdiN
 			}
 			GC.KeepAlive(this);
 		}
-		private void richTextASCI_DragDrop(System.Object sender, DragEventArgs e)
+		private void richTextASCII_DragDrop(System.Object sender, DragEventArgs e)
 		{
 			DragDropButtons inbdd;
 			var ReturnValue = default(bool);
@@ -644,7 +644,7 @@ namespace RichTextEdiN
 			// the drop is passed to the button-panel handler instead.
 			if (this.DisplayBox_Touched)
 			{
-				richTextASCI_DragDrop(sender, e);
+				richTextASCII_DragDrop(sender, e);
 				return;
 			}
 			panel_DragDrop.Visible = false;
@@ -719,7 +719,7 @@ namespace RichTextEdiN
 		}
 
 
-		private void richTextASCI_DragEnter(System.Object sender, DragEventArgs e)
+		private void richTextASCII_DragEnter(System.Object sender, DragEventArgs e)
 		{
 			bool FileDraggedHere = true;
 

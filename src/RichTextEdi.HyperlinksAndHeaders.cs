@@ -540,7 +540,7 @@ namespace RichTextEdiN
                 (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps || uri.Scheme == Uri.UriSchemeMailto);
         }
 
-        private void tableToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void tableToolStripMenuItem3_Click(object sender, EventArgs e)
         {
             bool areEditable = true;
             if (DisplayMode.FLogo == Module1.DispMode)

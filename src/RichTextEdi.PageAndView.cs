@@ -612,7 +612,7 @@ namespace RichTextEdiN
             }
         }
 
-        private void pargraphToolStripMenuItem_Click(object sender, EventArgs e)
+        private void paragraphToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (DisplayMode.FLogo == Module1.DispMode)
             {

@@ -92,7 +92,7 @@ namespace RichTextEdiN
 			PlayFeatureUnavailableBeep();
 		}
 
-		private void automaticalllyGenerateToolStripMenuItem_Click(object sender, EventArgs e)
+		private void automaticallyGenerateToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			PlayFeatureUnavailableBeep();
 		}
@@ -254,7 +254,7 @@ namespace RichTextEdiN
 			sidebar2.Visible = false;
 		}
 
-		private void toolStripMenuItem25_Click(object sender, EventArgs e)
+		private void toolStripMenuItemGoToClose_Click(object sender, EventArgs e)
 		{
 			sidebar3.Visible = false;
 			Application.CurrentCulture = AvailableCultures[CultureIndex];
@@ -511,13 +511,13 @@ namespace RichTextEdiN
 		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool disposing)
 		{
-			// Managed cleanup via fb runs only when disposing; base.Dispose is in finally so it
-			// still runs if fb throws.
+			// Managed cleanup via DisposeManaged runs only when disposing; base.Dispose is in finally so it
+			// still runs if DisposeManaged throws.
 			if (disposing)
 			{
 				try
 				{
-					fb();
+					DisposeManaged();
 				}
 				finally
 				{

@@ -108,7 +108,7 @@ namespace RichTextEdiN
 		/// <summary>
 		/// Managed clean-up run by Dispose: writes settings and recent files, then disposes the components.
 		/// </summary>
-		private void fb()
+		private void DisposeManaged()
 		{
 			DisposeComponents();
 		}

@@ -626,7 +626,7 @@ namespace RichTextEdiN {
             Console.Beep(1000, 70);
         }
 
-        private void formattingSytlesToolStripMenuItem_Click(object sender, EventArgs e) {
+        private void formattingStyleToolStripMenuItem_Click(object sender, EventArgs e) {
             if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);

@@ -199,7 +199,7 @@ namespace RichTextEdiN
         /// One handler serves all zoom menu items and tells them apart by sender. Items that match
         /// none of the five leave the zoom unchanged.
         /// </summary>
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void toolStripMenuItemZoom_Click(object sender, EventArgs e)
         {
             if (sender.Equals(this.toolStripMenuItemZoom100))
             {
@@ -407,7 +407,7 @@ namespace RichTextEdiN
             }
         }
 
-        private void toolStripMenuItem2_Click_1(object sender, EventArgs e)
+        private void toolStripMenuItem2_Click(object sender, EventArgs e)
         {
             this.Set_Num_Bul(BulNum.cNumbering, 1);
         }

@@ -62,7 +62,7 @@ namespace RichTextEdiTests
 
         /// <summary>Tabelle einfügen…, its dialog answered with rows and columns (0 rows: Abbrechen).</summary>
         static void AddTable(RichTextEdi f, int rows, int cols) =>
-            Dialog(() => App.Click(f, "tableToolStripMenuItem1_Click"), d =>
+            Dialog(() => App.Click(f, "tableToolStripMenuItem3_Click"), d =>
             {
                 var n = All(d).OfType<NumericUpDown>().ToArray();
                 if (rows > 0) { n[0].Value = rows; n[1].Value = cols; }
@@ -177,7 +177,7 @@ namespace RichTextEdiTests
         public void TableCommandsOutsideATableOrWithoutDocumentChangeNothing()
         {
             var f = App.Start();
-            App.Click(f, "tableToolStripMenuItem1_Click");
+            App.Click(f, "tableToolStripMenuItem3_Click");
             Assert.Null(App.Tx(f).Tables.GetItem());
             f.Dispose();
 
@@ -301,7 +301,7 @@ namespace RichTextEdiTests
             foreach (var (item, zoom) in new[] { ("toolStripMenuItemZoom50", 50), ("toolStripMenuItemZoom200", 200), ("plusToolStripMenuItemZoom", 210),
                                                  ("minusToolStripMenuItemZoom", 200), ("toolStripMenuItemZoom100", 100) })
             {
-                App.Call(f, "toolStripMenuItem2_Click", App.Get<ToolStripMenuItem>(f, item), EventArgs.Empty);
+                App.Call(f, "toolStripMenuItemZoom_Click", App.Get<ToolStripMenuItem>(f, item), EventArgs.Empty);
                 Assert.Equal(zoom, tx.ZoomFactor);
             }
             f.Dispose();
@@ -322,10 +322,10 @@ namespace RichTextEdiTests
             Assert.Equal(1, tx.Selection.SectionFormat.Columns);
 
             tx.ZoomFactor = 995;
-            App.Call(f, "toolStripMenuItem2_Click", App.Get<ToolStripMenuItem>(f, "plusToolStripMenuItemZoom"), EventArgs.Empty);
+            App.Call(f, "toolStripMenuItemZoom_Click", App.Get<ToolStripMenuItem>(f, "plusToolStripMenuItemZoom"), EventArgs.Empty);
             Assert.Equal(1000, tx.ZoomFactor);
             tx.ZoomFactor = 15;
-            App.Call(f, "toolStripMenuItem2_Click", App.Get<ToolStripMenuItem>(f, "minusToolStripMenuItemZoom"), EventArgs.Empty);
+            App.Call(f, "toolStripMenuItemZoom_Click", App.Get<ToolStripMenuItem>(f, "minusToolStripMenuItemZoom"), EventArgs.Empty);
             Assert.Equal(10, tx.ZoomFactor);
             f.Dispose();
         }

@@ -111,11 +111,11 @@ namespace RichTextEdiTests
 
             // a click into the text: the toolbar shows the family and size there
             tx.Select(8, 0);
-            App.Click(f, "richTextBoxASCII_Click", new MouseEventArgs(MouseButtons.Left, 1, 60, 10, 0));
+            App.Click(f, "richTextASCII_Click", new MouseEventArgs(MouseButtons.Left, 1, 60, 10, 0));
             Assert.NotEqual(family.Items[pick], family.SelectedItem);
             Assert.NotEqual(13.5, double.Parse(size.Text));
             tx.Select(0, 5);
-            App.Click(f, "richTextBoxASCII_Click", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
+            App.Click(f, "richTextASCII_Click", new MouseEventArgs(MouseButtons.Left, 1, 20, 10, 0));
             Assert.Equal(family.Items[pick], family.SelectedItem);
             Assert.Equal(13.5, double.Parse(size.Text), 1);
             f.Dispose();
