@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace RichTextEdiN
 {
@@ -78,12 +77,6 @@ namespace RichTextEdiN
         public static double round(double x)
         {
             return Math.Round(x, MidpointRounding.AwayFromZero);
-        }
-
-        // Throws, so that the caller goes on in its catch.
-        public static void _CxxThrowException(int pExceptionObject, int pThrowInfo)
-        {
-            throw new SEHException();
         }
 
         // The three decoders of the .rtfq format (RichTextEdi.Compress.cs writes it). Each reads

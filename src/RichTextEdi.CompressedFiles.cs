@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
@@ -51,7 +52,7 @@ namespace RichTextEdiN
             GC.KeepAlive(this);
         }
 
-        private void toolStripButton1_Click(object sender, System.EventArgs e)
+        private void controlCharsButton_Click(object sender, System.EventArgs e)
         {
             bool controlCharsShown = true;
 
@@ -433,7 +434,7 @@ namespace RichTextEdiN
 
                     if (0 == XX)
                     {
-                        Module1._CxxThrowException(0, 0);
+                        throw new SEHException();
                     }
                 }
                 else
@@ -458,7 +459,7 @@ namespace RichTextEdiN
 
                     if (0 == XX)
                     {
-                        Module1._CxxThrowException(0, 0);
+                        throw new SEHException();
                     }
                 }
                 else
@@ -497,7 +498,7 @@ namespace RichTextEdiN
                     Array.Resize(ref Output, (int)XX);
                     if (0 == XX)
                     {
-                        Module1._CxxThrowException(0, 0);
+                        throw new SEHException();
                     }
                 }
                 else
@@ -682,7 +683,7 @@ namespace RichTextEdiN
                     if (0 != string.Compare(FileType.ToLower(), pathc.ToLower()))//wrong file type
                     {
                         MessageBox.Show(this, "FEHLER: Konnte Datei nicht öffnen! ", "Datei laden", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        Module1._CxxThrowException(0, 0);
+                        throw new SEHException();
                     }
 
                     //NOW we have acceptable file extension.
@@ -714,7 +715,7 @@ namespace RichTextEdiN
                     else//wrong file
                     {
                         MessageBox.Show(this, "Es war nicht möglich die dekomprimierte Datei in den Editor zu laden!", "FEHLER Datei in Editor laden ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                        Module1._CxxThrowException(0, 0);
+                        throw new SEHException();
                         //throw brings to error return
                     }
                 }

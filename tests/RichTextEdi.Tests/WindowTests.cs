@@ -61,9 +61,9 @@ namespace RichTextEdiTests
 
             // Control characters: the toolbar toggle shows them when hidden and hides them when shown.
             bool shown = App.Tx(f).ControlChars;
-            App.Click(f, "toolStripButton1_Click");
+            App.Click(f, "controlCharsButton_Click");
             Assert.Equal(!shown, App.Tx(f).ControlChars);
-            App.Click(f, "toolStripButton1_Click");
+            App.Click(f, "controlCharsButton_Click");
             Assert.Equal(shown, App.Tx(f).ControlChars);
 
             // UTF-16 chosen: the text file is written in it.
