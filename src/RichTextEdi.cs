@@ -15,9 +15,9 @@ namespace RichTextEdiN
 		private void RichTextEdi_Shutdown()
 		{
 			int hh;
-			string rplines, textsettings, lastfiles;
+			string backslash, textsettings, lastfiles;
 			IOException Bang = null;
-			Exception ThrowTaskBarIconAway = null;
+			Exception LastFilesError = null;
 			RichTextEdi ACHTUNG1;
 			
 			textsettings = "";
@@ -45,8 +45,8 @@ namespace RichTextEdiN
 				// of shutdown.
 				MessageBox.Show(this, "   Die Einstellungen konnten nicht gespeichert werden!   ", "FEHLER: Datei Fehler:" + "        " + Bang, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
-			rplines = @"\";
-			GeneralStringBuffy = PathToSave + rplines + @"RT_Templ" + rplines + @"FPath" + "." + "rtx";
+			backslash = @"\";
+			GeneralStringBuffy = PathToSave + backslash + @"RT_Templ" + backslash + @"FPath" + "." + "rtx";
 			lastfiles = "";
 			// An empty list writes an empty file, so the stored recent-files list is cleared
 			// rather than left stale.
@@ -68,7 +68,7 @@ namespace RichTextEdiN
 				// characters are kept; any failure is swallowed so closing is never blocked.
 				File.WriteAllText(GeneralStringBuffy, lastfiles, Encoding.Unicode);
 			} catch (Exception missedlog) {
-				ThrowTaskBarIconAway = missedlog;
+				LastFilesError = missedlog;
 			}
             ACHTUNG1 = this;
             GC.KeepAlive((Object)ACHTUNG1);
@@ -76,7 +76,7 @@ namespace RichTextEdiN
 
 		public RichTextEdi()
 		{
-			bool __dummyInitVal = false;
+			bool initialized = false;
 
 			try
 			{
@@ -84,11 +84,11 @@ namespace RichTextEdiN
 				//Dieser Aufruf ist für den Windows Form-Designer erforderlich.
 				InitializeComponent();
 				InitializeRichTextEdi();
-				__dummyInitVal = true;
+				initialized = true;
 			}
 			finally
 			{
-				if (!__dummyInitVal)
+				if (!initialized)
 					base.Dispose(true);
 			}
 		}
@@ -198,7 +198,7 @@ namespace RichTextEdiN
 			// apart from a cancelled one.
 			GetResultFromVoidFunctions = DialogResult.None;
 			DialogResult USERREQUEST;
-			Point BehchrichsCopy, MyPointTR;
+			Point LineStart, LineEnd;
 			Rectangle Hilfrechteck;
 			// ActivateClosePOpup is always true, so this tests whether AskSaveFile is set, meaning
 			// there are unsaved changes.
@@ -230,9 +230,9 @@ namespace RichTextEdiN
 			// rectangle from the closed document.
 			Hilfrechteck = new Rectangle(0, 0, 0, 0);
 			drawrect = Hilfrechteck;
-			MyPointTR = new Point(0, 0);
-			BehchrichsCopy = new Point(0, 0);
-			graf.DrawLine(TRBPen, BehchrichsCopy, MyPointTR);
+			LineEnd = new Point(0, 0);
+			LineStart = new Point(0, 0);
+			graf.DrawLine(TRBPen, LineStart, LineEnd);
 			richTextASCII.ResetParagraphFormat();
 			richTextASCII.ResetContents();
 			TextBoxColumn.Visible = false;
@@ -312,8 +312,8 @@ namespace RichTextEdiN
 			
 			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
 				saveFileDialog1.DefaultExt = "rtf";
-				string TabForOutput5 = "|";
-				saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + TabForOutput5 + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + TabForOutput5 + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + TabForOutput5 + "Alle Dateien " + "(*.*)|*.*";
+				string FilterSep = "|";
+				saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + FilterSep + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + FilterSep + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + FilterSep + "Alle Dateien " + "(*.*)|*.*";
 				saveFileDialog1.Title = @"" + "Speichern unter " + " [ Windows Oberfläche ]";
 				// Filter indices are 1-based, and 0 is treated like 1, so the RichText entry is
 				// preselected.
@@ -397,12 +397,12 @@ namespace RichTextEdiN
 		{
 			string SelectedExt;
 			DateTime DatumX = DateTime.Now;
-			bool Boleanplus8;
+			bool IsCompressedRtf;
 			// ".rtfq" marks the compressed format; it is tested on its own because ".rtf" is a
 			// substring of it.
-			Boleanplus8 = ".rtfq".Equals(FileType, StringComparison.OrdinalIgnoreCase);
+			IsCompressedRtf = ".rtfq".Equals(FileType, StringComparison.OrdinalIgnoreCase);
             SelectedExt = "(*.rtf, *.wri)|*.rtf; *.wri";
-            if (!SelectedExt.Contains(FileType) & Boleanplus8 == false) {
+            if (!SelectedExt.Contains(FileType) & IsCompressedRtf == false) {
 				SelectedExt = "(*.htm, *.html)|*.htm; *.html";
 				if (SelectedExt.Contains(FileType)) {
 					Module1.DispMode = DisplayMode.FHtml;
@@ -454,7 +454,7 @@ namespace RichTextEdiN
 				Module1.DispMode = DisplayMode.FRichText;
 				StreamTypeToLoad = TXTextControl.StreamType.RichTextFormat;
 				HeaderString = @"" + "Lade als Rich Text Dokument: " + FileNameString + " > ";
-				if (Boleanplus8) {
+				if (IsCompressedRtf) {
 					Module1.ActualSafetyMode = SafetyMode.Compressed;
 					StreamTypeToLoad = TXTextControl.StreamType.InternalFormat;
 					HeaderString = @"" + "Öffne als komprimierte RichText Datei: " + FileNameString + " > ";
@@ -463,7 +463,7 @@ namespace RichTextEdiN
 			}
 			// Every type but ".rtfq" resets the safety mode, so a compressed mode from the
 			// previous file does not carry over.
-			if (!Boleanplus8) {
+			if (!IsCompressedRtf) {
 				Module1.ActualSafetyMode = SafetyMode.NotEncoded;
 			}
 			// The header ends with the current long date and time, for example "...: name.rtf >
@@ -477,12 +477,12 @@ namespace RichTextEdiN
 		}
 		private void SaveDialogAndSave()
 		{
-			string sttwasold = StatusBar.Text;
-			string HForMessa, HFilesexp, HPath;
-			DisplayMode NOWSTATIC;
+			string StatusText = StatusBar.Text;
+			string HOnlyFileName, HFileType, HPath;
+			DisplayMode HDispMode;
 			TXTextControl.StreamType HLoadStreamType;
 			
-			string WasActuallyFoundThere = FileNameString;
+			string HFileNameString = FileNameString;
 			Forbid_Deactivation_Main();
 			DialogResult USERREQUEST;
 			
@@ -499,13 +499,13 @@ namespace RichTextEdiN
 			// Cancel (dialog closed) or Abort (save failed) tell close and exit to keep the document.
 			GetResultFromVoidFunctions = DialogResult.OK == USERREQUEST ? DialogResult.OK : DialogResult.Cancel;
 			if (DialogResult.OK == USERREQUEST) {
-				HForMessa = OnlyFileName;
-				HFilesexp = FileType;
+				HOnlyFileName = OnlyFileName;
+				HFileType = FileType;
 				HPath = PathNameString;
 				// The current file state is kept so a failed save can restore it; SetFileStrings
 				// and SetStreamTypeToLoadAndHeader overwrite it for the new name.
 				HLoadStreamType = StreamTypeToLoad;
-				NOWSTATIC = Module1.DispMode;
+				HDispMode = Module1.DispMode;
 				SetFileStrings();
 				SetStreamTypeToLoadAndHeader();
 				if (saveDirect(StreamTypeToLoad)) {
@@ -514,17 +514,17 @@ namespace RichTextEdiN
 					OtherFormat = false;
 					// The status bar shows the header text with "Öffne als " replaced by
 					// "Gespeichert als: ".
-					sttwasold = HeaderString.Replace(@"" + "Öffne als ", @"" + "Gespeichert als: ");
+					StatusText = HeaderString.Replace(@"" + "Öffne als ", @"" + "Gespeichert als: ");
 				} else {
 					GetResultFromVoidFunctions = DialogResult.Abort;
-					OnlyFileName = HForMessa;
-					FileType = HFilesexp;
+					OnlyFileName = HOnlyFileName;
+					FileType = HFileType;
 					PathNameString = HPath;
-					FileNameString = WasActuallyFoundThere;
+					FileNameString = HFileNameString;
 					StreamTypeToLoad = HLoadStreamType;
-					Module1.DispMode = NOWSTATIC;
+					Module1.DispMode = HDispMode;
 				}
-				SetStatusBar(sttwasold);
+				SetStatusBar(StatusText);
 			}
 			Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
 		}
@@ -555,8 +555,8 @@ namespace RichTextEdiN
 				if (OtherFormat) {
 					MessageBox.Show(this, "Speichere als Textdatei oder einem anderen Format. ", "ACHTUNG: Die Datei wurde nicht im Originalformat geöffnet", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					saveFileDialog1.DefaultExt = "txt";
-					string TabForOutput5 = "|";
-					saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + TabForOutput5 + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + TabForOutput5 + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + TabForOutput5 + "Alle Dateien " + "(*.*)|*.*";
+					string FilterSep = "|";
+					saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + FilterSep + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + FilterSep + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + FilterSep + "Alle Dateien " + "(*.*)|*.*";
 					saveFileDialog1.Title = @"" + "Speichern unter " + " [ Windows Oberfläche ]";
 					saveFileDialog1.FilterIndex = 2;
 					saveFileDialog1.InitialDirectory = PathNameString;
@@ -628,8 +628,8 @@ namespace RichTextEdiN
 						}
 					} else {
 						saveFileDialog1.DefaultExt = "rtf";
-						string TabForOutput5 = "|";
-						saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + TabForOutput5 + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + TabForOutput5 + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + TabForOutput5 + "Alle Dateien " + "(*.*)|*.*";
+						string FilterSep = "|";
+						saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + FilterSep + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + FilterSep + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + FilterSep + "Alle Dateien " + "(*.*)|*.*";
 						saveFileDialog1.Title = @"" + "Datei existiert nicht: " + "Speichern unter " + " [ Windows Oberfläche ]";
 						saveFileDialog1.FilterIndex = 0;
 						saveFileDialog1.InitialDirectory = PathNameString;
@@ -658,11 +658,11 @@ namespace RichTextEdiN
 		{
 			RichTextEdi ACHTUNG;
 			
-			Boolean LLocal81 = true;
+			Boolean TimerRunning = true;
 			
 			this.Focus();
 			// Activation stops the fade timer, restores full opacity and hides the tray icon.
-			if (LLocal81 == timer1.Enabled) {
+			if (TimerRunning == timer1.Enabled) {
 				timer1.Stop();
 				timer1.Enabled = false;
 			}
