@@ -21,7 +21,7 @@ namespace RichTextEdiN
         private void LastFilesOpened_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             string filetoopen;
-            System.Windows.Forms.DialogResult AnswerStr;
+            System.Windows.Forms.DialogResult Answer;
             filetoopen = (string)LastFilesOpened.SelectedItem; // Convert item in string
             if (filetoopen != null && filetoopen.Length > 3)
             {
@@ -30,12 +30,12 @@ namespace RichTextEdiN
                     if (AskSaveFile)
                     {
                         closeToolButton_Click(sender, e);
-                        AnswerStr = GetResultFromVoidFunctions;
-                        if (AnswerStr == DialogResult.Abort)
+                        Answer = GetResultFromVoidFunctions;
+                        if (Answer == DialogResult.Abort)
                         {
                             return;
                         }
-                        else if (AnswerStr == DialogResult.Cancel)
+                        else if (Answer == DialogResult.Cancel)
                         {
                             return;
                         }
@@ -263,7 +263,7 @@ namespace RichTextEdiN
         private void saveImageToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             string FilterString2;
-            string ImageFilterString;
+            string FilterSep;
             TXTextControl.Image oImage;
             Exception ex = null;
             oImage = null;
@@ -288,14 +288,14 @@ namespace RichTextEdiN
                 oImage = richTextASCII.Images.GetItem();
                 oImage.SaveMode = TXTextControl.ImageSaveMode.SaveAsFileReference;
                 saveFileDialog2.DefaultExt = "bmp";
-                ImageFilterString = "|";
+                FilterSep = "|";
                 saveFileDialog2.Filter =
-                    "Windows Bitmap (*.bmp)|*.bmp" + ImageFilterString +
-                    "Portable Network Graphics (*.png)|*.png" + ImageFilterString +
-                    "JPEG File Interchange Format (*.jpg)|*.jpg" + ImageFilterString +
-                    "Windows Metafile (*.wmf)|*.wmf" + ImageFilterString +
-                    "Windows Enhanced Metafile (*.emf)|*.emf" + ImageFilterString +
-                    "Tagged Image File Format (*.tif, *.tiff)|*.tif; *.tiff" + ImageFilterString +
+                    "Windows Bitmap (*.bmp)|*.bmp" + FilterSep +
+                    "Portable Network Graphics (*.png)|*.png" + FilterSep +
+                    "JPEG File Interchange Format (*.jpg)|*.jpg" + FilterSep +
+                    "Windows Metafile (*.wmf)|*.wmf" + FilterSep +
+                    "Windows Enhanced Metafile (*.emf)|*.emf" + FilterSep +
+                    "Tagged Image File Format (*.tif, *.tiff)|*.tif; *.tiff" + FilterSep +
                     "Graphics Interchange Format (*.gif)|*.gif";
                 saveFileDialog2.Title = "Bild in Datei speichern: " + " [ Windows Oberfläche ]";
                 if (Directory.Exists(InsertFilePath))
@@ -461,11 +461,11 @@ namespace RichTextEdiN
                 return;
             }
 
-            int tts = Convert.ToInt32(SetResolution);
-            if (tts <= 0)
+            int resolution = Convert.ToInt32(SetResolution);
+            if (resolution <= 0)
                 SetResolution = 0;
             else
-            if (tts >= 96)
+            if (resolution >= 96)
                 SetResolution = 96;
 
 
@@ -496,11 +496,11 @@ namespace RichTextEdiN
                     return;
                 }
             }
-            int tts2 = Convert.ToInt32(SetCompression);
-            if (tts2 <= 1)
+            int compression = Convert.ToInt32(SetCompression);
+            if (compression <= 1)
                 SetCompression = 1;
             else
-            if (tts2 >= 100)
+            if (compression >= 100)
                 SetCompression = 100;
 
 
@@ -594,7 +594,7 @@ namespace RichTextEdiN
 
         private void saveSelectionAsToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            string FilterString2;
+            string FilterSep;
             if (DisplayMode.FLogo != Module1.DispMode)
             {
                 if (richTextASCII.Selection.Length < 10)
@@ -614,11 +614,11 @@ namespace RichTextEdiN
                 }
                 // Save Selection As
                 saveFileDialog2.DefaultExt = "rtf";
-                FilterString2 = "|";
+                FilterSep = "|";
                 saveFileDialog2.Filter =
-                    "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + FilterString2 +
-                    "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + FilterString2 +
-                    "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + FilterString2 +
+                    "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + FilterSep +
+                    "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + FilterSep +
+                    "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + FilterSep +
                     "Alle Dateien " + "(*.*)|*.*";
                 saveFileDialog2.Title = "Auswahl speichern unter " + " [ Windows Oberfläche ]";
                 saveFileDialog2.FilterIndex = 0;
@@ -891,10 +891,10 @@ namespace RichTextEdiN
             }
 
             // first read in old values
-            int i = richTextASCII.Selection.SectionFormat.Columns;
+            int columns = richTextASCII.Selection.SectionFormat.Columns;
             try
             {
-                i = Convert.ToInt16(ColumnsPerPageTextBox.Text);
+                columns = Convert.ToInt16(ColumnsPerPageTextBox.Text);
             }
             catch (Exception ex1)
             {
@@ -902,11 +902,10 @@ namespace RichTextEdiN
             }
 
             // if the entered column values are correct -> set the values instead the old values
-            int ttt = (i != 0 ? i : 1);
-            i = ttt;
+            columns = (columns != 0 ? columns : 1);
             try
             {
-                richTextASCII.Selection.SectionFormat.Columns = i;
+                richTextASCII.Selection.SectionFormat.Columns = columns;
             }
             catch (Exception ex)
             {
