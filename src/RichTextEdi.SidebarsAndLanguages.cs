@@ -590,16 +590,16 @@ namespace CrtImplementationDetails
 		{
 			// Null inner, nested or message texts are replaced by empty strings so the format
 			// never prints a null.
-			string text = ((InnerException != null) ? InnerException.ToString() : string.Empty);
-			string text2 = ((NestedException != null) ? NestedException.ToString() : string.Empty);
-			object[] array = new object[4]
+			string innerText = ((InnerException != null) ? InnerException.ToString() : string.Empty);
+			string nestedText = ((NestedException != null) ? NestedException.ToString() : string.Empty);
+			object[] formatArgs = new object[4]
 			{
 				GetType(),
 				(Message != null) ? Message : string.Empty,
-				(text != null) ? text : string.Empty,
-				(text2 != null) ? text2 : string.Empty
+				(innerText != null) ? innerText : string.Empty,
+				(nestedText != null) ? nestedText : string.Empty
 			};
-			string result = string.Format("\n{0}: {1}\n--- Start of primary exception ---\n{2}\n--- End of primary exception ---\n\n--- Start of nested exception ---\n{3}\n--- End of nested exception ---\n", array);
+			string result = string.Format(formatString, formatArgs);
 			GC.KeepAlive(this);
 			return result;
 		}
