@@ -439,18 +439,18 @@ namespace RichTextEdiN
 		public void listViewTC_Activate()
 		{
 			System.Windows.Forms.ListViewItem tocItem;
-			int htc;
+			int widest;
 			TXTextControl.TextField ftf;
-			int lc = default(int);
+			int width = default(int);
 			TXTextControl.TextFieldCollectionBase.TextFieldEnumerator rf = tx.TextFields.GetEnumerator();
-			htc = 0;
+			widest = 0;
 			
 			int cc;
 			byte lev;
 			string st;
 			
-			bool fcond;
-			int lw = listViewTC.Width;
+			bool moreFields;
+			int listWidth = listViewTC.Width;
 			
 			
 			listViewHP.Visible = false;
@@ -470,15 +470,15 @@ namespace RichTextEdiN
 			
 			rf.Reset();
 			
-			fcond = true;
+			moreFields = true;
 			
 			// The window grows by 20 pixels per entry, but only while it stays below the main
 			// window height minus 120.
 			int maxheight = ValidMainWinHeight - 120;
 			listViewTC.TileSize = new System.Drawing.Size(listViewTC.Width, 20);
-			while (fcond)
+			while (moreFields)
 			{
-				ftf = (TXTextControl.TextField) rf.Current;
+				ftf = rf.Current;
 				
 				
 				// Only IDs in this range are contents entries. All other fields are skipped, and
@@ -534,17 +534,17 @@ namespace RichTextEdiN
 							break;
 					}
 					
-					lc = tocItem.Text.Length;
+					width = tocItem.Text.Length;
 					
 					// This estimates the pixel width from the font size. At 12 pt, (12 - 7.6) *
 					// -0.5 = -2.2, truncated to -2, gives 8 px per character. At 10 pt it gives 7
 					// px and at 8 pt it gives 6 px. Then 7 px are added, so 20 characters at 12 pt
 					// give 167.
-					lc = (6 -((int) ((tocItem.Font.Size - 7.6f) * -0.5)))*lc + 7;
-					// htc tracks the widest entry.
-					if (lc > htc)
+					width = (6 -((int) ((tocItem.Font.Size - 7.6f) * -0.5)))*width + 7;
+					// widest keeps the width of the widest entry so far.
+					if (width > widest)
 					{
-						htc = lc;
+						widest = width;
 					}
 					listViewTC.Items.Add(tocItem);
 					
@@ -556,7 +556,7 @@ namespace RichTextEdiN
 				}
 				
 				
-				fcond = rf.MoveNext();
+				moreFields = rf.MoveNext();
 			}
 			
 			
@@ -564,17 +564,17 @@ namespace RichTextEdiN
 			// Between nfh and the list width the entry width is used. Otherwise the list width is
 			// used. DiffWidth plus a margin is added afterwards.
 			int nfh = 300 - DiffWidth;
-			if (htc > nfh && htc < lw)
+			if (widest > nfh && widest < listWidth)
 			{
-				this.Width = htc;
+				this.Width = widest;
 			}
-			else if (htc <= nfh)
+			else if (widest <= nfh)
 			{
 				this.Width = 300;
 			}
 			else
 			{
-				this.Width = lw;
+				this.Width = listWidth;
 			}
 			
 			this.Width = DiffWidth + this.Width + 40;
@@ -594,15 +594,15 @@ namespace RichTextEdiN
 		public void listViewTF_Activate()
 		{
 			TXTextControl.TextField ftf;
-			int lc, len;
+			int width, widest;
 			System.Windows.Forms.ListViewItem tfItem;
 			
 			string sd;
 			TXTextControl.TextFieldCollectionBase.TextFieldEnumerator rf = tx.TextFields.GetEnumerator();
 			
-			len = 0;
+			widest = 0;
 			
-			int lw = listViewTF.Width;
+			int listWidth = listViewTF.Width;
 			
 			
 			listViewHP.Visible = false;
@@ -631,20 +631,20 @@ namespace RichTextEdiN
 			int maxheight = ValidMainWinHeight - 120;
 			do
 			{
-				ftf = (TXTextControl.TextField) rf.Current;
+				ftf = rf.Current;
 				if (ftf.ID >= 3000000 && ftf.ID < 4000000)
 				{
 					sd = " ";
 					tfItem = new System.Windows.Forms.ListViewItem(ftf.Text + sd, sd, lih);
 					tfItem.ToolTipText = ftf.Text + " ";
-					lc = ftf.Text.Length;
+					width = ftf.Text.Length;
 				}
 				else if (ftf.ID >= 4000000)
 				{
 					sd = " ";
 					tfItem = new System.Windows.Forms.ListViewItem(ftf.Name + sd, sd, lg);
 					tfItem.ToolTipText = ftf.Text + " ";
-					lc = ftf.Name.Length;
+					width = ftf.Name.Length;
 				}
 				else
 				{
@@ -654,11 +654,11 @@ namespace RichTextEdiN
 				}
 				// This estimates about 7 px per character plus a quarter pixel each. For example,
 				// 20 characters give 21 * 7 + 5 = 152.
-				lc = (lc + 1) * 7 + (lc >> 2);
+				width = (width + 1) * 7 + (width >> 2);
 				
-				if (lc > len)
+				if (width > widest)
 				{
-					len = lc;
+					widest = width;
 				}
 				
 				tfItem.IndentCount = ftf.ID;
@@ -673,17 +673,17 @@ namespace RichTextEdiN
 			
 			
 			int nfh = 300 - DiffWidth;
-			if (len > nfh && len < lw)
+			if (widest > nfh && widest < listWidth)
 			{
-				this.Width = len;
+				this.Width = widest;
 			}
-			else if (len <= nfh)
+			else if (widest <= nfh)
 			{
 				this.Width = 300;
 			}
 			else
 			{
-				this.Width = lw;
+				this.Width = listWidth;
 			}
 			
 			this.Width = DiffWidth + this.Width + 80;
@@ -702,17 +702,17 @@ namespace RichTextEdiN
 		/// </summary>
 		public void listViewHP_Activate()
 		{
-			int len;
+			int widest;
 			TXTextControl.TextField ftf;
-			int lc, pict;
+			int width, pict;
 			System.Windows.Forms.ListViewItem ts;
 			int counter;
 			
 			string sd;
 			TXTextControl.TextFieldCollectionBase.TextFieldEnumerator rf = tx.TextFields.GetEnumerator();
-			len = 0;
+			widest = 0;
 			
-			int lw = listViewHP.Width;
+			int listWidth = listViewHP.Width;
 			
 			
 			listViewTF.Visible = false;
@@ -738,7 +738,7 @@ namespace RichTextEdiN
 			int maxheight = ValidMainWinHeight - 120;
 			do
 			{
-				ftf = (TXTextControl.TextField) rf.Current;
+				ftf = rf.Current;
 				if (ftf.ID >= 100000 && ftf.ID < 2000000)
 				{
 					sd = " ";
@@ -748,12 +748,12 @@ namespace RichTextEdiN
 					ts.ToolTipText = ftf.Name + " ";
 					ts.IndentCount = ftf.ID;
 					
-					lc = ftf.Name.Length;
-					lc = (lc + 1) * 7 + (lc >> 2);
+					width = ftf.Name.Length;
+					width = (width + 1) * 7 + (width >> 2);
 					
-					if (lc > len)
+					if (width > widest)
 					{
-						len = lc;
+						widest = width;
 					}
 					listViewHP.Items.Add(ts);
 					if (this.Height < maxheight)
@@ -791,11 +791,11 @@ namespace RichTextEdiN
 						// For images, IndentCount holds the text position minus one instead of a
 						// field ID.
 						ts.IndentCount = imagein.TextPosition - 1;
-						lc = imagein.Name.Length;
-						lc = (lc + 1) * 7 + (lc >> 2);
-						if (lc > len)
+						width = imagein.Name.Length;
+						width = (width + 1) * 7 + (width >> 2);
+						if (width > widest)
 						{
-							len = lc;
+							widest = width;
 						}
 						listViewHP.Items.Add(ts);
 						if (this.Height < maxheight)
@@ -812,17 +812,17 @@ namespace RichTextEdiN
 			
 			
 			int nfh = 300 - DiffWidth;
-			if (len > nfh && len < lw)
+			if (widest > nfh && widest < listWidth)
 			{
-				this.Width = len;
+				this.Width = widest;
 			}
-			else if (len <= nfh)
+			else if (widest <= nfh)
 			{
 				this.Width = 300;
 			}
 			else
 			{
-				this.Width = lw;
+				this.Width = listWidth;
 			}
 			
 			this.Width = DiffWidth + this.Width + 40;
@@ -955,11 +955,7 @@ namespace RichTextEdiN
 				// The new name is applied to the field chosen by Rename. The list item text is
 				// then updated to match, so a refresh is not needed.
 				ActTextfield1.Name = textBoxFieldName.Text;
-				System.IDisposable xGarbage = ((object) ActTextfield1) as System.IDisposable;
-				if (xGarbage != null)
-				{
-					xGarbage.Dispose();
-				}
+				ActTextfield1.Dispose();
 				if (listViewTF.Visible == flag)
 				{
 					listViewTF.SelectedItems[0].Text = textBoxFieldName.Text;
@@ -1019,7 +1015,7 @@ namespace RichTextEdiN
 		{
 			int j, d;
 			
-			int ic = 0;
+			int indexCount = 0;
 			
 			PassWidth = 0;
 			
@@ -1028,12 +1024,12 @@ namespace RichTextEdiN
 			{
 				if (listViewTF.Items[j].Group.Header == "Index")
 				{
-					ic++;
+					indexCount++;
 				}
 			}
-			if (ic > 0)
+			if (indexCount > 0)
 			{
-				string[] returnString = new string[ic];
+				string[] returnString = new string[indexCount];
 				
 				d = 0;
 				for (j = 0; j < listViewTF.Items.Count; j++)
@@ -1071,14 +1067,14 @@ namespace RichTextEdiN
 			
 			if (ilen > 0)
 			{
-				System.Windows.Forms.ListViewItem[] returnString = new System.Windows.Forms.ListViewItem[ilen];
+				System.Windows.Forms.ListViewItem[] items = new System.Windows.Forms.ListViewItem[ilen];
 				
 				for (j = 0; j < ilen; j++)
 				{
-					returnString[j] = listViewTC.Items[j];
+					items[j] = listViewTC.Items[j];
 				}
 				
-				return returnString;
+				return items;
 			}
 			else
 			{
