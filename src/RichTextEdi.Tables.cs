@@ -349,15 +349,15 @@ namespace RichTextEdiN {
          */
         private void PrepareColumnWidthDialog() {
             try {
-                int num;
-                float num1;
-                Table item = this.richTextASCII.Tables.GetItem();
+                int shownLength;
+                float nudgedWidth;
+                Table table = this.richTextASCII.Tables.GetItem();
                 // GetItem is called here only so that it runs before any UI changes. If the caret
                 // is not in a table, the catch is reached and the dialog stays hidden.
-                item.GetType();
+                table.GetType();
                 // Column widths arrive in the control's own units, about 14.989 per pixel, so this
                 // gives pixels. For example, a width of 1499 gives about 100 pixels.
-                float columnWidth = (float)(item.Columns.GetItem().Width / 14.989f);
+                float columnWidth = table.Columns.GetItem().Width / 14.989f;
                 if (this.rulerBar1.ScaleUnit != RulerBarScaleUnit.Centimeter) {
                     this.ColWidthUnit.Text = "[Zoll (Inch)]";
                     // With any ruler other than centimetres the width is shown in inches at 96
@@ -373,18 +373,18 @@ namespace RichTextEdiN {
                 // Sets how many characters of the number are shown: 4 below 10 ("1.04"), 5 below
                 // 100 ("26.46"), 6 from 100 up ("123.45"). This keeps two decimals as long as the
                 // separator is a single character.
-                if ((double)columnWidth >= 100) {
-                    num = 6;
-                } else if ((double)columnWidth >= 10) {
-                    num = 5;
+                if (columnWidth >= 100) {
+                    shownLength = 6;
+                } else if (columnWidth >= 10) {
+                    shownLength = 5;
                 } else {
-                    num = 4;
+                    shownLength = 4;
                 }
                 // The small addend pushes values that sit just under a hundredth up before the
                 // cut, because Substring truncates and does not round. For example, 26.4599
                 // becomes "26.46" and not "26.45".
-                num1 = columnWidth + 0.0069f;
-                this.TextBoxColumn.Text = Convert.ToString(num1).Substring(0, num);
+                nudgedWidth = columnWidth + 0.0069f;
+                this.TextBoxColumn.Text = Convert.ToString(nudgedWidth).Substring(0, shownLength);
                 this.TextBoxColumn.Visible = true;
                 this.ColumnWidth.Visible = true;
                 this.ColWidthUnit.Visible = true;
@@ -450,43 +450,43 @@ namespace RichTextEdiN {
         }
 
         private void ReadColumnWidth() {
-            FormatException by = null;
-            OverflowException @as = null;
+            FormatException formatError = null;
+            OverflowException overflowError = null;
             string str = this.TextBoxColumn.Text;
             // Both comma and dot are mapped to the current culture's decimal separator, so "12,5"
             // and "12.5" are both accepted. Input that contains both characters ends up with two
             // separators and is rejected as a format error.
             str = str.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             str = str.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-            double num;
+            double enteredWidth;
             try {
-                num = Convert.ToDouble(str);
+                enteredWidth = Convert.ToDouble(str);
 
             } catch (FormatException fm) {
-                by = fm;
+                formatError = fm;
                 // On bad input the box is cleared and the panel stays open, so the user can type
                 // again. columnwidth is left unchanged.
                 this.TextBoxColumn.Text = "";
-                str = by.Message;
+                str = formatError.Message;
                 this.Forbid_Deactivation_Main();
-                string str2 = "\r\n";
-                MessageBox.Show(this, string.Concat(new string[] { str, str2, "Die Größe sollte als Zahl eigegeben werden: xxx oder Dezimal xxx.xx", str2, "Beenden mit <EINGABE> oder Maus Doppelklick" }), string.Concat("FEHLER: Falscher Eintrag für Spaltenbreite", "        "), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                string newLine = "\r\n";
+                MessageBox.Show(this, string.Concat(new string[] { str, newLine, "Die Größe sollte als Zahl eigegeben werden: xxx oder Dezimal xxx.xx", newLine, "Beenden mit <EINGABE> oder Maus Doppelklick" }), string.Concat("FEHLER: Falscher Eintrag für Spaltenbreite", "        "), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // The pattern around each modal dialog is: call Forbid_Deactivation_Main first,
                 // then afterwards set DoDeactivate back to true unless DisableDeactivation is set.
                 // In that case the earlier value is kept.
                 Module1.DoDeactivate = (Module1.DisableDeactivation ? Module1.DoDeactivate : true);
                 return;
             } catch (OverflowException fo) {
-                @as = fo;
+                overflowError = fo;
                 this.TextBoxColumn.Text = "";
-                str = @as.Message;
+                str = overflowError.Message;
                 this.Forbid_Deactivation_Main();
-                string str3 = "\r\n";
-                MessageBox.Show(this, string.Concat(new string[] { str, str3, "Die Größe sollte als Zahl eigegeben werden: xxx oder Dezimal xxx.xx", str3, "Beenden mit <EINGABE> oder Maus Doppelklick" }), string.Concat("FEHLER: Falscher Eintrag für Spaltenbreite", "        "), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                string newLine = "\r\n";
+                MessageBox.Show(this, string.Concat(new string[] { str, newLine, "Die Größe sollte als Zahl eigegeben werden: xxx oder Dezimal xxx.xx", newLine, "Beenden mit <EINGABE> oder Maus Doppelklick" }), string.Concat("FEHLER: Falscher Eintrag für Spaltenbreite", "        "), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Module1.DoDeactivate = (Module1.DisableDeactivation ? Module1.DoDeactivate : true);
                 return;
             }
-            this.columnwidth = (float)num;
+            this.columnwidth = (float)enteredWidth;
             this.UseWidth();
         }
 
@@ -503,34 +503,34 @@ namespace RichTextEdiN {
             if (this.rulerBar1.ScaleUnit != RulerBarScaleUnit.Centimeter) {
                 columnwidth = columnwidth * 96f;
             } else {
-                columnwidth = (float)((double)columnwidth / 2.5399999618530273 * 9.600000381469727);
+                columnwidth = (float)(columnwidth / 2.5399999618530273 * 9.600000381469727);
             }
             try {
-                int lastFilesOpenedCount;
-                TableColumn item;
+                int columnIndex;
+                TableColumn column;
                 Table table = this.richTextASCII.Tables.GetItem();
                 // The inch or mm value entered by the user has been turned back into pixels above,
                 // and here into control units. The int cast truncates. For example, 26.46 mm gives
                 // 100.0 pixels, then 1498.9, then 1498. Re-opening the dialog can therefore show a
                 // value a hundredth lower than the one typed.
-                int num = (int)(columnwidth * 14.98900032043457);
+                int widthUnits = (int)(columnwidth * 14.98900032043457);
                 // C_Caller is set by the menu handler just after the dialog is prepared. 1 sizes
                 // only the column at the caret, 2 sizes every column. Any other value leaves the
                 // table unchanged and does not set AskSaveFile.
                 switch (this.C_Caller) {
                 case 1: {
-                    item = table.Columns.GetItem();
-                    item.Width = num;
+                    column = table.Columns.GetItem();
+                    column.Width = widthUnits;
                     break;
                 }
                 case 2: {
-                    lastFilesOpenedCount = 1;
+                    columnIndex = 1;
                     // Table columns are indexed from 1, so the loop runs from 1 to Count
                     // inclusive.
-                    while (lastFilesOpenedCount <= table.Columns.Count) {
-                        item = table.Columns.GetItem(lastFilesOpenedCount);
-                        item.Width = num;
-                        lastFilesOpenedCount = lastFilesOpenedCount + 1;
+                    while (columnIndex <= table.Columns.Count) {
+                        column = table.Columns.GetItem(columnIndex);
+                        column.Width = widthUnits;
+                        columnIndex = columnIndex + 1;
                     }
                     break;
                 }
@@ -558,10 +558,10 @@ namespace RichTextEdiN {
                 // the end, even after an exception.
                 this.PasteFile = true;
                 this.openFileDialog1.DefaultExt = "";
-                string chrW = "|";
+                string separator = "|";
                 // Four filters: RTF/WRI, plain text types, HTML, and all files. FilterIndex 0 is
                 // set, which selects the first filter.
-                this.openFileDialog1.Filter = string.Concat(new string[] { "RichText Dateien ", "(*.rtf, *.wri)|*.rtf; *.wri", chrW, "Text Dateien ", "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf", chrW, "HTML-Dateien ", "(*.htm, *.html)|*.htm; *.html", chrW, "Alle Dateien ", "(*.*)|*.*" });
+                this.openFileDialog1.Filter = string.Concat(new string[] { "RichText Dateien ", "(*.rtf, *.wri)|*.rtf; *.wri", separator, "Text Dateien ", "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf", separator, "HTML-Dateien ", "(*.htm, *.html)|*.htm; *.html", separator, "Alle Dateien ", "(*.*)|*.*" });
                 this.openFileDialog1.Title = "Einfügen aus Datei: " + " [ Windows Oberfläche ]";
                 this.openFileDialog1.InitialDirectory = RichTextEdi.PathNameString;
                 this.openFileDialog1.FilterIndex = 0;
@@ -582,9 +582,9 @@ namespace RichTextEdiN {
         private void pageBreakToolStripMenuItem_Click(object sender, EventArgs e) {
             // Factor from the horizontal screen DPI: 1440 / DpiX, truncated to an int. At 96 DPI
             // this is 15, at 120 DPI it is 12. It is worked out before the terminal-mode check.
-            int num;
+            int dpiFactor;
             using (Graphics graphics = this.richTextASCII.CreateGraphics())
-                num = (int)(1440 / graphics.DpiX);
+                dpiFactor = (int)(1440 / graphics.DpiX);
             if (Module1.DispMode == DisplayMode.FLogo) {
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
@@ -599,8 +599,7 @@ namespace RichTextEdiN {
             Point location = this.richTextASCII.InputPosition.Location;
             // Scrolls so that the view starts the top margin above the new input position. The
             // margin is scaled by the DPI factor above, and the horizontal scroll is kept.
-            Point point = new Point(scrollLocation.X, (int)((double)location.Y - this.richTextASCII.Selection.SectionFormat.PageMargins.Top * (double)num));
-            this.richTextASCII.ScrollLocation = point;
+            this.richTextASCII.ScrollLocation = new Point(scrollLocation.X, (int)((double)location.Y - this.richTextASCII.Selection.SectionFormat.PageMargins.Top * (double)dpiFactor));
         }
 
         private void bulletsAndNumberingToolStripMenuItem_Click(object sender, EventArgs e) {
@@ -679,7 +678,7 @@ namespace RichTextEdiN {
                     filename = "Stylesheet" + ".css";
                 } else {
                     filename = OnlyFileName;
-                    filename = filename.Replace(((char)46).ToString() + FileType, ".css");
+                    filename = filename.Replace("." + FileType, ".css");
                 }
                 // This only proposes a name in the box. Linked mode is set when the user
                 // double-clicks the box or presses Return.
