@@ -293,7 +293,6 @@ namespace RichTextEdiN
 
         private void addHyperlinkToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            bool areEditable = true;
             if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
@@ -307,8 +306,8 @@ namespace RichTextEdiN
             {
                 // Runs only if one of the add or edit items is enabled; contextMenuStrip1_Opened
                 // sets them. The items are then disabled so the panel cannot be opened twice.
-                if (areEditable == addHyperlinkToolStripMenuItem.Enabled ||
-                    areEditable == editHyperlinkToolStripMenuItem.Enabled)
+                if (addHyperlinkToolStripMenuItem.Enabled ||
+                    editHyperlinkToolStripMenuItem.Enabled)
                 {
                     Forbid_Deactivation_Main();
                     addHyperlinkToolStripMenuItem.Enabled = false;
@@ -523,8 +522,7 @@ namespace RichTextEdiN
             }
             catch (Exception ex)
             {
-                String whole = occ + " -> " + ex.Message;
-                MessageBox.Show(this, "Kann den Hyperlink nicht öffnen: " + whole, "FEHLER: Hyperlink" + "        ",
+                MessageBox.Show(this, "Kann den Hyperlink nicht öffnen: " + occ + " -> " + ex.Message, "FEHLER: Hyperlink" + "        ",
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
             Module1.DoDeactivate = (!Module1.DisableDeactivation) || Module1.DoDeactivate;
@@ -542,7 +540,6 @@ namespace RichTextEdiN
 
         private void tableToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            bool areEditable = true;
             if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
@@ -556,7 +553,7 @@ namespace RichTextEdiN
             {
                 Forbid_Deactivation_Main();
                 // AskSaveFile is set only when Tables.Add reports that a table was added.
-                if (areEditable == richTextASCII.Tables.Add())
+                if (richTextASCII.Tables.Add())
                 {
                     AskSaveFile = true;
                 }
@@ -646,8 +643,6 @@ namespace RichTextEdiN
 
             TXTextControl.PageMargins OldMargins;
 
-            ref string tempstring1 = ref ShowFileString;
-
             OldMargins = richTextASCII.Selection.SectionFormat.PageMargins;
 
             if (DisplayMode.FLogo == Module1.DispMode)
@@ -669,9 +664,9 @@ namespace RichTextEdiN
 
             try
             {
-                // The document is saved to RTF into ShowFileString through the ref alias. The
+                // The document is saved to RTF into ShowFileString. The
                 // header is then spliced into that text and loaded back.
-                richTextASCII.Save(out tempstring1, TXTextControl.StringStreamType.RichTextFormat);
+                richTextASCII.Save(out ShowFileString, TXTextControl.StringStreamType.RichTextFormat);
 
                 // Pos <= 0 counts both "not found" (-1) and a match at index 0 as failure. The
                 // method then returns without changing the document or HeaderSet.
@@ -721,8 +716,6 @@ namespace RichTextEdiN
 
             TXTextControl.PageMargins OldMargins;
 
-            ref string tempstring1 = ref ShowFileString;
-
             OldMargins = richTextASCII.Selection.SectionFormat.PageMargins;
 
             if (DisplayMode.FLogo == Module1.DispMode)
@@ -740,7 +733,7 @@ namespace RichTextEdiN
             if (FormattedNumberToSet == null) arabicToolStripMenuItem_Click(sender, e);
             try
             {
-                richTextASCII.Save(out tempstring1, TXTextControl.StringStreamType.RichTextFormat);
+                richTextASCII.Save(out ShowFileString, TXTextControl.StringStreamType.RichTextFormat);
 
                 Pos = ShowFileString.IndexOf("{\\header\\", 0);
 
@@ -808,8 +801,6 @@ namespace RichTextEdiN
 
             TXTextControl.PageMargins OldMargins;
 
-            ref string tempstring1 = ref ShowFileString;
-
             OldMargins = richTextASCII.Selection.SectionFormat.PageMargins;
 
             if (DisplayMode.FLogo == Module1.DispMode)
@@ -827,7 +818,7 @@ namespace RichTextEdiN
             if (FormattedNumberToSet == null) arabicToolStripMenuItem_Click(sender, e);
             try
             {
-                richTextASCII.Save(out tempstring1, TXTextControl.StringStreamType.RichTextFormat);
+                richTextASCII.Save(out ShowFileString, TXTextControl.StringStreamType.RichTextFormat);
 
                 Pos = ShowFileString.IndexOf("{\\header\\", 0);
 
