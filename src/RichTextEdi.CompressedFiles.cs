@@ -53,8 +53,6 @@ namespace RichTextEdiN
 
         private void toolStripButton1_Click(object sender, System.EventArgs e)
         {
-            bool controlCharsShown = true;
-
             if (DisplayMode.FLogo == Module1.DispMode)
             {
                 Console.Beep(1000, 70);
@@ -65,7 +63,7 @@ namespace RichTextEdiN
                 GC.KeepAlive(this);
                 return;
             }
-            if (controlCharsShown != richTextASCII.ControlChars)
+            if (!richTextASCII.ControlChars)
             {
                 controlCharsToolStripMenuItem_Click(sender, e);
             }
@@ -167,9 +165,7 @@ namespace RichTextEdiN
         {
             if (e.Button == MouseButtons.Left)
             {
-                Point XX = Control.MousePosition;
-
-                HYPERMousePositionStart = XX;
+                HYPERMousePositionStart = Control.MousePosition;
                 HYPERDragStarted = true;
             }
         }
@@ -267,7 +263,7 @@ namespace RichTextEdiN
             sidebar3.BringToFront();
             sidebar3.Focus();
 
-            ((ListBox)(object)sidebar3.FindItem(GotoItem.Table)).SetSelected(0, true);
+            sidebar3.FindItem(GotoItem.Table).SetSelected(0, true);
             GC.KeepAlive(this);
         }
 
@@ -522,7 +518,7 @@ namespace RichTextEdiN
         private void saveCompressedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             byte[] Z_Buff = null;
-            string TmpWSt, HeaderStr, Zust, pathc;
+            string TmpWSt, HeaderStr, Zust, extension;
             Exception XH = null;
             DateTime TmpDT = DateTime.Now;
 
@@ -549,8 +545,8 @@ namespace RichTextEdiN
             IsCurrentThread.CurrentUICulture = MainProgramLangCult;
             HeaderStr = StatusBar.Text;
             saveFileDialog1.DefaultExt = "rtfq";
-            pathc = "rtfq";
-            saveFileDialog1.Filter = "RichTextEdi komprimierte Dateien " + "Schnellspeichern " + "(*." + pathc + ")|*." + pathc;
+            extension = "rtfq";
+            saveFileDialog1.Filter = "RichTextEdi komprimierte Dateien " + "Schnellspeichern " + "(*." + extension + ")|*." + extension;
             saveFileDialog1.Title = "Speichern unter ----> Rich Text komprimiert: " + "Schnellspeichern " + " [ Windows Oberfläche ]";
             saveFileDialog1.FilterIndex = 0;
             saveFileDialog1.InitialDirectory = PathNameString;
@@ -609,20 +605,20 @@ namespace RichTextEdiN
         private unsafe void openCompressedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             byte[] Buffer;
-            string pathc, info2;
+            string extension, info2;
             byte[] mem;
             Exception XH = null;
 
 
             mem = null;
             Buffer = null;
-            DialogResult XX;
+            DialogResult closeResult;
             DateTime TmpDT = DateTime.Now;
             info2 = null;
 
             openFileDialog1.DefaultExt = "rtfq";
-            pathc = "rtfq";
-            openFileDialog1.Filter = "RichTextEdi komprimierte Dateien " + "Schnellspeichern " + "(*." + pathc + ")|*." + pathc;
+            extension = "rtfq";
+            openFileDialog1.Filter = "RichTextEdi komprimierte Dateien " + "Schnellspeichern " + "(*." + extension + ")|*." + extension;
             openFileDialog1.Title = "Zu dekomprimierende Datei auswählen: " + "Schnellspeichern " + " [ Windows Oberfläche ]";
             openFileDialog1.InitialDirectory = PathNameString;
             openFileDialog1.FilterIndex = 0;
@@ -635,8 +631,8 @@ namespace RichTextEdiN
                     openFileDialog1.FileName = OnlyFileName;
 
                     closeToolButton_Click(sender, e);
-                    XX = GetResultFromVoidFunctions;
-                    if (DialogResult.Abort == XX || DialogResult.Cancel == XX)
+                    closeResult = GetResultFromVoidFunctions;
+                    if (DialogResult.Abort == closeResult || DialogResult.Cancel == closeResult)
                     {
                         if (!Module1.DisableDeactivation)
                         {
@@ -677,9 +673,9 @@ namespace RichTextEdiN
             {
                 try
                 {
-                    pathc = "." + "rtfq" + "";
+                    extension = "." + "rtfq" + "";
                     SetFileStrings();
-                    if (0 != string.Compare(FileType.ToLower(), pathc.ToLower()))//wrong file type
+                    if (0 != string.Compare(FileType.ToLower(), extension.ToLower()))//wrong file type
                     {
                         MessageBox.Show(this, "FEHLER: Konnte Datei nicht öffnen! ", "Datei laden", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         Module1._CxxThrowException(0, 0);
