@@ -148,8 +148,7 @@ namespace RichTextEdiN
                 this.textBoxTemplate.Text = "";
                 // The panel sits at a fixed position, and the editor controls stay disabled until
                 // the panel is closed.
-                Point temp = new Point(10, 70);
-                this.PanelTemplate.Location = temp;
+                this.PanelTemplate.Location = new Point(10, 70);
                 this.PanelTemplate.Visible = true;
                 this.PanelTemplate.BringToFront();
                 this.richTextASCII.Enabled = false;
@@ -229,8 +228,7 @@ namespace RichTextEdiN
             }
 
             int groupRows;
-            Size thesize = new Size(this.CheckBoxTemplate.Width - 9, 19);
-            this.CheckBoxTemplate.TileSize = thesize;
+            this.CheckBoxTemplate.TileSize = new Size(this.CheckBoxTemplate.Width - 9, 19);
             groupRows = (int)Math.Ceiling((double)this.CheckBoxTemplate.Groups.Count * 1.5);
             this.CheckBoxTemplate.Height = (this.NumTemplates + groupRows) * 19;
             if (this.CheckBoxTemplate.Height > 400)
@@ -425,7 +423,7 @@ namespace RichTextEdiN
             int startofentry;
             string theentry, groupKey;
             bool found;
-            int zordnung, l, neu;
+            int removedLength, l, neu;
             string xhead, xlink, xslash, xname;
             found = false;
             if (this.CheckBoxTemplate.SelectedIndices.Count != 1)
@@ -533,23 +531,23 @@ namespace RichTextEdiN
                                 startofentry = neu < 0 || thebytes[neu] != 255 ? startofentry : neu;
                             }
 
-                            // zordnung is the length of the removed range. For example, with
+                            // removedLength is the length of the removed range. For example, with
                             // startofentry 10 and index 25, 15 bytes are shifted left and the
                             // array shrinks by 15.
-                            zordnung = index - startofentry;
+                            removedLength = index - startofentry;
                             index = startofentry;
-                            while (index < thebytes.Length - zordnung)
+                            while (index < thebytes.Length - removedLength)
                             {
-                                thebytes[index] = thebytes[zordnung + index];
+                                thebytes[index] = thebytes[removedLength + index];
                                 index = index + 1;
                             }
 
-                            Array.Resize(ref thebytes, thebytes.Length - zordnung);
+                            Array.Resize(ref thebytes, thebytes.Length - removedLength);
                             File.WriteAllBytes(xlink, thebytes);
                             // The group name is expected to be numeric. A non-numeric name throws
                             // here after the file is already written, and the catch block reports
                             // it.
-                            startofentry = Convert.ToInt32(xname);
+                            int deletedKey = Convert.ToInt32(xname);
                             // Mono's list view fails to lay out a group removed with its items: take them out first.
                             ListViewGroup group = this.CheckBoxTemplate.SelectedItems[0].Group;
                             ListViewItem[] items = new ListViewItem[group.Items.Count];
@@ -560,7 +558,7 @@ namespace RichTextEdiN
                             l = this.LastGrpIndex;
                             // LastGrpIndex is lowered only when the deleted key is at or above it,
                             // so the next new group index stays in range.
-                            if (startofentry >= l)
+                            if (deletedKey >= l)
                             {
                                 this.LastGrpIndex = l - 1;
                             }
@@ -632,10 +630,8 @@ namespace RichTextEdiN
             // IsTemplate tells buttonRenameTG_Click which list file and which record layout to
             // use.
             this.IsTemplate = true;
-            Point temp;
             Point loc = this.CheckBoxTemplate.Location;
-            temp = new Point(this.CheckBoxTemplate.Width + loc.X + 10, 90);
-            this.panelRenameTG.Location = temp;
+            this.panelRenameTG.Location = new Point(this.CheckBoxTemplate.Width + loc.X + 10, 90);
             this.panelRenameTG.Visible = true;
             this.panelRenameTG.BringToFront();
             this.richTextASCII.Enabled = false;
@@ -666,10 +662,8 @@ namespace RichTextEdiN
             this.Forbid_Deactivation_Main();
             this.textBoxRenameTG.Text = this.TempEntry;
             this.IsTemplate = false;
-            Point temp;
             Point loc = this.CheckBoxTemplate.Location;
-            temp = new Point(this.CheckBoxTemplate.Width + loc.X + 10, 90);
-            this.panelRenameTG.Location = temp;
+            this.panelRenameTG.Location = new Point(this.CheckBoxTemplate.Width + loc.X + 10, 90);
             this.panelRenameTG.Visible = true;
             this.panelRenameTG.BringToFront();
             this.richTextASCII.Enabled = false;
@@ -699,10 +693,10 @@ namespace RichTextEdiN
             byte smallvar;
             int startentry;
             string theentry = null;
-            string entryText, theentry2;
+            string entryText, newName;
             int lenset, a, l2;
             byte[] temparray;
-            string thepath, tempentry, caption;
+            string thepath, slash, caption;
             int Anfangshalbwert;
             bool found = false;
             if (this.IsTemplate)
@@ -711,12 +705,12 @@ namespace RichTextEdiN
                 // input puts back the old text and reopens the panel.
                 minLength = 3;
                 caption = string.Concat("FEHLER: Vorlage", "        ");
-                tempentry = "\\";
+                slash = "\\";
                 thepath = string.Concat(
                     string.Concat(
                         string.Concat(
-                            string.Concat(string.Concat(string.Concat(this.PathToSave, tempentry), "RT_Templ"),
-                                tempentry), "TList"), "."),
+                            string.Concat(string.Concat(string.Concat(this.PathToSave, slash), "RT_Templ"),
+                                slash), "TList"), "."),
                     "rtx");
                 Anfangshalbwert = 5;
             }
@@ -724,12 +718,12 @@ namespace RichTextEdiN
             {
                 minLength = 1;
                 caption = string.Concat("FEHLER: Thema / Gruppe", "        ");
-                tempentry = "\\";
+                slash = "\\";
                 thepath = string.Concat(
                     string.Concat(
                         string.Concat(
-                            string.Concat(string.Concat(string.Concat(this.PathToSave, tempentry), "RT_Templ"),
-                                tempentry), "TLst"), "."),
+                            string.Concat(string.Concat(string.Concat(this.PathToSave, slash), "RT_Templ"),
+                                slash), "TLst"), "."),
                     "rtx");
                 Anfangshalbwert = 3;
             }
@@ -740,10 +734,8 @@ namespace RichTextEdiN
                 MessageBox.Show(this, "Die Länge der Eingabe war falsch!", caption, MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
                 this.textBoxRenameTG.Text = this.TempEntry;
-                Point temp;
                 Point loc = this.CheckBoxTemplate.Location;
-                temp = new Point(this.CheckBoxTemplate.Width + loc.X + 10, 90);
-                this.panelRenameTG.Location = temp;
+                this.panelRenameTG.Location = new Point(this.CheckBoxTemplate.Width + loc.X + 10, 90);
                 this.panelRenameTG.Visible = true;
                 this.panelRenameTG.BringToFront();
                 this.richTextASCII.Enabled = false;
@@ -759,8 +751,8 @@ namespace RichTextEdiN
                 return;
             }
 
-            theentry2 = this.textBoxRenameTG.Text;
-            lenset = theentry2.Length;
+            newName = this.textBoxRenameTG.Text;
+            lenset = newName.Length;
             // The comparison ignores case, and the stored name is only replaced when the whole
             // name matches.
             this.TempEntry = this.TempEntry.ToLower();
@@ -849,7 +841,7 @@ namespace RichTextEdiN
                             // Each character is shifted down by 19 to match the stored encoding.
                             // Convert.ToByte throws for characters above 255, and the catch block
                             // reports that.
-                            l2 = (byte)(Convert.ToByte(theentry2[index]) - 19U);
+                            l2 = (byte)(Convert.ToByte(newName[index]) - 19U);
                             thebytes[startentry + index] = (byte)l2;
                             index = index + 1;
                         }
@@ -868,16 +860,16 @@ namespace RichTextEdiN
                         {
                             // The trailing space is added again, which keeps the one-character
                             // strip in renameTemplateToolStripMenuItem_Click valid.
-                            this.CheckBoxTemplate.SelectedItems[0].Text = string.Concat(theentry2, " ");
-                            this.CheckBoxTemplate.SelectedItems[0].ToolTipText = string.Concat(theentry2, " ");
+                            this.CheckBoxTemplate.SelectedItems[0].Text = string.Concat(newName, " ");
+                            this.CheckBoxTemplate.SelectedItems[0].ToolTipText = string.Concat(newName, " ");
                         }
                         else
                         {
-                            this.CheckBoxTemplate.SelectedItems[0].Group.Header = theentry2;
+                            this.CheckBoxTemplate.SelectedItems[0].Group.Header = newName;
                             // The theme selector list is updated by removing the name exactly as
                             // it was decoded from the file.
                             this.TemplateThemes.Items.Remove(entryText);
-                            this.TemplateThemes.Items.Add(theentry2);
+                            this.TemplateThemes.Items.Add(newName);
                         }
 
                         renamed = true;
