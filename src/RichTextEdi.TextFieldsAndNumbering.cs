@@ -15,8 +15,8 @@ namespace RichTextEdiN
             // Each field kind gets its own ID band: index fields start at 3000000, plain fields
             // (STF) at 4000000 and TCE fields at 2000000. The ID is the band base plus the current
             // field count, so with 5 fields present this one gets 3000005.
-            TextField textField = (TextField)null;
-            bool flag;
+            TextField textField = null;
+            bool added;
             try
             {
                 // Cut moves the current selection to the clipboard and removes it from the text,
@@ -38,32 +38,28 @@ namespace RichTextEdiN
                 // rather than over selected text.
                 this.richTextASCII.Selection.Text = "";
                 this.richTextASCII.Selection.Length = 0;
-                bool num = this.richTextASCII.TextFields.Add(textField);
+                added = this.richTextASCII.TextFields.Add(textField);
                 // Typing a blank right after the field leaves the input position outside it, so
                 // the next keystroke does not extend the field.
                 this.richTextASCII.Selection.Text = " ";
-                IDisposable disposable = textField as IDisposable;
-                if (disposable != null)
-                {
-                    disposable.Dispose();
-                }
+                textField.Dispose();
                 // This returns the result of TextFields.Add, which tells the caller whether the
                 // field was placed.
-                return num;
+                return added;
             }
             catch (Exception exception)
             {
                 // Any failure, including a failed Cut or Add, is reported only as false. The
                 // exception is not passed on.
-                flag = false;
+                added = false;
             }
-            return flag;
+            return added;
         }
 
         private bool SetTextfieldAsSTF(string TXF_Text, string TFName)
         {
-            TextField textField = (TextField)null;
-            bool flag;
+            TextField textField = null;
+            bool added;
             try
             {
                 // This follows the same order as SetTextfieldAsIndex: cut the selection, build the
@@ -81,26 +77,22 @@ namespace RichTextEdiN
                 textField.Name = TFName;
                 this.richTextASCII.Selection.Text = "";
                 this.richTextASCII.Selection.Length = 0;
-                bool num = this.richTextASCII.TextFields.Add(textField);
+                added = this.richTextASCII.TextFields.Add(textField);
                 this.richTextASCII.Selection.Text = " ";
-                IDisposable disposable = textField as IDisposable;
-                if (disposable != null)
-                {
-                    disposable.Dispose();
-                }
-                return num;
+                textField.Dispose();
+                return added;
             }
             catch (Exception exception)
             {
-                flag = false;
+                added = false;
             }
-            return flag;
+            return added;
         }
 
         private bool SetTextfieldAsTCE(string TXF_Text, string TFName)
         {
-            TextField textField = (TextField)null;
-            bool flag;
+            TextField textField = null;
+            bool added;
             try
             {
                 // This follows the same steps as the other field setters, but TCE fields are
@@ -116,20 +108,16 @@ namespace RichTextEdiN
                 textField.Name = TFName;
                 this.richTextASCII.Selection.Text = "";
                 this.richTextASCII.Selection.Length = 0;
-                bool num = this.richTextASCII.TextFields.Add(textField);
+                added = this.richTextASCII.TextFields.Add(textField);
                 this.richTextASCII.Selection.Text = " ";
-                IDisposable disposable = textField as IDisposable;
-                if (disposable != null)
-                {
-                    disposable.Dispose();
-                }
-                return num;
+                textField.Dispose();
+                return added;
             }
             catch (Exception exception)
             {
-                flag = false;
+                added = false;
             }
-            return flag;
+            return added;
         }
 
         /// <summary>
@@ -146,13 +134,13 @@ namespace RichTextEdiN
                 {
                     // The width is a rough pixel estimate of about 7 per character plus a quarter
                     // of the length. A 40-character path gives (41 * 7) + 10 = 297.
-                    int num2 = FullFileName.Length >> 2;
-                    int num3 = (FullFileName.Length + 1) * 7 + num2;
+                    int quarterLength = FullFileName.Length >> 2;
+                    int width = (FullFileName.Length + 1) * 7 + quarterLength;
                     this.LastFilesOpened.Items.Add(FullFileName);
                     // While adding, the drop-down only ever grows wider. It never shrinks here.
-                    if (num3 > this.LastFilesOpened.DropDownWidth)
+                    if (width > this.LastFilesOpened.DropDownWidth)
                     {
-                        this.LastFilesOpened.DropDownWidth = num3;
+                        this.LastFilesOpened.DropDownWidth = width;
                     }
                     // The height grows by 12 for each new entry and stops growing once it has
                     // reached 140 or more.
@@ -167,30 +155,30 @@ namespace RichTextEdiN
                 // This removes the currently selected item, which is the entry the user picked to
                 // open.
                 this.LastFilesOpened.Items.Remove(this.LastFilesOpened.SelectedItem);
-                int num4 = 0;
+                int widest = 0;
                 // The width is rebuilt as the widest remaining entry. With no entries left the
                 // loop is skipped and the width is that of an emptied list (a width of 0 throws).
                 if (0 < this.LastFilesOpened.Items.Count)
                 {
                     do
                     {
-                        int num5 = this.LastFilesOpened.Items[index].ToString().Length * 7;
-                        int num6 = (this.LastFilesOpened.Items[index].ToString().Length >> 2) + num5 + 7;
-                        int num7;
-                        if (num6 <= num4)
+                        int charsWidth = this.LastFilesOpened.Items[index].ToString().Length * 7;
+                        int width = (this.LastFilesOpened.Items[index].ToString().Length >> 2) + charsWidth + 7;
+                        int newWidest;
+                        if (width <= widest)
                         {
-                            num7 = num4;
+                            newWidest = widest;
                         }
                         else
                         {
-                            num7 = num6;
+                            newWidest = width;
                         }
-                        num4 = num7;
+                        widest = newWidest;
                         index = index + 1;
                     }
                     while (index < this.LastFilesOpened.Items.Count);
                 }
-                this.LastFilesOpened.DropDownWidth = 0 < num4 ? num4 : 56;
+                this.LastFilesOpened.DropDownWidth = 0 < widest ? widest : 56;
             }
             GC.KeepAlive((object)this);
         }
@@ -454,7 +442,7 @@ namespace RichTextEdiN
         /// </summary>
         private void richTextASCII_KeyPress(object sender, KeyPressEventArgs e)
         {
-            string str2;
+            string newBuffer;
             string text = e.KeyChar.ToString();
             if (!LinkEnd.Contains(text) && !LinkCHeck.Contains(text))
             {
@@ -463,10 +451,10 @@ namespace RichTextEdiN
                 // empty, keyhandled is cleared so KeyUp resets the link tracking.
                 if (text.Equals("\b"))
                 {
-                    int num = Linklen;
-                    if (num > 1)
+                    int length = Linklen;
+                    if (length > 1)
                     {
-                        Linklen = checked(num - 1);
+                        Linklen = checked(length - 1);
                         this.LinkBuffer = this.LinkBuffer.Substring(0, this.LinkBuffer.Length - 1);
                     }
                     else
@@ -491,17 +479,17 @@ namespace RichTextEdiN
                 }
                 else
                 {
-                    str2 = this.LinkBuffer + text;
-                    this.LinkBuffer = str2;
-                    int num = checked(Linklen + 1);
-                    Linklen = num;
+                    newBuffer = this.LinkBuffer + text;
+                    this.LinkBuffer = newBuffer;
+                    int length = checked(Linklen + 1);
+                    Linklen = length;
                     AskSaveFile = true;
                     // The prefix test runs only once per word, as soon as 10 characters have been
                     // collected. Shorter words are never checked. HLChecked stops the test from
                     // repeating on later keys.
-                    if (!HLChecked && 10 <= num)
+                    if (!HLChecked && 10 <= length)
                     {
-                        string lower = str2.ToLower();
+                        string lower = newBuffer.ToLower();
                         if (lower.StartsWith("www.") || lower.StartsWith("http://") || lower.StartsWith("https://") || lower.StartsWith("mailto://") || lower.StartsWith("file:///"))
                         {
                             HLFound = true;
@@ -648,18 +636,18 @@ namespace RichTextEdiN
                 }
                 // The superscript raise is 7/6 of the original size minus the current size, capped
                 // at 960. For 240 and 156 that is 280 - 156 = 124.
-                int num = LastFSize * 7 / 6 - this.richTextASCII.Selection.FontSize;
-                int num2;
-                if (num <= 960)
+                int raise = LastFSize * 7 / 6 - this.richTextASCII.Selection.FontSize;
+                int cappedRaise;
+                if (raise <= 960)
                 {
-                    num2 = num;
+                    cappedRaise = raise;
                 }
                 else
                 {
-                    num2 = 960;
+                    cappedRaise = 960;
                 }
-                num = num2;
-                this.richTextASCII.Selection.Baseline = num;
+                raise = cappedRaise;
+                this.richTextASCII.Selection.Baseline = raise;
                 GC.KeepAlive((object)this);
             }
             else
@@ -687,18 +675,18 @@ namespace RichTextEdiN
                 }
                 // The subscript drop is one sixth of the original size, capped at 960 and applied
                 // as a negative baseline. For 240 the baseline is -40.
-                int num = LastFSize / 6;
-                int num2;
-                if (num <= 960)
+                int drop = LastFSize / 6;
+                int cappedDrop;
+                if (drop <= 960)
                 {
-                    num2 = num;
+                    cappedDrop = drop;
                 }
                 else
                 {
-                    num2 = 960;
+                    cappedDrop = 960;
                 }
-                num = num2;
-                this.richTextASCII.Selection.Baseline = -num;
+                drop = cappedDrop;
+                this.richTextASCII.Selection.Baseline = -drop;
                 GC.KeepAlive((object)this);
             }
             else
