@@ -283,10 +283,8 @@ namespace RichTextEdiN
                 TXTextControl.NumberFormat numberFormat = TXTextControl.NumberFormat.ArabicNumbers;
                 char charAfterNumber;
 
-                bool? nullable = new bool?(false);
-                this.richTextASCII.InputFormat.BulletedList = nullable;
-                bool? nullable2 = new bool?(true);
-                this.richTextASCII.InputFormat.NumberedList = nullable2;
+                this.richTextASCII.InputFormat.BulletedList = false;
+                this.richTextASCII.InputFormat.NumberedList = true;
                 this.richTextASCII.Selection.ListFormat.FormatCharacter = TXTextControl.ListFormatCharacter.Space;
                 switch (NumBulType)
                 {
@@ -295,13 +293,10 @@ namespace RichTextEdiN
                     // states are switched off.
                     case BulNum.cBullet:
                         {
-                            bool? nullable14 = new bool?(false);
-                            this.richTextASCII.InputFormat.NumberedList = nullable14;
-                            bool? nullable15 = new bool?(false);
-                            this.richTextASCII.InputFormat.StructuredList = nullable15;
+                            this.richTextASCII.InputFormat.NumberedList = false;
+                            this.richTextASCII.InputFormat.StructuredList = false;
                             this.richTextASCII.Selection.ListFormat.Type = TXTextControl.ListType.Bulleted;
-                            bool? nullable16 = new bool?(true);
-                            this.richTextASCII.InputFormat.BulletedList = nullable16;
+                            this.richTextASCII.InputFormat.BulletedList = true;
                             this.richTextASCII.Selection.ListFormat.TextAfterNumber = "";
                             GC.KeepAlive((object)this);
                             return;
@@ -377,11 +372,9 @@ namespace RichTextEdiN
                 // callers pass level 1.
                 if (level > 1)
                 {
-                    bool? nullable5 = new bool?(false);
-                    this.richTextASCII.InputFormat.NumberedList = nullable5;
+                    this.richTextASCII.InputFormat.NumberedList = false;
                     this.richTextASCII.Selection.ListFormat.Type = TXTextControl.ListType.Structured;
-                    bool? nullable6 = new bool?(true);
-                    this.richTextASCII.InputFormat.StructuredList = nullable6;
+                    this.richTextASCII.InputFormat.StructuredList = true;
                     this.richTextASCII.Selection.ListFormat.Level = 1;
                     this.richTextASCII.Selection.ListFormat.NumberFormat = numberFormat;
                     this.richTextASCII.InputFormat.StructuredListFormat = numberFormat;
@@ -466,8 +459,7 @@ namespace RichTextEdiN
                 }
                 else if (text.Equals("\u001B"))
                 {
-                    EventArgs eventArgs = new EventArgs();
-                    this.MenuCancelTemplate_Click(sender, eventArgs);
+                    this.MenuCancelTemplate_Click(sender, new EventArgs());
                     this.TextBoxColumn.Visible = false;
                     this.ColumnWidth.Visible = false;
                     this.ColWidthUnit.Visible = false;
@@ -534,8 +526,6 @@ namespace RichTextEdiN
 
         private void ButtonDedent_Click(object sender, EventArgs e)
         {
-            const bool M = true;
-
             bool? structuredList;
 
             if (DisplayMode.FLogo != Module1.DispMode)
@@ -543,7 +533,7 @@ namespace RichTextEdiN
                 this.richTextASCII.Selection.DecreaseIndent();
                 structuredList = this.richTextASCII.InputFormat.StructuredList;
                 // In a structured list the level is also decreased, but never below 1.
-                if ((M == structuredList.GetValueOrDefault() & (structuredList != null)) && this.richTextASCII.Selection.ListFormat.Level > 1)
+                if (structuredList == true && this.richTextASCII.Selection.ListFormat.Level > 1)
                 {
                     this.richTextASCII.Selection.ListFormat.Level = this.richTextASCII.Selection.ListFormat.Level - 1;
                 }
@@ -561,8 +551,6 @@ namespace RichTextEdiN
 
         private void ButtonIndent_Click(object sender, EventArgs e)
         {
-            const bool M = true;
-
             bool? structuredList;
 
             if (DisplayMode.FLogo != Module1.DispMode)
@@ -571,7 +559,7 @@ namespace RichTextEdiN
                 structuredList = this.richTextASCII.InputFormat.StructuredList;
                 // In a structured list the level is raised along with the indent. No upper limit
                 // is checked here.
-                if (M == structuredList.GetValueOrDefault() & structuredList != null)
+                if (structuredList == true)
                 {
                     this.richTextASCII.Selection.ListFormat.Level = this.richTextASCII.Selection.ListFormat.Level + 1;
                 }
@@ -589,15 +577,13 @@ namespace RichTextEdiN
 
         private void strikeoutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            const bool flag = true;
             if (DisplayMode.FLogo != Module1.DispMode)
             {
                 // This toggles strikeout on the selection.
-                byte b = (byte)((!this.richTextASCII.Selection.Strikeout) ? 1 : 0);
-                this.richTextASCII.Selection.Strikeout = (b != 0);
+                this.richTextASCII.Selection.Strikeout = !this.richTextASCII.Selection.Strikeout;
                 // FontStyle.Strikeout has the value 8, so adding or subtracting 8 keeps
                 // RichTFontStyle in step with the toggled state.
-                if (this.richTextASCII.Selection.Strikeout == flag)
+                if (this.richTextASCII.Selection.Strikeout)
                 {
                     this.RichTFontStyle = (FontStyle)((int)this.RichTFontStyle + 8);
                 }
@@ -622,8 +608,7 @@ namespace RichTextEdiN
         {
             if (DisplayMode.FLogo != Module1.DispMode)
             {
-                bool? nullable = new bool?(true);
-                this.richTextASCII.InputFormat.Superscript = nullable;
+                this.richTextASCII.InputFormat.Superscript = true;
                 // The original size is stored only when the selection is not raised or lowered yet.
                 // Repeated clicks therefore do not keep shrinking the text, and
                 // normToolStripMenuItem_Click can restore it.
@@ -665,8 +650,7 @@ namespace RichTextEdiN
         {
             if (DisplayMode.FLogo != Module1.DispMode)
             {
-                bool? nullable = new bool?(true);
-                this.richTextASCII.InputFormat.Subscript = nullable;
+                this.richTextASCII.InputFormat.Subscript = true;
                 if (!SuBPScriptSet || 0 == this.richTextASCII.Selection.Baseline)
                 {
                     SuBPScriptSet = true;
@@ -714,11 +698,9 @@ namespace RichTextEdiN
                 }
                 this.richTextASCII.Selection.Baseline = 0;
 
-                bool? nullable = new bool?(false);
-                this.richTextASCII.InputFormat.Subscript = nullable;
+                this.richTextASCII.InputFormat.Subscript = false;
 
-                bool? nullable2 = new bool?(false);
-                this.richTextASCII.InputFormat.Superscript = nullable2;
+                this.richTextASCII.InputFormat.Superscript = false;
                 GC.KeepAlive((object)this);
             }
             else
