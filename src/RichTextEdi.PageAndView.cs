@@ -88,55 +88,55 @@ namespace RichTextEdiN
             System.Drawing.Image imageFromFile = null;
             image.FileName = InsertFileLink;
             PasteFileStrings();
-            int num;
+            int filterIndex;
 
             // Each test is a substring search of InsertFileType inside the matching filter text,
             // so a short or empty InsertFileType can match the first entry checked; the bmp entry
             // wins any tie because it is tested first.
             if ("Windows Bitmap (*.bmp)|*.bmp".Contains(InsertFileType))
             {
-                num = 1;
+                filterIndex = 1;
             }
             else if ("Graphics Interchange Format (*.gif)|*.gif".Contains(InsertFileType))
             {
-                num = 6;
+                filterIndex = 6;
             }
             else if ("Portable Network Graphics (*.png)|*.png".Contains(InsertFileType))
             {
-                num = 4;
+                filterIndex = 4;
             }
             else if ("JPEG File Interchange Format (*.jpg, *.jfif, *.jfi, *.jpeg)|*.jpg; *.jfif; *.jfi; *.jpeg".Contains(InsertFileType))
             {
-                num = 5;
+                filterIndex = 5;
             }
             else if ("Tagged Image File Format (*.tif, *.tiff)|*.tif; *.tiff".Contains(InsertFileType))
             {
-                num = 2;
+                filterIndex = 2;
             }
             else if ("Windows Metafile (*.wmf)|*.wmf".Contains(InsertFileType))
             {
-                num = 3;
+                filterIndex = 3;
             }
             else if ("Windows Enhanced Metafile (*.emf)|*.emf".Contains(InsertFileType))
             {
-                num = 7;
+                filterIndex = 7;
             }
             else if ("Scalable Vector Graphics (*.svg)|*.svg".Contains(InsertFileType))
             {
-                num = 8;
+                filterIndex = 8;
             }
             else
             {
-                num = 0;
+                filterIndex = 0;
             }
 
-            bool flag;
-            // A nonzero num means the file type is one the text control's Image.FilterIndex
-            // handles directly; num 0 falls through to loading the file with System.Drawing and
-            // pasting it via the clipboard.
-            if (num != 0)
+            bool inserted;
+            // A nonzero filterIndex means the file type is one the text control's
+            // Image.FilterIndex handles directly; 0 falls through to loading the file with
+            // System.Drawing and pasting it via the clipboard.
+            if (filterIndex != 0)
             {
-                image.FilterIndex = num;
+                image.FilterIndex = filterIndex;
 
                 // In OnlyInputPageAndFooter mode the picture data is embedded in the document; in
                 // every other mode only a reference to the file is stored, so moving or deleting
@@ -157,15 +157,15 @@ namespace RichTextEdiN
                     richTextASCII.Selection.Text = " ";
                     // The image is anchored at the current input position, read after the first
                     // space has been written, so it lands after that space.
-                    flag = richTextASCII.Images.Add(image, richTextASCII.InputPosition.TextPosition);
+                    inserted = richTextASCII.Images.Add(image, richTextASCII.InputPosition.TextPosition);
                     richTextASCII.Selection.Text = " ";
                     AskSaveFile = true;
                 }
                 catch (Exception)
                 {
-                    flag = false;
+                    inserted = false;
                 }
-                return flag;
+                return inserted;
             }
 
             try
@@ -178,17 +178,17 @@ namespace RichTextEdiN
                     Clipboard.SetImage(imageFromFile);
                     richTextASCII.Paste();
                     AskSaveFile = true;
-                    flag = true;
+                    inserted = true;
                     Clipboard.Clear();
                 }
 
             }
             catch (Exception)
             {
-                flag = false;
+                inserted = false;
             }
             GC.KeepAlive(this);
-            return flag;
+            return inserted;
         }
 
         private void Timer_Trackbar_Tick(object sender, EventArgs e)
@@ -277,15 +277,15 @@ namespace RichTextEdiN
                 MarginDown_Y = (float)((float)(richTextASCII.ZoomFactor) * (CoordY + (float)PageHeightRelativCm + 0.705f) / 100);
                 MarginDown = new PointF(0f, MarginDown_Y);
 
-                float HeightMulti;
+                float EditorHeight;
                 float HgtMBottom;
-                HeightMulti = (float)(((Control)richTextASCII).Height);
-                HgtMBottom = MarginLeft.Y + HeightMulti;
+                EditorHeight = (float)(richTextASCII.Height);
+                HgtMBottom = MarginLeft.Y + EditorHeight;
                 PointF leftDown = new PointF(MarginLeft.X, HgtMBottom);
                 graf.DrawLine(TRBPen, MarginLeft, leftDown);
 
-                HeightMulti = (float)(((Control)richTextASCII).Height);
-                HgtMBottom = MarginRight.Y + HeightMulti;
+                EditorHeight = (float)(richTextASCII.Height);
+                HgtMBottom = MarginRight.Y + EditorHeight;
                 PointF rightDown = new PointF(MarginRight.X, HgtMBottom);
 
 
@@ -331,14 +331,12 @@ namespace RichTextEdiN
         /// </summary>
         private void richTextASCII_MouseUp(object sender, MouseEventArgs e)
         {
-            Point mc;
-            Point mv = e.Location;
+            Point releasedAt = e.Location;
 
-            if (SyncEvents != mv)
+            if (SyncEvents != releasedAt)
             {
                 richTextASCII_mo_up_and_click();
-                mc = e.Location;
-                SyncEvents = mc;
+                SyncEvents = e.Location;
             }
             
 
@@ -417,9 +415,8 @@ namespace RichTextEdiN
             Point Wl = this.Location;
             Point eL = richTextASCII.Location;
 
-            double PointYUp = PC.X - Wl.X - eL.X - 8.5d;
-            PointF lupu = new PointF((float)PointYUp, 0f);
-            LineUp = lupu;
+            double PointX = PC.X - Wl.X - eL.X - 8.5d;
+            LineUp = new PointF((float)PointX, 0f);
 
 
             if (DisplayMode.FLogo != Module1.DispMode)
@@ -430,9 +427,9 @@ namespace RichTextEdiN
                 richTextASCII.Refresh();
                 double HgP;
                 HgP = LineUp.Y;
-                float HgMulti = (float)(richTextASCII.Height) + ((float)HgP);
+                float LineBottomY = (float)(richTextASCII.Height) + ((float)HgP);
 
-                PointF lupd = new PointF(LineUp.X, HgMulti);
+                PointF lupd = new PointF(LineUp.X, LineBottomY);
 
 
                 graf.DrawLine(TRBPen, LineUp, lupd);
@@ -456,18 +453,17 @@ namespace RichTextEdiN
 
             // The horizontal guide additionally subtracts the height of rulerBar2, which sits
             // above the editor, plus a 6.5 offset.
-            float PointXLeft = PC.Y - Wl.Y - eL.Y - ((Control)rulerBar2).Height - 6.5f;
-            PointF llft = new PointF(0f, PointXLeft);
-            LineLeft = llft;
+            float PointY = PC.Y - Wl.Y - eL.Y - rulerBar2.Height - 6.5f;
+            LineLeft = new PointF(0f, PointY);
 
             if (DisplayMode.FLogo != Module1.DispMode)
             {
 
                 richTextASCII.Refresh();
-                float HgMulti;
-                HgMulti = (float)((Control)richTextASCII).Width;
+                float EditorWidth;
+                EditorWidth = (float)richTextASCII.Width;
 
-                PointF lupr = new PointF(HgMulti, LineLeft.Y);
+                PointF lupr = new PointF(EditorWidth, LineLeft.Y);
 
                 graf.DrawLine(TRBPen, LineLeft, lupr);
             }
@@ -652,7 +648,7 @@ namespace RichTextEdiN
             if (0 == RememberPaper)
             {
                 // Width goes through ToInt16, which throws on values above 32767.
-                pageSetupDialog1.PageSettings.PaperSize = new PaperSize("ReadIn", (int)System.Convert.ToInt16(richTextASCII.PageSize.Width), (int)(richTextASCII.PageSize.Height));
+                pageSetupDialog1.PageSettings.PaperSize = new PaperSize("ReadIn", System.Convert.ToInt16(richTextASCII.PageSize.Width), (int)(richTextASCII.PageSize.Height));
             }
             else
             {
@@ -697,8 +693,8 @@ namespace RichTextEdiN
                     // stored with the shorter side as width; orientation is applied only after the
                     // margins, from the dialog's Landscape flag.
                     richTextASCII.Landscape = false;
-                    double sp = pageSetupDialog1.Document.DefaultPageSettings.PaperSize.Width;
-                    if (sp > pageSetupDialog1.Document.DefaultPageSettings.PaperSize.Height)
+                    double paperWidth = pageSetupDialog1.Document.DefaultPageSettings.PaperSize.Width;
+                    if (paperWidth > pageSetupDialog1.Document.DefaultPageSettings.PaperSize.Height)
                     {
 
                         richTextASCII.PageSize = new PageSize(pageSetupDialog1.Document.DefaultPageSettings.PaperSize.Height, pageSetupDialog1.Document.DefaultPageSettings.PaperSize.Width);
@@ -709,7 +705,7 @@ namespace RichTextEdiN
                     }
                     RememberPaper = pageSetupDialog1.PageSettings.PaperSize.RawKind;
 
-                    richTextASCII.PageMargins.Left = (double)pageSetupDialog1.PageSettings.Margins.Left;
+                    richTextASCII.PageMargins.Left = pageSetupDialog1.PageSettings.Margins.Left;
                     richTextASCII.PageMargins.Right = pageSetupDialog1.PageSettings.Margins.Right;
                     richTextASCII.PageMargins.Bottom = pageSetupDialog1.PageSettings.Margins.Bottom;
                     richTextASCII.PageMargins.Top = pageSetupDialog1.PageSettings.Margins.Top;
@@ -717,9 +713,9 @@ namespace RichTextEdiN
                     // The control-wide margins are copied to the section at the selection, so only
                     // that section and the default page change.
                     richTextASCII.Selection.SectionFormat.PageMargins = richTextASCII.PageMargins;
-                    bool mr = pageSetupDialog1.PageSettings.Landscape;
-                    richTextASCII.Landscape = mr;
-                    richTextASCII.Selection.SectionFormat.Landscape = mr;
+                    bool landscape = pageSetupDialog1.PageSettings.Landscape;
+                    richTextASCII.Landscape = landscape;
+                    richTextASCII.Selection.SectionFormat.Landscape = landscape;
                 }
                 else
                 {
