@@ -343,8 +343,7 @@ namespace RichTextEdiN
                         SetTrackerbar = true;
                         trackBar1.Value = 0;
                         Tracker_Info.Visible = false;
-                        Point td = richTextASCII.Location;
-                        drawrect = new Rectangle(richTextASCII.Location.X, td.Y, 0, richTextASCII.Height);
+                        drawrect = new Rectangle(richTextASCII.Location.X, richTextASCII.Location.Y, 0, richTextASCII.Height);
                         Refresh(); return;
                     }
                 }
@@ -354,7 +353,7 @@ namespace RichTextEdiN
                 int TrackerRange = trackBar1.Width - 16;
                 // At the maximum the line is pinned to width - 7 rather than computed, so it
                 // reaches the right end of the track.
-                if (trackBar1.Value == trackBar1.Maximum) TRB_wohin = (Int32)(trackBar1.Width-7);
+                if (trackBar1.Value == trackBar1.Maximum) TRB_wohin = trackBar1.Width-7;
                 else
                 {
                     // Maps the value to pixels across TrackerRange. With width 216, range is 200;
@@ -412,7 +411,7 @@ namespace RichTextEdiN
                 // Repainting the editor first erases the previous guide line before the new one is
                 // drawn.
                 richTextASCII.Refresh(); //Pagebreaks-Striche "löschen"                
-                Point PT1 = new Point(TRB_wohin, (Int32)richTextASCII.Height);
+                Point PT1 = new Point(TRB_wohin, richTextASCII.Height);
                 Point PT2 = new Point(TRB_wohin, 0);
                 graf.DrawLine(TRBPen, PT2, PT1);
                 // 200 / 40 is integer 5, so the label shows value*5 points. For example, value 12
