@@ -14,53 +14,53 @@ namespace RichTextEdiN
         {
             // Mono lists no InstalledWin32Cultures; the specific cultures stand in for them there.
             var cultures = CultureInfo.GetCultures(CultureTypes.InstalledWin32Cultures | CultureTypes.SpecificCultures);
-            // num is the last valid index, so both loops below use <= num and run once for every
+            // lastIndex is the last valid index, so both loops below use <= lastIndex and run once for every
             // culture.
-            int num = cultures.Length - 1;
-            var strArray = new string[num + 1];
-            int num2 = 0;
+            int lastIndex = cultures.Length - 1;
+            var cultureNames = new string[lastIndex + 1];
+            int maxLength = 0;
             ((ToolStripControlHost) this.toolStripComboBoxCultures).Text = "Verfügbare Kulturen";
             this.toolStripComboBoxCultures.ToolTipText = "Verfügbare Kulturen";
             this.toolStripComboBoxCultures.ComboBox.Dock = DockStyle.Top;
             this.toolStripComboBoxCultures.MaxDropDownItems = 12;
             int index = 0;
-            while (index <= num)
+            while (index <= lastIndex)
             {
-                strArray[index] = cultures[index].DisplayName + ":   \"" + cultures[index].NativeName + "\"";
-                int length = strArray[index].Length;
-                if (num2 < length)
-                    num2 = length;
+                cultureNames[index] = cultures[index].DisplayName + ":   \"" + cultures[index].NativeName + "\"";
+                int length = cultureNames[index].Length;
+                if (maxLength < length)
+                    maxLength = length;
                 index = index + 1;
             }
             // Sorting is ordinal-insensitive culture comparison under the current culture, so the
             // list order can vary with the culture active at start-up.
-            Array.Sort<string>(strArray);
-            int num3 = 0;
-            while (num3 <= num)
+            Array.Sort<string>(cultureNames);
+            int sortedIndex = 0;
+            while (sortedIndex <= lastIndex)
             {
-                this.toolStripComboBoxCultures.Items.Add((object)strArray[num3]);
-                int num4 = 0;
+                this.toolStripComboBoxCultures.Items.Add(cultureNames[sortedIndex]);
+                int matchIndex = 0;
                 do
                 {
-                    // Rebuilds the same display string used when filling strArray, so that each
+                    // Rebuilds the same display string used when filling cultureNames, so that each
                     // sorted entry can be matched back to its CultureInfo. Both strings must be
                     // built exactly the same way, or a slot in AvailableCultures is left unset.
                     // Two cultures with the same text would both resolve to the first match.
-                    string str = cultures[num4].DisplayName + ":   \"" + cultures[num4].NativeName + "\"";
-                    if (strArray[num3].Equals(str))
+                    string matchName = cultures[matchIndex].DisplayName + ":   \"" + cultures[matchIndex].NativeName + "\"";
+                    if (cultureNames[sortedIndex].Equals(matchName))
                     {
                         // AvailableCultures is indexed in sorted order, the same order as the
                         // combo box items. SelectedIndex can therefore be used directly as an
                         // index into it.
-                        this.AvailableCultures[num3] = cultures[num4];
+                        this.AvailableCultures[sortedIndex] = cultures[matchIndex];
                         break;
                     }
-                    num4 = num4 + 1;
+                    matchIndex = matchIndex + 1;
                 }
-                while (num4 <= num);
-                num3 = num3 + 1;
+                while (matchIndex <= lastIndex);
+                sortedIndex = sortedIndex + 1;
             }
-            ((ToolStripControlHost) this.toolStripComboBoxCultures).Size = new Size(num2 * 5, 25);
+            ((ToolStripControlHost) this.toolStripComboBoxCultures).Size = new Size(maxLength * 5, 25);
             ((ToolStripControlHost) this.toolStripComboBoxCultures).Enabled = true;
             GC.KeepAlive((object)this);
         }
@@ -88,7 +88,6 @@ namespace RichTextEdiN
 
         private void toolStripComboBoxCultures_SelectedIndexChanged(object sender, EventArgs e)
         {
-            bool flag = true;
             // Culture_Set marks a SelectedIndex change made by code, such as the rollback below.
             // That change is consumed once and skipped, so it does not re-apply a culture or
             // re-enter this handler.
@@ -99,7 +98,7 @@ namespace RichTextEdiN
             else
             {
                 // Keeps the previous index so that a culture which cannot be set can be reverted.
-                int cultureIndex = this.CultureIndex;
+                int previousIndex = this.CultureIndex;
                 this.CultureIndex = this.toolStripComboBoxCultures.SelectedIndex;
                 try
                 {
@@ -108,18 +107,18 @@ namespace RichTextEdiN
                     IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
                     // While sidebar3 is visible the UI culture stays at the program language, and
                     // only formatting follows the chosen culture.
-                    if (this.sidebar3.Visible == flag)
+                    if (this.sidebar3.Visible)
                         IsCurrentThread.CurrentUICulture = MainProgramLangCult;
                 }
                 catch (NotSupportedException)
                 {
                     this.Forbid_Deactivation_Main();
                     MessageBox.Show(this, "   Die gewählte Kultur: " + this.AvailableCultures[this.CultureIndex].DisplayName + " konnte nicht eingestellt werden!" + "\r\n" + "    Wahrscheinlich wurde eine neutrale oder nicht installierte Kultur gewählt.", "FEHLER: Einstellen Kultur" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    this.CultureIndex = cultureIndex;
+                    this.CultureIndex = previousIndex;
                     // Set before changing SelectedIndex, so the SelectedIndexChanged event this
                     // raises is ignored.
                     this.Culture_Set = true;
-                    this.toolStripComboBoxCultures.SelectedIndex = cultureIndex;
+                    this.toolStripComboBoxCultures.SelectedIndex = previousIndex;
                     // Re-enables deactivation unless it is disabled globally. An earlier true
                     // value is kept.
                     Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
@@ -188,8 +187,8 @@ namespace RichTextEdiN
             InputLanguageCollection installedInputLanguages = InputLanguage.InstalledInputLanguages;
             int count = installedInputLanguages.Count;
             this.AvailableLanguages = new InputLanguage[count];
-            string[] strArray = new string[count];
-            int num1 = 0;
+            string[] languageNames = new string[count];
+            int maxLength = 0;
             ((ToolStripControlHost) this.toolStripComboBoxLanguage).Text = "Installierte Sprachen" + Microsoft.VisualBasic.Constants.vbCrLf + "Eine Sprache, die hier fehlt, muss erst am Computer installiert werden. " + Microsoft.VisualBasic.Constants.vbCrLf;
             this.toolStripComboBoxLanguage.ToolTipText = "Installierte Sprachen" + Microsoft.VisualBasic.Constants.vbCrLf + "Eine Sprache, die hier fehlt, muss erst am Computer installiert werden. " + Microsoft.VisualBasic.Constants.vbCrLf;
             this.toolStripComboBoxLanguage.ComboBox.Dock = DockStyle.Top;
@@ -199,37 +198,37 @@ namespace RichTextEdiN
             {
                 InputLanguage inputLanguage2 = installedInputLanguages[index1];
                 string str = inputLanguage2.Culture.DisplayName + ":     \"" + inputLanguage2.Culture.NativeName + "\"    [" + inputLanguage2.Culture.ThreeLetterWindowsLanguageName + ", " + inputLanguage2.Culture.IetfLanguageTag + " * " + (object)inputLanguage2.Culture.KeyboardLayoutId + "] PC: " + inputLanguage2.LayoutName;
-                strArray[index1] = str;
-                if (num1 < str.Length)
-                    num1 = str.Length;
+                languageNames[index1] = str;
+                if (maxLength < str.Length)
+                    maxLength = str.Length;
                 index1 = index1 + 1;
             }
-            Array.Sort<string>(strArray);
-            int num2 = 0;
-            while (num2 < count)
+            Array.Sort<string>(languageNames);
+            int sortedIndex = 0;
+            while (sortedIndex < count)
             {
-                this.toolStripComboBoxLanguage.Items.Add((object)strArray[num2]);
+                this.toolStripComboBoxLanguage.Items.Add(languageNames[sortedIndex]);
                 int index2 = 0;
                 do
                 {
                     inputLanguage1 = installedInputLanguages[index2];
-                    // Must be built exactly like the string at 177 so that each sorted entry maps
+                    // Must be built exactly like the string above so that each sorted entry maps
                     // back to its InputLanguage. AvailableLanguages ends up in the same order as
                     // the combo box items.
                     string str = inputLanguage1.Culture.DisplayName + ":     \"" + inputLanguage1.Culture.NativeName + "\"    [" + inputLanguage1.Culture.ThreeLetterWindowsLanguageName + ", " + inputLanguage1.Culture.IetfLanguageTag + " * " + (object)inputLanguage1.Culture.KeyboardLayoutId + "] PC: " + inputLanguage1.LayoutName;
-                    if (strArray[num2].Equals(str))
+                    if (languageNames[sortedIndex].Equals(str))
                     {
-                        this.AvailableLanguages[num2] = inputLanguage1;
+                        this.AvailableLanguages[sortedIndex] = inputLanguage1;
                         break;
                     }
                     index2 = index2 + 1;
                 }
                 while (index2 < count);
-                num2 = num2 + 1;
+                sortedIndex = sortedIndex + 1;
             }
-            ((ToolStripControlHost) this.toolStripComboBoxLanguage).Size = new Size(num1 * 6, 25);
+            ((ToolStripControlHost) this.toolStripComboBoxLanguage).Size = new Size(maxLength * 6, 25);
             ((ToolStripControlHost) this.toolStripComboBoxLanguage).Enabled = true;
-            ((IDisposable)((object)installedInputLanguages as IDisposable))?.Dispose();
+            (installedInputLanguages as IDisposable)?.Dispose();
             GC.KeepAlive((object)this);
         }
 
@@ -263,8 +262,8 @@ namespace RichTextEdiN
         private void openRichtextToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.openFileDialog1.DefaultExt = "rtf";
-            string str = "|";
-            this.openFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + str + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + str + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + str + "Alle Dateien " + "(*.*)|*.*";
+            string separator = "|";
+            this.openFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + separator + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + separator + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + separator + "Alle Dateien " + "(*.*)|*.*";
             this.openFileDialog1.Title = "Dokument Öffnen: " + " [ Windows Oberfläche ]";
             this.openFileDialog1.InitialDirectory = PathNameString;
             // FilterIndex is 1-based, so 0 falls back to the first filter, RichText.
@@ -420,21 +419,21 @@ namespace RichTextEdiN
         [return: MarshalAs(UnmanagedType.U1)]
         private bool ChangeStyleRTF(FontStyle SetRTFStyle)
         {
-            bool flag1 = false;
+            bool applied = false;
             try
             {
                 // Bits follow the System.Drawing FontStyle flags: 1 Bold, 2 Italic, 4 Underline, 8
                 // Strikeout. Attributes are only switched on here, never off.
-                if (((int)SetRTFStyle & 4) != 0)
+                if ((SetRTFStyle & FontStyle.Underline) != 0)
                     this.richTextASCII.Selection.Underline = this.UnderlineStyleSet;
-                if (((int)SetRTFStyle & 8) != 0)
+                if ((SetRTFStyle & FontStyle.Strikeout) != 0)
                     this.richTextASCII.Selection.Strikeout = true;
-                if (((int)SetRTFStyle & 1) != 0)
+                if ((SetRTFStyle & FontStyle.Bold) != 0)
                     this.richTextASCII.Selection.Bold = true;
-                if (((int)SetRTFStyle & 2) != 0)
+                if ((SetRTFStyle & FontStyle.Italic) != 0)
                     this.richTextASCII.Selection.Italic = true;
                 // Reached only if every assignment succeeded. The listed exceptions leave false.
-                flag1 = true;
+                applied = true;
             }
             catch (NullReferenceException)
             {
@@ -443,18 +442,18 @@ namespace RichTextEdiN
             {
             }
             GC.KeepAlive((object)this);
-            return flag1;
+            return applied;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         private bool ChangeFontFamRTF(string SetRTFFamily)
         {
-            bool flag = false;
+            bool applied = false;
             try
             {
                 this.richTextASCII.Selection.FontName = SetRTFFamily;
                 this.richTextASCII.InputFormat.FontFamily = SetRTFFamily;
-                flag = true;
+                applied = true;
             }
             catch (NullReferenceException)
             {
@@ -463,13 +462,13 @@ namespace RichTextEdiN
             {
             }
             GC.KeepAlive((object)this);
-            return flag;
+            return applied;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         private bool ChangeFontSizeRTF(float SetRTFSize)
         {
-            bool flag = false;
+            bool applied = false;
             try
             {
                 // Maps a point size from the toolbar to the value given to Selection.FontSize:
@@ -477,7 +476,7 @@ namespace RichTextEdiN
                 // * 14.989 = 15.68 * 14.989 ≈ 235.0, so 235 is set. The float cast sits before the
                 // int cast, so rounding happens in single precision first.
                 this.richTextASCII.Selection.FontSize = (int)(double)((float)(((double)SetRTFSize * 1.2899999618530273 + 0.20000000298023224) * 14.98900032043457));
-                flag = true;
+                applied = true;
             }
             catch (NullReferenceException)
             {
@@ -486,18 +485,17 @@ namespace RichTextEdiN
             {
             }
             GC.KeepAlive((object)this);
-            return flag;
+            return applied;
         }
 
         private void toolStripButtonBold_Click(object sender, EventArgs e)
         {
-            bool flag = true;
             if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
             {
                 this.richTextASCII.Selection.Bold = !this.richTextASCII.Selection.Bold;
                 // RichTFontStyle tracks the style as a sum of FontStyle bits: Bold adds or removes
                 // 1 depending on the new state.
-                this.RichTFontStyle = this.richTextASCII.Selection.Bold != flag ? this.RichTFontStyle - 1 : this.RichTFontStyle + 1;
+                this.RichTFontStyle = !this.richTextASCII.Selection.Bold ? this.RichTFontStyle - 1 : this.RichTFontStyle + 1;
                 ((Control) this.richTextASCII).Focus();
             }
             else
@@ -515,12 +513,11 @@ namespace RichTextEdiN
 
         private void toolStripButtonItalic_Click(object sender, EventArgs e)
         {
-            bool flag = true;
             if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
             {
                 this.richTextASCII.Selection.Italic = !this.richTextASCII.Selection.Italic;
                 // Italic adds or removes 2 in RichTFontStyle.
-                this.RichTFontStyle = this.richTextASCII.Selection.Italic != flag ? this.RichTFontStyle - 2 : this.RichTFontStyle + 2;
+                this.RichTFontStyle = !this.richTextASCII.Selection.Italic ? this.RichTFontStyle - 2 : this.RichTFontStyle + 2;
                 ((Control) this.richTextASCII).Focus();
             }
             else
@@ -572,23 +569,23 @@ namespace RichTextEdiN
 
         private void FontFamiliesDropDownInit()
         {
-            int length1 = 0;
-            int num = 0;
+            int maxLength = 0;
+            int lengthSum = 0;
             this.ExistingFontFamilies = FontFamily.Families;
             int index = 0;
             while (index < this.ExistingFontFamilies.Length)
             {
                 string str = this.ExistingFontFamilies[index].Name;
                 this.toolStripComboBoxFontFamily.Items.Add((object)str);
-                num = str.Length <= 10 ? num + 24 : num + str.Length;
-                if (length1 < str.Length)
-                    length1 = str.Length;
+                lengthSum = str.Length <= 10 ? lengthSum + 24 : lengthSum + str.Length;
+                if (maxLength < str.Length)
+                    maxLength = str.Length;
                 index = index + 1;
             }
-            ((ToolStripControlHost) this.toolStripComboBoxFontFamily).Size = new Size(num / this.ExistingFontFamilies.Length * 7, 25);
+            ((ToolStripControlHost) this.toolStripComboBoxFontFamily).Size = new Size(lengthSum / this.ExistingFontFamilies.Length * 7, 25);
             // The drop-down is wide enough for the longest family name plus one character, at 7
             // pixels each.
-            this.toolStripComboBoxFontFamily.DropDownWidth = (length1 + 1) * 7;
+            this.toolStripComboBoxFontFamily.DropDownWidth = (maxLength + 1) * 7;
             this.toolStripComboBoxFontFamily.Visible = true;
             this.toolStripComboBoxFontFamily.MaxDropDownItems = 12;
             this.toolStripComboBoxFontFamily.ToolTipText = "Installierte Schriften (Schrift - Familien)";
@@ -653,7 +650,7 @@ namespace RichTextEdiN
             this.TextBoxSize.Width = 45;
             ((ToolStripControlHost) this.toolStripComboBoxFSize).Enabled = true;
             int index = 0;
-            ushort num =(ushort)4;
+            ushort size = 4;
             // The fixed fractional entry 2.5 comes first, ahead of the integer steps, so the list
             // stays ascending. It matches the lower bound that the minus button clamps to.
             this.toolStripComboBoxFSize.Items.Add((object)2.5.ToString());
@@ -663,8 +660,8 @@ namespace RichTextEdiN
                 // integer division. Indices 0 to 13 add 2, indices 14 to 19 add 4 and indices 20
                 // and 21 add 8. Starting from 4 the list runs 6, 8, … 32, then 36 … 56, then 64
                 // and 72.
-                num = (ushort)((uint)(ushort)((int)(ushort)(index / 20 * 2 + index / 14 + 1) * 2) + (uint)num);
-                this.toolStripComboBoxFSize.Items.Add((object)((int)num).ToString());
+                size = (ushort)((uint)(ushort)((int)(ushort)(index / 20 * 2 + index / 14 + 1) * 2) + (uint)size);
+                this.toolStripComboBoxFSize.Items.Add(size.ToString());
                 index = index + 1;
             }
             while (index < 22);
@@ -733,7 +730,7 @@ namespace RichTextEdiN
 
         private void toolStripButtonMinus_Click(object sender, EventArgs e)
         {
-            double num3;
+            double size;
             string s = ((ToolStripControlHost) this.TextBoxSize).Text;
             // Both ',' and '.' are replaced by the current culture's decimal separator, so "12,5"
             // and "12.5" parse the same way. A thousands separator is also turned into a decimal
@@ -742,7 +739,7 @@ namespace RichTextEdiN
             s = s.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             try
             {
-                num3 = Convert.ToDouble(s);
+                size = Convert.ToDouble(s);
             }
             catch (FormatException ex1)
             {
@@ -764,10 +761,10 @@ namespace RichTextEdiN
             }
             // Steps down by half a point and clamps at 2.5, the smallest list entry, with a beep
             // when the floor is hit. For example 2.8 becomes 2.3, which is raised to 2.5.
-            num3 = num3 - 0.5;
-            if (num3 < 2.5)
+            size = size - 0.5;
+            if (size < 2.5)
             {
-                num3 = 2.5;
+                size = 2.5;
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);
                 Console.Beep(500, 50);
@@ -776,8 +773,7 @@ namespace RichTextEdiN
             }
             // Two decimals in the current culture, for example 11.50 or 11,50. This text is parsed
             // again by the apply routine.
-            string sizeText = num3.ToString("F2");
-            ((ToolStripControlHost) this.TextBoxSize).Text = sizeText;
+            ((ToolStripControlHost) this.TextBoxSize).Text = size.ToString("F2");
             this.TextBoxSize_DoubleClick(sender, e);
         }
     }
