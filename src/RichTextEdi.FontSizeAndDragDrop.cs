@@ -282,9 +282,9 @@ namespace RichTextEdiN
 		{
 
 			int iz;
-			var SelectedIndex = 0;
+			var familyIndex = 0;
 			var einggs = default(EventArgs);
-			TextOrientation hallp;
+			TextOrientation alignment;
 			
 			try
 			{
@@ -303,7 +303,7 @@ namespace RichTextEdiN
 					{
 						if (RTFontFamily == (string)toolStripComboBoxFontFamily.Items[iz])
 						{
-							SelectedIndex = iz;
+							familyIndex = iz;
 							break;
 						}
 					}
@@ -313,7 +313,7 @@ namespace RichTextEdiN
 					// from a user pick.
 					FontFam_Set = true;
 
-					toolStripComboBoxFontFamily.SelectedIndex = SelectedIndex;
+					toolStripComboBoxFontFamily.SelectedIndex = familyIndex;
 					toolStripComboBoxFontFamily.Focus();
 
 					toolStripButtonMinus.Visible = false;
@@ -334,23 +334,23 @@ namespace RichTextEdiN
 					// checks and button images update too. An unknown value falls back to Left and is
 					// written back. Bottom stands for justify.
 					Module1.TBTextAlign = new[] { TextOrientation.Left, TextOrientation.Center, TextOrientation.Right, TextOrientation.Justify }[(int)richTextASCII.Selection.ParagraphFormat.Alignment];
-					hallp = Module1.TBTextAlign;
+					alignment = Module1.TBTextAlign;
 
-					if (TextOrientation.Right == hallp)
+					if (TextOrientation.Right == alignment)
 					{
 						// Rechtsbündig
 						rightToolStripMenuItem_Click(this, einggs);
 					}
-					else if (TextOrientation.Left == hallp)
+					else if (TextOrientation.Left == alignment)
 					{
 						leftToolStripMenuItem_Click(this, einggs);
 					}
-					else if (TextOrientation.Center == hallp)
+					else if (TextOrientation.Center == alignment)
 					{
 						// centern
 						centerToolStripMenuItem_Click(this, einggs);
 					}
-					else if (TextOrientation.Justify == hallp)
+					else if (TextOrientation.Justify == alignment)
 					{
 						// Distribute - auf Block klicken
 						justifyToolStripMenuItem_Click(this, einggs);
@@ -406,11 +406,11 @@ namespace RichTextEdiN
 		}
 		private void richTextASCI_DragDrop(System.Object sender, DragEventArgs e)
 		{
-			DragDropButtons inbdd;
+			DragDropButtons chosenButton;
 			var ReturnValue = default(bool);
 			string[] FilePathArray = null;
-			var bUe = default(DialogResult);
-			FileInfo Uitfl;
+			var saveAnswer = default(DialogResult);
+			FileInfo droppedFile;
 
 			Exception lException;
 
@@ -429,14 +429,14 @@ namespace RichTextEdiN
 			// p2:Punkt der Mitte des panels mit den drei Buttons
 			// p1-p2 GIbt Posizion des Punktes der Maus in Bezug auf die Mitte des panels mit den 4 Buttons.
 			// Muss nun diese mit den p(_Rand Punkten verglichen werden, um die Teile des panels zu bestimmen.
-			var commodity = System.Windows.Forms.Control.MousePosition;
+			var cursorPosition = System.Windows.Forms.Control.MousePosition;
 			// The cursor is converted to coordinates relative to the drop panel: screen position
 			// minus form location minus panel location. The form's border and title bar are not
 			// subtracted.
-			var p1_Y = commodity.Y;
+			var p1_Y = cursorPosition.Y;
 			var o1_Y = Location.Y;
 			var Z1Y = panel_DragDrop.Location.Y;
-			var p1_X = commodity.X;
+			var p1_X = cursorPosition.X;
 			var o1_X = Location.X;
 			var S1X = panel_DragDrop.Location.X;
 
@@ -452,25 +452,25 @@ namespace RichTextEdiN
 			{
 				if ((DDpoint.X >= 27) && (DDpoint.X < 237))
 				{
-					inbdd = DragDropButtons.OpenEditor;
+					chosenButton = DragDropButtons.OpenEditor;
 				}
 				else if ((DDpoint.X >= 237) && (DDpoint.X < 462))
 				{
-					inbdd = DragDropButtons.CopyLink;
+					chosenButton = DragDropButtons.CopyLink;
 				}
 				else if ((DDpoint.X >= 462) && (DDpoint.X < 647))
 				{
-					inbdd = DragDropButtons.Textfeld;
+					chosenButton = DragDropButtons.Textfeld;
 				}
 				else
 				{
-					inbdd = DragDropButtons.Abbrechen;
+					chosenButton = DragDropButtons.Abbrechen;
 				}
 
 			}
 			else
 			{
-				inbdd = DragDropButtons.Abbrechen;
+				chosenButton = DragDropButtons.Abbrechen;
 			}
 
 			
@@ -482,7 +482,7 @@ namespace RichTextEdiN
 				// Datei öffnen als Text im Editor.
 				if (FilePathArray.Length > 0)
 				{
-					switch (inbdd)
+					switch (chosenButton)
 					{
 						case DragDropButtons.OpenEditor:
 							{
@@ -498,8 +498,8 @@ namespace RichTextEdiN
 										// open, and ReturnValue is set to true so no error box
 										// follows.
 										closeToolButton_Click(sender, e);
-										bUe = GetResultFromVoidFunctions;
-										if (bUe == DialogResult.Abort | bUe == DialogResult.Cancel)
+										saveAnswer = GetResultFromVoidFunctions;
+										if (saveAnswer == DialogResult.Abort | saveAnswer == DialogResult.Cancel)
 										{
 											ReturnValue = true;
 											break;
@@ -572,26 +572,26 @@ namespace RichTextEdiN
     							// where a text field can be added. If none is found,
     							// SetTextfieldAsHyperlink checks CanAdd itself and inserts
     							// nothing.
-    							var rbhgfty = 3;
+    							var triesLeft = 3;
 
 
     							// Hier muss genug Platz für das neue Feld vorgesehen werden.
-    							while (((!richTextASCII.TextFields.CanAdd)) && (rbhgfty > 0))
+    							while (((!richTextASCII.TextFields.CanAdd)) && (triesLeft > 0))
     							{
     
     								richTextASCII.InputPosition = new InputPosition(richTextASCII.InputPosition.TextPosition + 1);
-    								rbhgfty += -1;
+    								triesLeft += -1;
     							}
     
     							// Die Verknüpfung sollte nicht im Textfeld, sondern als Hyperlink abgelegt werden.
     							// Somit bleiben auch die üblichen Anzeigeformate wie font und Schriftgröße verwendbar.
     
     
-    							Uitfl = new FileInfo(FilePathArray[0]);
+    							droppedFile = new FileInfo(FilePathArray[0]);
 
 
     							//'Der Hyperlink wird auf den file: Text gesetzt.
-    							ReturnValue = SetTextfieldAsHyperlink(Uitfl.Name, "file:///" + FilePathArray[0]);
+    							ReturnValue = SetTextfieldAsHyperlink(droppedFile.Name, "file:///" + FilePathArray[0]);
     							break;
 							}
     
@@ -624,8 +624,8 @@ namespace RichTextEdiN
 
 			if (!ReturnValue)
 			{
-				var ffp = "Datei Drop - Fehler";
-				MessageBox.Show(this, "Datei: " + ffp + " oder System Fehler!", ffp, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				var caption = "Datei Drop - Fehler";
+				MessageBox.Show(this, "Datei: " + caption + " oder System Fehler!", caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate : true;
 			GC.KeepAlive(this);
@@ -683,8 +683,8 @@ namespace RichTextEdiN
 
 			if (!ReturnValue)
 			{
-				var ffp = "Datei Drop - Fehler";
-				MessageBox.Show(this, "Datei: " + ffp + " oder System Fehler!", ffp, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				var caption = "Datei Drop - Fehler";
+				MessageBox.Show(this, "Datei: " + caption + " oder System Fehler!", caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 			else
 			{
@@ -703,11 +703,9 @@ namespace RichTextEdiN
 
 		private void MainWin_DragEnter(System.Object sender, DragEventArgs e)
 		{
-			bool FileDraggedHere = true;
-
 			Forbid_Deactivation_Main();
 
-			if (e.Data.GetDataPresent(DataFormats.FileDrop) == FileDraggedHere)
+			if (e.Data.GetDataPresent(DataFormats.FileDrop))
 			{
 				e.Effect = DragDropEffects.All;
 			}
@@ -721,8 +719,6 @@ namespace RichTextEdiN
 
 		private void richTextASCI_DragEnter(System.Object sender, DragEventArgs e)
 		{
-			bool FileDraggedHere = true;
-
 			Forbid_Deactivation_Main();
 
 			BringToFront();
@@ -730,7 +726,7 @@ namespace RichTextEdiN
 			// The button panel appears only for file drops while the editor is in Edit mode. Its
 			// label is centred horizontally with a 20 px offset and placed 40 px below the panel's
 			// middle.
-			if (e.Data.GetDataPresent(DataFormats.FileDrop) == FileDraggedHere & TXTextControl.EditMode.Edit == richTextASCII.EditMode)
+			if (e.Data.GetDataPresent(DataFormats.FileDrop) & TXTextControl.EditMode.Edit == richTextASCII.EditMode)
 			{
 				panel_DragDrop.Height = richTextASCII.Height;
 				panel_DragDrop.Width = richTextASCII.Width;
@@ -763,19 +759,16 @@ namespace RichTextEdiN
 		private void MainWin_FormClosing(System.Object sender, FormClosingEventArgs e)
 		{
 
-			var bn = true;
-
 			// Closing proceeds unless there are unsaved changes and the save prompt is answered
 			// with Abort or Cancel.
 			e.Cancel = false;
 
 			if (Module1.DispMode != DisplayMode.FLogo)
 			{
-				if (AskSaveFile == bn)
+				if (AskSaveFile)
 				{
 					// ' Bericht auf Datei hin steuern.
-					EventArgs ein = EventArgs.Empty;
-					closeToolButton_Click(sender, ein);
+					closeToolButton_Click(sender, EventArgs.Empty);
 					DialogResult lDialogResult = GetResultFromVoidFunctions;
 					if (lDialogResult == DialogResult.Abort | lDialogResult == DialogResult.Cancel)
 					{
@@ -992,7 +985,7 @@ namespace RichTextEdiN
 
 		private bool WriteTextFile(string SContents, Encoding InEncoding)
 		{
-			byte tnm;
+			byte reportedErrors;
 			byte ncntr;
 			string ErrorString;
 
@@ -1005,7 +998,7 @@ namespace RichTextEdiN
 
 			ErrorString = "Gefundene Fehler: ";
 
-			tnm = 0;
+			reportedErrors = 0;
 			ncntr = 0;
 
 			// Up to 100 immediate tries with no delay between them. Each kind of exception is
@@ -1021,11 +1014,11 @@ namespace RichTextEdiN
 				catch (IOException ex)
 				{
 					lIOException = ex;
-					if ((tnm & 1) == 0)
+					if ((reportedErrors & 1) == 0)
 					{
 						
 						ErrorString = ErrorString + Constants.vbCrLf + lIOException.Message;
-						tnm = (byte)(tnm | 1);
+						reportedErrors = (byte)(reportedErrors | 1);
 					}
 
 					ncntr = (byte)(ncntr + 1);
@@ -1034,10 +1027,10 @@ namespace RichTextEdiN
 				{
 					lUnauthorizedAccessException = ex;
 
-					if ((tnm & 2) == 0)
+					if ((reportedErrors & 2) == 0)
 					{
 						ErrorString = ErrorString + Constants.vbCrLf + lUnauthorizedAccessException.Message;
-						tnm = (byte)(tnm | 2);
+						reportedErrors = (byte)(reportedErrors | 2);
 					}
 
 					ncntr = (byte)(ncntr + 1);
@@ -1080,7 +1073,6 @@ namespace RichTextEdiN
 				{
 					// create a textfield
 					richTextASCII.Cut();
-					tf = null;
 					tf = new TextField(TXF_Text.Trim());
 					tf.Deleteable = true;
 					tf.Editable = true;
