@@ -112,7 +112,6 @@ namespace RichTextEdiN
 		private void boldToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 			if (Module1.DispMode != DisplayMode.FLogo) {
-				bool? tmp;
 				// The flag is added only when its bit is clear, so the sum never carries into
 				// another bit. For example, Regular 0 plus Bold 1 gives 1, and a later Italic 2
 				// gives 3; a second Bold click leaves 3 unchanged.
@@ -121,8 +120,7 @@ namespace RichTextEdiN
 				// Selection applies bold to the marked text, and InputFormat applies it to text
 				// typed next; both are set so the two stay in step.
 				richTextASCII.Selection.Bold = true;
-				tmp = true;
-				richTextASCII.InputFormat.Bold = tmp;
+				richTextASCII.InputFormat.Bold = true;
 			}
 			else {
 				Console.Beep(1000, 70);
@@ -136,12 +134,10 @@ namespace RichTextEdiN
 		private void italicToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 			if (Module1.DispMode != DisplayMode.FLogo) {
-				bool? tmp;
 				if (0 == (Convert.ToInt32(RichTFontStyle) & Convert.ToInt32(FontStyle.Italic)))
 					RichTFontStyle += Convert.ToInt32(FontStyle.Italic);
 				richTextASCII.Selection.Italic = true;
-				tmp = true;
-				richTextASCII.InputFormat.Italic = tmp;
+				richTextASCII.InputFormat.Italic = true;
 			}
 			else {
 				Console.Beep(1000, 70);
@@ -155,20 +151,16 @@ namespace RichTextEdiN
 		private void boldItalicToolStripMenuItem_Click(System.Object sender, System.EventArgs e)
 		{
 			if (Module1.DispMode != DisplayMode.FLogo) {
-				bool? tmp;
 				// Italic and bold are each guarded separately, so a style that already holds one
 				// of them still gains only the missing bit.
 				if (0 == (Convert.ToInt32(RichTFontStyle) & Convert.ToInt32(FontStyle.Italic)))
 					RichTFontStyle += Convert.ToInt32(FontStyle.Italic);
 				richTextASCII.Selection.Italic = true;
-				bool? tmp2;
-				tmp2 = true;
-				richTextASCII.InputFormat.Italic = tmp2;
+				richTextASCII.InputFormat.Italic = true;
 				if (0 == (Convert.ToInt32(RichTFontStyle) & Convert.ToInt32(FontStyle.Bold)))
 					RichTFontStyle += Convert.ToInt32(FontStyle.Bold);
 				richTextASCII.Selection.Bold = true;
-				tmp = true;
-				richTextASCII.InputFormat.Bold = tmp;
+				richTextASCII.InputFormat.Bold = true;
 			}
 			else {
 				Console.Beep(1000, 70);
@@ -352,8 +344,8 @@ namespace RichTextEdiN
 			// shorter leaves FirstStart true and opens no document.
 			if (FileNameString.Length > 3) {
 				StartRichTextEditor();
-				bool TempFileNameSet = OpenFileDirect(FileNameString);
-				if (!TempFileNameSet) {
+				bool opened = OpenFileDirect(FileNameString);
+				if (!opened) {
 					string caption = " * Datei nicht gefunden * ";
 					MessageBox.Show(this, "Kommandozeile sagt -> Öffne Datei: " + FileNameString + caption + " oder System Fehler!", caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
@@ -630,12 +622,12 @@ namespace RichTextEdiN
 		}
 		private void buttonClose_Click(System.Object sender, System.EventArgs e)
 		{
-            bool t;
+            bool doDeactivate;
             if (Module1.DisableDeactivation)
-                t = Module1.DoDeactivate;
+                doDeactivate = Module1.DoDeactivate;
             else
-                t = true;
-            Module1.DoDeactivate = t;
+                doDeactivate = true;
+            Module1.DoDeactivate = doDeactivate;
 
 
         }
@@ -778,10 +770,7 @@ namespace RichTextEdiN
 		private void CodePageDropDownInit()
 		{
 
-			{
-				var withBlock = listBoxCodepages;
-				withBlock.Enabled = true;
-			}
+			listBoxCodepages.Enabled = true;
 			Basic_Encodings_Names = new string[] {
 				"ANSI = UTF7",
 				Encoding.Unicode.EncodingName,
@@ -812,8 +801,7 @@ namespace RichTextEdiN
 
 			// Allows about 7 pixels per character plus one spare character. For example, a longest
 			// name of 20 characters gives 147 by 25.
-			Size MyToolSize = new Size((width+ 1) * 7, 25);
-			listBoxCodepages.Size = MyToolSize;
+			listBoxCodepages.Size = new Size((width+ 1) * 7, 25);
 
 			listBoxCodepages.MaxDropDownItems = 6;
 
@@ -824,10 +812,9 @@ namespace RichTextEdiN
 			listBoxCodepages.SelectedIndex = CodePageIndex;
 			// CodePageIndex must lie between 0 and 5.
 			ActualEncoding = Basic_Encodings[CodePageIndex];
-			ToolStripComboBox CBox = listBoxCodepages;
 			listBoxCodepages.Text = "Verfügbare Codierungen";
 			listBoxCodepages.ToolTipText = "Verfügbare Codierungen";
-			CBox.ComboBox.Dock = DockStyle.Top;
+			listBoxCodepages.ComboBox.Dock = DockStyle.Top;
 			GC.KeepAlive(this);
 
 		}
@@ -847,8 +834,7 @@ namespace RichTextEdiN
 		/// </summary>
 		public void Forbid_Deactivation_Main()
 		{
-			bool devisible = true;
-			if (devisible == timer1.Enabled)
+			if (timer1.Enabled)
 			{
 				timer1.Enabled = false;
 				timer1.Stop();
