@@ -500,7 +500,7 @@ namespace RichTextEdiN
             }
             else
             {
-                // With no document open, so the click only gives an audible
+                // With no document open the click only gives an audible
                 // refusal.
                 Console.Beep(1000, 70);
                 Console.Beep(1500, 50);

@@ -96,7 +96,7 @@ namespace RichTextEdiN
 			var lFormatException = default(FormatException);
 			lOverflowException = null;
 
-			// In ANSI display mode there is no rich text to format, so the request only beeps and
+			// With no document open there is no rich text to format, so the request only beeps and
 			// changes nothing.
 			if (DisplayMode.FLogo ==Module1.DispMode)
             {
