@@ -73,12 +73,6 @@ namespace RichTextEdiN
         public static TextOrientation TBTextAlign = TextOrientation.Left;
         public static int LastMouseX;
 
-        // Halves round away from zero.
-        public static double round(double x)
-        {
-            return Math.Round(x, MidpointRounding.AwayFromZero);
-        }
-
         // The three decoders of the .rtfq format (RichTextEdi.Compress.cs writes it). Each reads
         // the first inSize bytes of input and returns the bytes written to output, 0 on failure.
 

@@ -360,7 +360,7 @@ namespace RichTextEdiN
                     // value 21 of maximum 42 gives 21*200.5/42 = 100.25, which rounds to 100, plus
                     // 3 = 103.
                     double xpos = ((double)trackBar1.Value * (TrackerRange + 0.5));
-                    TRB_wohin = (int)Module1.round(xpos / (double)trackBar1.Maximum) + 3;
+                    TRB_wohin = (int)Math.Round(xpos / (double)trackBar1.Maximum, MidpointRounding.AwayFromZero) + 3;
 
                     //Cortinafarbbalken
                     if (Control.MousePosition.X < Module1.LastMouseX) Cortina_Counter -= 1; else Cortina_Counter +=1;
@@ -479,7 +479,7 @@ namespace RichTextEdiN
             // that the Design-mode drawing uses.
             double Faktor = ((double)trackBar1.Maximum * X_minus_Location);
             double div = (Faktor / ((double)trackBar1.Width - 16 + 0.5));
-            pos = (int)Module1.round(div);  // der abgerundete Marker-Wert
+            pos = (int)Math.Round(div, MidpointRounding.AwayFromZero);  // der abgerundete Marker-Wert
             // The remainder is the click's distance from the estimated tick, in pixels. If it is
             // at least half a step past the tick the position moves up one; if it is more than
             // half a step before, it moves down one.
