@@ -25,7 +25,7 @@ namespace RichTextEdiN
             filetoopen = (string)LastFilesOpened.SelectedItem; // Convert item in string
             if (filetoopen != null && filetoopen.Length > 3)
             {
-                if ((int)Module1.DispMode != (int)DisplayMode.FLogo)
+                if (Module1.DispMode != DisplayMode.FLogo)
                 {
                     if (AskSaveFile)
                     {

@@ -18,7 +18,6 @@ namespace RichTextEdiN
 			string backslash, textsettings, lastfiles;
 			IOException Bang = null;
 			Exception LastFilesError = null;
-			RichTextEdi ACHTUNG1;
 			
 			textsettings = "";
 			Application.CurrentInputLanguage = PC_Language;
@@ -70,8 +69,7 @@ namespace RichTextEdiN
 			} catch (Exception missedlog) {
 				LastFilesError = missedlog;
 			}
-            ACHTUNG1 = this;
-            GC.KeepAlive((Object)ACHTUNG1);
+            GC.KeepAlive(this);
 		}
 
 		public RichTextEdi()
@@ -96,7 +94,6 @@ namespace RichTextEdiN
 		[DebuggerNonUserCode()]
 		private void DisposeComponents()
 		{
-			RichTextEdi ACHTUNG;
 			
 			// Settings are saved before the designer components are disposed, while
 			// LastFilesOpened and the other controls can still be read.
@@ -104,18 +101,16 @@ namespace RichTextEdiN
 			if (components != null) {
 				components.Dispose();
 			}
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 
 		private void exitToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG1;
 			
 			Forbid_Deactivation_Main();
 			// In logo mode nothing is open, so the save prompt is skipped and the program exits at
 			// once.
-			if (AskSaveFile && (int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (AskSaveFile && Module1.DispMode != DisplayMode.FLogo) {
 				closeToolButton_Click(eventSender, eventArgs);
 				// closeToolButton_Click reports the user's choice through
 				// GetResultFromVoidFunctions; Abort or Cancel keeps the program running.
@@ -128,13 +123,11 @@ namespace RichTextEdiN
 				}
 			}
 			Application.Exit();
-			ACHTUNG1 = this;
-			GC.KeepAlive((Object)ACHTUNG1);
+			GC.KeepAlive(this);
 		}
 
 		private void openFileDialog1_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			RichTextEdi ACHTUNG1;
 			
 			// The same dialog serves both opening a file and choosing a file to insert; PasteFile
 			// selects which field receives the name.
@@ -170,25 +163,22 @@ namespace RichTextEdiN
 					}
 				}
 			}
-			ACHTUNG1 = this;
-			GC.KeepAlive((Object)ACHTUNG1);
+			GC.KeepAlive(this);
 		}
 
 		private void closeToolButton_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
 			
-			RichTextEdi ACHTUNG3;
 			
 			// The beep sequence in logo mode marks a command that has no document to act on.
-			if ((int) Module1.DispMode == (int) DisplayMode.FLogo)
+			if (Module1.DispMode == DisplayMode.FLogo)
 			{
 				Console.Beep(1000, 70);
 				Console.Beep(1500, 50);
 				Console.Beep(500, 50);
 				Console.Beep(1500, 50);
 				Console.Beep(1000, 70);
-				ACHTUNG3 = this;
-				GC.KeepAlive((Object)ACHTUNG3);
+				GC.KeepAlive(this);
 				return;
 			}
 			
@@ -281,10 +271,8 @@ namespace RichTextEdiN
 			// current value.
 			Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate: true;
 			
-			RichTextEdi ACHTUNG2;
 			
-			ACHTUNG2 = this;
-			GC.KeepAlive((Object)ACHTUNG2);
+			GC.KeepAlive(this);
 		}
 
 		private void Setup_Language()
@@ -301,16 +289,13 @@ namespace RichTextEdiN
 			richTextASCII.IsLanguageDetectionEnabled = false;
 			richTextASCII.Refresh();
 			
-			RichTextEdi ACHTUNG;
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		private void saveToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				saveFileDialog1.DefaultExt = "rtf";
 				string FilterSep = "|";
 				saveFileDialog1.Filter = "RichText Dateien " + "(*.rtf, *.wri)|*.rtf; *.wri" + FilterSep + "Text Dateien " + "(*.txt, *.log, *.ini, *.inf)|*.txt; *.log; *.ini; *.inf" + FilterSep + "HTML-Dateien " + "(*.htm, *.html)|*.htm; *.html" + FilterSep + "Alle Dateien " + "(*.*)|*.*";
@@ -328,14 +313,12 @@ namespace RichTextEdiN
 				Console.Beep(500, 50);
 				Console.Beep(1500, 50);
 				Console.Beep(1000, 70);
-				ACHTUNG = this;
-				GC.KeepAlive((Object)ACHTUNG);
+				GC.KeepAlive(this);
 			}
 		}
 
 		private void aboutToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG5;
 			
 			Forbid_Deactivation_Main();
 			
@@ -351,8 +334,7 @@ namespace RichTextEdiN
 			} catch (Exception e27msg) {
 			}
 			
-			ACHTUNG5 = this;
-			GC.KeepAlive((Object)ACHTUNG5);
+			GC.KeepAlive(this);
 		}
 
 		/// <summary>
@@ -369,10 +351,8 @@ namespace RichTextEdiN
 			FileType = FileType.ToLower();
 			PathNameString = Datei.DirectoryName;
 			
-			RichTextEdi ACHTUNG;
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		private void PasteFileStrings()
 		{
@@ -383,10 +363,8 @@ namespace RichTextEdiN
 			InsertFileType = InsertFileType.ToLower();
 			InsertFilePath = Datei.DirectoryName;
 			
-			RichTextEdi ACHTUNG;
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		/// <summary>
 		/// Picks the load or save stream type and display mode from FileType and builds the status
@@ -470,10 +448,8 @@ namespace RichTextEdiN
 			// \r\n<date> <time>:".
 			HeaderString = HeaderString + "\r\n" + DatumX.ToLongDateString() + " " + DatumX.ToLongTimeString() + ":";
 
-			RichTextEdi ACHTUNG;
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		private void SaveDialogAndSave()
 		{
@@ -533,20 +509,18 @@ namespace RichTextEdiN
 		    Exception e;
 		    Exception bang2 = null;
 		    e = null;
-			RichTextEdi ACHTUNG;
 			
 			DateTime MyTime = new DateTime();
 			string hilfs = StatusBar.Text;
 			byte[] MyByteArray = null;
 			
-			if ((int) Module1.DispMode == (int) DisplayMode.FLogo) {
+			if (Module1.DispMode == DisplayMode.FLogo) {
 				Console.Beep(1000, 70);
 				Console.Beep(1500, 50);
 				Console.Beep(500, 50);
 				Console.Beep(1500, 50);
 				Console.Beep(1000, 70);
-				ACHTUNG = this;
-				GC.KeepAlive((Object)ACHTUNG);
+				GC.KeepAlive(this);
 				return;
 			} else {
 				Forbid_Deactivation_Main();
@@ -640,23 +614,19 @@ namespace RichTextEdiN
 				}
 			}
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		private void saveFileDialog1_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			RichTextEdi ACHTUNG;
 			
 			// FileNameString takes the chosen name before ShowDialog returns, and
 			// SaveDialogAndSave restores it if the save fails.
 			FileNameString = saveFileDialog1.FileName.ToString();
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		private void MainWin_Activated(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG;
 			
 			Boolean TimerRunning = true;
 			
@@ -677,24 +647,20 @@ namespace RichTextEdiN
 				richTextASCII.Focus();
 			}
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 
 		private void MainWin_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG1;
 			
 			Timer_Trackbar_Tick(eventSender, eventArgs);
 			TopMost = false;
 			
-			ACHTUNG1 = this;
-			GC.KeepAlive((Object)ACHTUNG1);
+			GC.KeepAlive(this);
 		}
 
 		private void timer1_Tick(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG2;
 			
 			// Each tick lowers opacity by 0.0035, so falling from 1 to 0.3 takes about 200 ticks.
 			// Clearing DoDeactivate at any point snaps it back to full opacity.
@@ -725,8 +691,7 @@ namespace RichTextEdiN
 				}
 			}
 			
-			ACHTUNG2 = this;
-			GC.KeepAlive((Object)ACHTUNG2);
+			GC.KeepAlive(this);
 		}
 
 		private void MainWin_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -734,9 +699,8 @@ namespace RichTextEdiN
 		}
 		private void selectAllToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.SelectAll();
 			} else {
 				Console.Beep(1000, 70);
@@ -746,14 +710,12 @@ namespace RichTextEdiN
 				Console.Beep(1000, 70);
 			}
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		private void cutToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.Cut();
 			} else {
 				Console.Beep(1000, 70);
@@ -763,14 +725,12 @@ namespace RichTextEdiN
 				Console.Beep(1000, 70);
 			}
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 		private void copyToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.Copy();
 			} else {
 				Console.Beep(1000, 70);
@@ -780,19 +740,16 @@ namespace RichTextEdiN
 				Console.Beep(1000, 70);
 			}
 			
-			ACHTUNG = this;
-			GC.KeepAlive((Object)ACHTUNG);
+			GC.KeepAlive(this);
 		}
 
 		private void pasteToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG1;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.Paste();
 				
-				ACHTUNG1 = this;
-				GC.KeepAlive((Object)ACHTUNG1);
+				GC.KeepAlive(this);
 			} else {
 				Console.Beep(1000, 70);
 				Console.Beep(1500, 50);
@@ -800,16 +757,14 @@ namespace RichTextEdiN
 				Console.Beep(1500, 50);
 				Console.Beep(1000, 70);
 				
-				ACHTUNG1 = this;
-				GC.KeepAlive((Object)ACHTUNG1);
+				GC.KeepAlive(this);
 			}
 		}
 
 		private void undoToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG2;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				// UndoOK records whether undo or redo was last used; the buttons are only disabled
 				// here, so enabling them again is left to code outside these handlers.
 				UndoOK = true;
@@ -826,15 +781,13 @@ namespace RichTextEdiN
 				Console.Beep(1000, 70);
 			}
 			
-			ACHTUNG2 = this;
-			GC.KeepAlive((Object)ACHTUNG2);
+			GC.KeepAlive(this);
 		}
 
 		private void redoToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG3;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				UndoOK = false;
 				richTextASCII.Redo();
 				if (!richTextASCII.CanRedo) {
@@ -849,15 +802,13 @@ namespace RichTextEdiN
 				Console.Beep(1000, 70);
 			}
 			
-			ACHTUNG3 = this;
-			GC.KeepAlive((Object)ACHTUNG3);
+			GC.KeepAlive(this);
 		}
 
 		private void leftToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG4;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Left;
 				
 				Module1.TBTextAlign = TextOrientation.Left;
@@ -877,14 +828,12 @@ namespace RichTextEdiN
 				Console.Beep(1000, 70);
 			}
 			
-			ACHTUNG4 = this;
-			GC.KeepAlive((Object)ACHTUNG4);
+			GC.KeepAlive(this);
 		}
 		private void centerToolStripMenuItem_Click(System.Object eventSender, System.EventArgs eventArgs)
 		{
-			RichTextEdi ACHTUNG5;
 			
-			if ((int) Module1.DispMode != (int) DisplayMode.FLogo) {
+			if (Module1.DispMode != DisplayMode.FLogo) {
 				richTextASCII.Selection.ParagraphFormat.Alignment = TXTextControl.HorizontalAlignment.Center;
 				Module1.TBTextAlign = TextOrientation.Center;
 				leftToolStripMenuItem.Checked = false;
@@ -903,8 +852,7 @@ namespace RichTextEdiN
 				Console.Beep(1000, 70);
 			}
 			
-			ACHTUNG5 = this;
-			GC.KeepAlive((Object)ACHTUNG5);
+			GC.KeepAlive(this);
 		}
 	}
 }
