@@ -401,7 +401,7 @@ namespace RichTextEdiN
 
         private void decompressFileToolStripMenuItem_Click(object sender, EventArgs e) { Console.Beep(1000, 70); Console.Beep(1500, 50); Console.Beep(500, 50); Console.Beep(1500, 50); Console.Beep(1000, 70); GC.KeepAlive(this); }
 
-        private unsafe byte[] TEdiDeCompress(byte[] ArrayToDeCompress)
+        private byte[] TEdiDeCompress(byte[] ArrayToDeCompress)
         {
             byte i;
             uint XX, TEdiHeaderLen, TEdiPadLen;
@@ -603,7 +603,7 @@ namespace RichTextEdiN
             Module1.DoDeactivate = (Module1.DisableDeactivation ? Module1.DoDeactivate : true);
         }
 
-        private unsafe void openCompressedToolStripMenuItem_Click(object sender, EventArgs e)
+        private void openCompressedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             byte[] Buffer;
             string extension, info2;

@@ -300,7 +300,7 @@ namespace RichTextEdiN
             this.aBToolStripMenuItem2.Click += this.aBToolStripMenuItem2_Click;
             this.iIiToolStripMenuItem2 = new ToolStripMenuItem { Name = "iIiToolStripMenuItem2", Text = "i) ii) iii)" };
             this.iIiToolStripMenuItem2.Click += this.iIiToolStripMenuItem2_Click;
-            this.structeredNumberingToolStripMenuItem = new ToolStripMenuItem { Name = "structeredNumberingToolStripMenuItem", Text = "Gegliederte Nummerierung" };
+            this.structuredNumberingToolStripMenuItem = new ToolStripMenuItem { Name = "structuredNumberingToolStripMenuItem", Text = "Gegliederte Nummerierung" };
             this.toolStripMenuItem14 = new ToolStripMenuItem { Name = "toolStripMenuItem14", Text = "1. 2. 3." };
             this.toolStripMenuItem14.Click += this.toolStripMenuItem14_Click;
             this.a2ToolStripMenuItem = new ToolStripMenuItem { Name = "a2ToolStripMenuItem", Text = "a. b. c." };
@@ -726,7 +726,7 @@ namespace RichTextEdiN
                 this.timeToolStripMenuItem3, this.timeLongToolStripMenuItem3, this.dateTimeToolStripMenuItem2,
                 this.dateSelectToolStripMenuItem1, this.fileNameToolStripMenuItem1, this.fileNamePathToolStripMenuItem,
                 this.toolStripSeparator26, this.bulletToolStripMenuItem, this.numberingToolStripMenuItem,
-                this.structeredNumberingToolStripMenuItem, this.toolStripSeparator27, this.hyperlinkToolStripMenuItem,
+                this.structuredNumberingToolStripMenuItem, this.toolStripSeparator27, this.hyperlinkToolStripMenuItem,
                 this.editHyperlinkToolStripMenuItem1, this.toolStripSeparator32, this.textFieldToolStripMenuItem,
                 this.contentsToolStripMenuItem, this.indexToolStripMenuItem, this.toolStripSeparator45,
                 this.headerAndFooterToolStripMenuItem });
@@ -736,7 +736,7 @@ namespace RichTextEdiN
                 this.toolStripMenuItem2, this.aBToolStripMenuItem, this.aBToolStripMenuItem1, this.iIiToolStripMenuItem,
                 this.iIIToolStripMenuItem1, this.toolStripSeparator19, this.toolStripMenuItem3, this.aBToolStripMenuItem2,
                 this.iIiToolStripMenuItem2 });
-            this.structeredNumberingToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
+            this.structuredNumberingToolStripMenuItem.DropDownItems.AddRange(new ToolStripItem[] {
                 this.toolStripMenuItem14, this.a2ToolStripMenuItem, this.aToolStripMenuItem, this.iToolStripMenuItem,
                 this.iToolStripMenuItem1, this.toolStripSeparator43, this.toolStripMenuItem15, this.aToolStripMenuItem1,
                 this.iToolStripMenuItem2 });

@@ -285,7 +285,7 @@ namespace RichTextEdiN
         string LinkBuffer;
         string LinkBuffer_prev;
         string LinkEnd;        
-        string LinkCHeck;
+        string LinkCheck;
 
         bool HLFound; //true if a hyperlink is found
         bool HLChecked = false; //To prevent Hyperlink dialog from opening as soon as cursor pos changes        
@@ -569,7 +569,7 @@ namespace RichTextEdiN
         private ToolStripButton StructNumberedButton;
         private ToolStripSeparator toolStripSeparator_7;
         private ToolStripMenuItem justifyToolStripMenuItem;
-        private ToolStripMenuItem structeredNumberingToolStripMenuItem;
+        private ToolStripMenuItem structuredNumberingToolStripMenuItem;
         private ToolStripSeparator toolStripSeparatorR1;
         private ToolStripMenuItem tableToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator24;

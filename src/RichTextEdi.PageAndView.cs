@@ -507,10 +507,10 @@ namespace RichTextEdiN
                 // parent dropdown is then closed and the submenu opened again, which leaves only
                 // the submenu showing.
                 insertToolStripMenuItem.ShowDropDown();
-                structeredNumberingToolStripMenuItem.ShowDropDown();
+                structuredNumberingToolStripMenuItem.ShowDropDown();
 
                 insertToolStripMenuItem.DropDown.Close();
-                structeredNumberingToolStripMenuItem.ShowDropDown();  // open submenu always
+                structuredNumberingToolStripMenuItem.ShowDropDown();  // open submenu always
             }
             else
             {

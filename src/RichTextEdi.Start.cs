@@ -51,9 +51,9 @@ namespace RichTextEdiN
 			// The form's, until StartRichTextEditor takes the editor's (Mono never shows a control whose handle was made while hidden).
 			graf = CreateGraphics();
 			LinkColor = Color.Blue;
-			// Keys that end a typed word (LinkEnd) or stand after it (LinkCHeck); '.', ':' and '/' belong to addresses.
+			// Keys that end a typed word (LinkEnd) or stand after it (LinkCheck); '.', ':' and '/' belong to addresses.
 			LinkEnd = " \t\r\n";
-			LinkCHeck = ",;!?()[]{}<>\"'";
+			LinkCheck = ",;!?()[]{}<>\"'";
 			lanbutback = Color.Silver;
 			lanbutover = Color.PaleGreen;
 			lanbutdown = Color.LimeGreen;

@@ -430,14 +430,14 @@ namespace RichTextEdiN
 
         /// <summary>
         /// While typing, each key is collected into LinkBuffer so that an address can be turned
-        /// into a link when a delimiter key ends it. Any key found in LinkEnd or LinkCHeck ends the
+        /// into a link when a delimiter key ends it. Any key found in LinkEnd or LinkCheck ends the
         /// word.
         /// </summary>
         private void richTextASCII_KeyPress(object sender, KeyPressEventArgs e)
         {
             string newBuffer;
             string text = e.KeyChar.ToString();
-            if (!LinkEnd.Contains(text) && !LinkCHeck.Contains(text))
+            if (!LinkEnd.Contains(text) && !LinkCheck.Contains(text))
             {
 
                 // Backspace shortens the buffer by one character. When the buffer would become
