@@ -19,7 +19,7 @@ namespace RichTextEdiN
             int lastIndex = cultures.Length - 1;
             var cultureNames = new string[lastIndex + 1];
             int maxLength = 0;
-            ((ToolStripControlHost) this.toolStripComboBoxCultures).Text = "Verfügbare Kulturen";
+            this.toolStripComboBoxCultures.Text = "Verfügbare Kulturen";
             this.toolStripComboBoxCultures.ToolTipText = "Verfügbare Kulturen";
             this.toolStripComboBoxCultures.ComboBox.Dock = DockStyle.Top;
             this.toolStripComboBoxCultures.MaxDropDownItems = 12;
@@ -60,22 +60,22 @@ namespace RichTextEdiN
                 while (matchIndex <= lastIndex);
                 sortedIndex = sortedIndex + 1;
             }
-            ((ToolStripControlHost) this.toolStripComboBoxCultures).Size = new Size(maxLength * 5, 25);
-            ((ToolStripControlHost) this.toolStripComboBoxCultures).Enabled = true;
-            GC.KeepAlive((object)this);
+            this.toolStripComboBoxCultures.Size = new Size(maxLength * 5, 25);
+            this.toolStripComboBoxCultures.Enabled = true;
+            GC.KeepAlive(this);
         }
 
         private int GetStartPCProgramCulture_Index()
         {
             int index = Array.IndexOf<CultureInfo>(this.AvailableCultures, StartPCProgramCult);
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return index;
         }
 
         private int GetMainProgramCulture_Index()
         {
             int index = Array.IndexOf<CultureInfo>(this.AvailableCultures, MainProgramLangCult);
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return index;
         }
 
@@ -83,7 +83,7 @@ namespace RichTextEdiN
         {
             this.Forbid_Deactivation_Main();
             this.toolStripComboBoxCultures.DroppedDown = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxCultures_SelectedIndexChanged(object sender, EventArgs e)
@@ -133,7 +133,7 @@ namespace RichTextEdiN
         {
             this.Forbid_Deactivation_Main();
             this.toolStripComboBoxLanguage.DroppedDown = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxLanguage_DropDown(object sender, EventArgs e)
@@ -146,7 +146,7 @@ namespace RichTextEdiN
             this.toolStripComboBoxLanguage.DroppedDown = false;
             this.configureToolStripMenuItem.DropDown.Close();
             Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxLanguage_SelectedIndexChanged(object sender, EventArgs e)
@@ -169,9 +169,9 @@ namespace RichTextEdiN
                 {
                     this.setPC_defaultLanguage = false;
                     PC_Language = activeLanguage;
-                    ((ButtonBase)this.Button_LPC).FlatAppearance.MouseDownBackColor = this.lanbutdown;
-                    ((ButtonBase)this.Button_LPC).FlatAppearance.MouseOverBackColor = this.lanbutdown;
-                    ((Control)this.Button_LPC).BackColor = this.lanbutdown;
+                    this.Button_LPC.FlatAppearance.MouseDownBackColor = this.lanbutdown;
+                    this.Button_LPC.FlatAppearance.MouseOverBackColor = this.lanbutdown;
+                    this.Button_LPC.BackColor = this.lanbutdown;
                 }
                 else
                 {
@@ -189,7 +189,7 @@ namespace RichTextEdiN
             this.AvailableLanguages = new InputLanguage[count];
             string[] languageNames = new string[count];
             int maxLength = 0;
-            ((ToolStripControlHost) this.toolStripComboBoxLanguage).Text = "Installierte Sprachen" + Microsoft.VisualBasic.Constants.vbCrLf + "Eine Sprache, die hier fehlt, muss erst am Computer installiert werden. " + Microsoft.VisualBasic.Constants.vbCrLf;
+            this.toolStripComboBoxLanguage.Text = "Installierte Sprachen" + Microsoft.VisualBasic.Constants.vbCrLf + "Eine Sprache, die hier fehlt, muss erst am Computer installiert werden. " + Microsoft.VisualBasic.Constants.vbCrLf;
             this.toolStripComboBoxLanguage.ToolTipText = "Installierte Sprachen" + Microsoft.VisualBasic.Constants.vbCrLf + "Eine Sprache, die hier fehlt, muss erst am Computer installiert werden. " + Microsoft.VisualBasic.Constants.vbCrLf;
             this.toolStripComboBoxLanguage.ComboBox.Dock = DockStyle.Top;
             this.toolStripComboBoxLanguage.MaxDropDownItems = 12;
@@ -226,10 +226,10 @@ namespace RichTextEdiN
                 while (index2 < count);
                 sortedIndex = sortedIndex + 1;
             }
-            ((ToolStripControlHost) this.toolStripComboBoxLanguage).Size = new Size(maxLength * 6, 25);
-            ((ToolStripControlHost) this.toolStripComboBoxLanguage).Enabled = true;
+            this.toolStripComboBoxLanguage.Size = new Size(maxLength * 6, 25);
+            this.toolStripComboBoxLanguage.Enabled = true;
             (installedInputLanguages as IDisposable)?.Dispose();
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void LanguageDropDownInit()
@@ -244,7 +244,7 @@ namespace RichTextEdiN
             this.Language_Set = true;
             this.toolStripComboBoxLanguage.SelectedIndex = this.LanguageIndex;
             this.toolStripComboBoxLanguage.Visible = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxLanguage_Enter(object sender, EventArgs e)
@@ -256,7 +256,7 @@ namespace RichTextEdiN
         {
             this.Forbid_Deactivation_Main();
             this.toolStripComboBoxLanguage.DroppedDown = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void openRichtextToolStripMenuItem_Click(object sender, EventArgs e)
@@ -298,7 +298,7 @@ namespace RichTextEdiN
             IsCurrentThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
             IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
             Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void richTextToolStripMenuItem_Click(object sender, EventArgs e)
@@ -327,7 +327,7 @@ namespace RichTextEdiN
                     this.buttonColumnWidthClose.Visible = false;
                     this.buttonColumnWidthOK.Visible = false;
                     this.panelColumnwidth.Visible = false;
-                    ((Control) this.richTextASCII).Enabled = true;
+                    this.richTextASCII.Enabled = true;
                     this.LabelTextHyperlink.Visible = false;
                     this.Label_Hyperlink.Visible = false;
                     this.panelHyperlink.Visible = false;
@@ -351,7 +351,7 @@ namespace RichTextEdiN
                 this.Initialize_FontSize_Controls();
                 this.richTextASCII.ClearUndo();
                 this.richTextASCII.AllowUndo = flag;
-                ((Control) this.buttonBarStyles).Enabled = flag;
+                this.buttonBarStyles.Enabled = flag;
                 this.richTextASCII.ResetParagraphFormat();
                 this.richTextASCII.ResetContents();
                 this.TextBoxColumn.Visible = false;
@@ -360,21 +360,21 @@ namespace RichTextEdiN
                 this.buttonColumnWidthClose.Visible = false;
                 this.buttonColumnWidthOK.Visible = false;
                 this.panelColumnwidth.Visible = false;
-                ((Control) this.richTextASCII).Enabled = flag;
+                this.richTextASCII.Enabled = flag;
                 this.LabelTextHyperlink.Visible = false;
                 this.Label_Hyperlink.Visible = false;
                 this.panelHyperlink.Visible = false;
                 this.FileLoaded = false;
                 this.Setup_Language();
-                ((Control) this.richTextASCII).Visible = false;
+                this.richTextASCII.Visible = false;
                 this.SetStatusBar("");
                 this.Text = "QuariRia RichTextEdi " + "    ";
                 Module1.DispMode = RichTextEdiN.DisplayMode.FLogo;
                 this.Initialize_FontSize_Controls();
                 this.Button_Info.Visible = false;
-                ((Control) this.rulerBar1).Visible = false;
-                ((Control) this.rulerBar2).Visible = false;
-                ((Control) this.statusBar1).Visible = false;
+                this.rulerBar1.Visible = false;
+                this.rulerBar2.Visible = false;
+                this.statusBar1.Visible = false;
                 this.Tracker_Info.Visible = false;
                 this.TRB_resolution = 20.0;
                 this.trackBar1.Visible = flag;
@@ -383,12 +383,12 @@ namespace RichTextEdiN
                 this.trackBar1.Value = 0;
                 this.Show_Margins_On = false;
                 this.OtherFormat = false;
-                ((ToolStripControlHost) this.toolStripComboBoxFontFamily).Enabled = false;
-                ((ToolStripControlHost) this.TextBoxSize).Enabled = false;
-                ((Control) this.buttonBarStyles).Enabled = false;
-                ((Control) this.sidebar1).Visible = false;
-                ((Control) this.sidebar2).Visible = false;
-                ((Control) this.sidebar3).Visible = false;
+                this.toolStripComboBoxFontFamily.Enabled = false;
+                this.TextBoxSize.Enabled = false;
+                this.buttonBarStyles.Enabled = false;
+                this.sidebar1.Visible = false;
+                this.sidebar2.Visible = false;
+                this.sidebar3.Visible = false;
                 Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
                 this.FirstStart = false;
             }
@@ -411,7 +411,7 @@ namespace RichTextEdiN
             this.Initialize_FontSize_Controls();
             this.richTextASCII.ClearUndo();
             this.richTextASCII.AllowUndo = flag;
-            ((Control) this.buttonBarStyles).Enabled = flag;
+            this.buttonBarStyles.Enabled = flag;
             this.SetPageDefault();
             Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
         }
@@ -441,7 +441,7 @@ namespace RichTextEdiN
             catch (ArgumentException)
             {
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return applied;
         }
 
@@ -461,7 +461,7 @@ namespace RichTextEdiN
             catch (ArgumentException)
             {
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return applied;
         }
 
@@ -484,7 +484,7 @@ namespace RichTextEdiN
             catch (ArgumentException)
             {
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return applied;
         }
 
@@ -496,7 +496,7 @@ namespace RichTextEdiN
                 // RichTFontStyle tracks the style as a sum of FontStyle bits: Bold adds or removes
                 // 1 depending on the new state.
                 this.RichTFontStyle = !this.richTextASCII.Selection.Bold ? this.RichTFontStyle - 1 : this.RichTFontStyle + 1;
-                ((Control) this.richTextASCII).Focus();
+                this.richTextASCII.Focus();
             }
             else
             {
@@ -507,7 +507,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -518,7 +518,7 @@ namespace RichTextEdiN
                 this.richTextASCII.Selection.Italic = !this.richTextASCII.Selection.Italic;
                 // Italic adds or removes 2 in RichTFontStyle.
                 this.RichTFontStyle = !this.richTextASCII.Selection.Italic ? this.RichTFontStyle - 2 : this.RichTFontStyle + 2;
-                ((Control) this.richTextASCII).Focus();
+                this.richTextASCII.Focus();
             }
             else
             {
@@ -527,7 +527,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -547,7 +547,7 @@ namespace RichTextEdiN
                     this.richTextASCII.Selection.Underline = TXTextControl.FontUnderlineStyle.None;
                     this.RichTFontStyle = this.RichTFontStyle - 4;
                 }
-                ((Control) this.richTextASCII).Focus();
+                this.richTextASCII.Focus();
             }
             else
             {
@@ -556,7 +556,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -564,7 +564,7 @@ namespace RichTextEdiN
         {
             this.Forbid_Deactivation_Main();
             this.toolStripComboBoxFontFamily.DroppedDown = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void FontFamiliesDropDownInit()
@@ -582,15 +582,15 @@ namespace RichTextEdiN
                     maxLength = str.Length;
                 index = index + 1;
             }
-            ((ToolStripControlHost) this.toolStripComboBoxFontFamily).Size = new Size(lengthSum / this.ExistingFontFamilies.Length * 7, 25);
+            this.toolStripComboBoxFontFamily.Size = new Size(lengthSum / this.ExistingFontFamilies.Length * 7, 25);
             // The drop-down is wide enough for the longest family name plus one character, at 7
             // pixels each.
             this.toolStripComboBoxFontFamily.DropDownWidth = (maxLength + 1) * 7;
             this.toolStripComboBoxFontFamily.Visible = true;
             this.toolStripComboBoxFontFamily.MaxDropDownItems = 12;
             this.toolStripComboBoxFontFamily.ToolTipText = "Installierte Schriften (Schrift - Familien)";
-            ((ToolStripControlHost) this.toolStripComboBoxFontFamily).Enabled = false;
-            GC.KeepAlive((object)this);
+            this.toolStripComboBoxFontFamily.Enabled = false;
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxFontFamily_DropDown(object sender, EventArgs e)
@@ -610,9 +610,9 @@ namespace RichTextEdiN
         {
             this.FontFam_Set = false;
             if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
-                ((Control) this.richTextASCII).Focus();
+                this.richTextASCII.Focus();
             Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxFontFamily_SelectedIndexChanged(object sender, EventArgs e)
@@ -630,7 +630,7 @@ namespace RichTextEdiN
                 if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
                 {
                     this.ChangeFontFamRTF(name);
-                    ((Control) this.richTextASCII).Focus();
+                    this.richTextASCII.Focus();
                 }
                 else
                 {
@@ -641,14 +641,14 @@ namespace RichTextEdiN
                     Console.Beep(1000, 70);
                 }
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void FontSizeDropDownInit()
         {
             this.TextBoxSize.MaxLength = 6;
             this.TextBoxSize.Width = 45;
-            ((ToolStripControlHost) this.toolStripComboBoxFSize).Enabled = true;
+            this.toolStripComboBoxFSize.Enabled = true;
             int index = 0;
             ushort size = 4;
             // The fixed fractional entry 2.5 comes first, ahead of the integer steps, so the list
@@ -668,19 +668,19 @@ namespace RichTextEdiN
             // The fixed 99.75 entry comes last, above the largest step of 72, so the list stays
             // ascending.
             this.toolStripComboBoxFSize.Items.Add((object)99.75.ToString());
-            ((ToolStripControlHost) this.toolStripComboBoxFSize).Size = new Size(45, 25);
+            this.toolStripComboBoxFSize.Size = new Size(45, 25);
             this.toolStripComboBoxFSize.MaxDropDownItems = 12;
             this.toolStripComboBoxFSize.ToolTipText = "Schritte für Schrift Größe";
             this.toolStripComboBoxFSize.ComboBox.Dock = DockStyle.Top;
             this.toolStripComboBoxFSize.Visible = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxFSize_Click(object sender, EventArgs e)
         {
             this.Forbid_Deactivation_Main();
             this.toolStripComboBoxFSize.DroppedDown = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripComboBoxFSize_DropDown(object sender, EventArgs e)
@@ -692,7 +692,7 @@ namespace RichTextEdiN
         private void toolStripComboBoxFSize_DropDownClosed(object sender, EventArgs e)
         {
             if (RichTextEdiN.DisplayMode.FLogo != Module1.DispMode)
-                ((Control) this.richTextASCII).Focus();
+                this.richTextASCII.Focus();
             this.FontSize_Set = false;
         }
 
@@ -725,13 +725,13 @@ namespace RichTextEdiN
             this.toolStripButtonMinus.Visible = false;
             this.toolStripButtonPlus.Visible = false;
             this.toolStripComboBoxFSize.Visible = true;
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void toolStripButtonMinus_Click(object sender, EventArgs e)
         {
             double size;
-            string s = ((ToolStripControlHost) this.TextBoxSize).Text;
+            string s = this.TextBoxSize.Text;
             // Both ',' and '.' are replaced by the current culture's decimal separator, so "12,5"
             // and "12.5" parse the same way. A thousands separator is also turned into a decimal
             // point.
@@ -743,20 +743,20 @@ namespace RichTextEdiN
             }
             catch (FormatException ex1)
             {
-                ((ToolStripControlHost) this.TextBoxSize).Text = "";
+                this.TextBoxSize.Text = "";
                 string message = ex1.Message;
                 string str = "\r\n";
                 MessageBox.Show(this, message + str + "Die Größe sollte als Zahl eigegeben werden: xxx oder Dezimal xxx.xx" + str + "Beenden mit <EINGABE> oder Maus Doppelklick", "FEHLER: Falscher Eintrag für Schriftgröße" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return;
             }
             catch (OverflowException ex2)
             {
-                ((ToolStripControlHost) this.TextBoxSize).Text = "";
+                this.TextBoxSize.Text = "";
                 string message = ex2.Message;
                 string str = "\r\n";
                 MessageBox.Show(this, message + str + "Die Größe sollte als Zahl eigegeben werden: xxx oder Dezimal xxx.xx" + str + "Beenden mit <EINGABE> oder Maus Doppelklick", "FEHLER: Falscher Eintrag für Schriftgröße" + "        ", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return;
             }
             // Steps down by half a point and clamps at 2.5, the smallest list entry, with a beep
@@ -773,7 +773,7 @@ namespace RichTextEdiN
             }
             // Two decimals in the current culture, for example 11.50 or 11,50. This text is parsed
             // again by the apply routine.
-            ((ToolStripControlHost) this.TextBoxSize).Text = size.ToString("F2");
+            this.TextBoxSize.Text = size.ToString("F2");
             this.TextBoxSize_DoubleClick(sender, e);
         }
     }

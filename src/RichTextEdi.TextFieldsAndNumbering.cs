@@ -180,7 +180,7 @@ namespace RichTextEdiN
                 }
                 this.LastFilesOpened.DropDownWidth = 0 < widest ? widest : 56;
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -227,7 +227,7 @@ namespace RichTextEdiN
                     this.richTextASCII.ZoomFactor = 10;
                 }
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void RichTextEdi_Load(object sender, EventArgs e)
@@ -245,7 +245,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             else
             {
@@ -267,7 +267,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
                 return;
             }
             else
@@ -298,7 +298,7 @@ namespace RichTextEdiN
                             this.richTextASCII.Selection.ListFormat.Type = TXTextControl.ListType.Bulleted;
                             this.richTextASCII.InputFormat.BulletedList = true;
                             this.richTextASCII.Selection.ListFormat.TextAfterNumber = "";
-                            GC.KeepAlive((object)this);
+                            GC.KeepAlive(this);
                             return;
                         }
 
@@ -362,7 +362,7 @@ namespace RichTextEdiN
                     // no number format is applied.
                     default:
                         {
-                            GC.KeepAlive((object)this);
+                            GC.KeepAlive(this);
                             return;
                         }
 
@@ -384,7 +384,7 @@ namespace RichTextEdiN
                     this.richTextASCII.Selection.ListFormat.NumberFormat = numberFormat;
                 }
                 this.richTextASCII.Selection.ListFormat.CharAfterNumber = charAfterNumber;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -546,7 +546,7 @@ namespace RichTextEdiN
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void ButtonIndent_Click(object sender, EventArgs e)
@@ -572,7 +572,7 @@ namespace RichTextEdiN
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void strikeoutToolStripMenuItem_Click(object sender, EventArgs e)
@@ -600,7 +600,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -633,7 +633,7 @@ namespace RichTextEdiN
                 }
                 raise = cappedRaise;
                 this.richTextASCII.Selection.Baseline = raise;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             else
             {
@@ -642,7 +642,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -671,7 +671,7 @@ namespace RichTextEdiN
                 }
                 drop = cappedDrop;
                 this.richTextASCII.Selection.Baseline = -drop;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             else
             {
@@ -680,7 +680,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -701,7 +701,7 @@ namespace RichTextEdiN
                 this.richTextASCII.InputFormat.Subscript = false;
 
                 this.richTextASCII.InputFormat.Superscript = false;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
             else
             {
@@ -710,7 +710,7 @@ namespace RichTextEdiN
                 Console.Beep(500, 50);
                 Console.Beep(1500, 50);
                 Console.Beep(1000, 70);
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
