@@ -542,8 +542,8 @@ namespace RichTextEdiN
 
             System.Windows.Forms.Application.CurrentCulture = MainProgramLangCult;
 
-            IsCurrentThread.CurrentCulture = MainProgramLangCult;
-            IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+            MainThread.CurrentCulture = MainProgramLangCult;
+            MainThread.CurrentUICulture = MainProgramLangCult;
             HeaderStr = StatusBar.Text;
             saveFileDialog1.DefaultExt = "rtfq";
             extension = "rtfq";
@@ -597,8 +597,8 @@ namespace RichTextEdiN
             }
 
             System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-            IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-            IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+            MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+            MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
             SetStatusBar(HeaderStr);
             Module1.DoDeactivate = (Module1.DisableDeactivation ? Module1.DoDeactivate : true);
         }
@@ -668,8 +668,8 @@ namespace RichTextEdiN
             EncodedOpen = true;
             System.Windows.Forms.Application.CurrentCulture = MainProgramLangCult;
 
-            IsCurrentThread.CurrentCulture = MainProgramLangCult;
-            IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+            MainThread.CurrentCulture = MainProgramLangCult;
+            MainThread.CurrentUICulture = MainProgramLangCult;
             if (DialogResult.OK == openFileDialog1.ShowDialog())
             {
                 try
@@ -748,8 +748,8 @@ namespace RichTextEdiN
             }//if was canceld by user
             //Return If success or any type of failure
             System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-            IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-            IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+            MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+            MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
             Module1.DoDeactivate = (Module1.DisableDeactivation ? Module1.DoDeactivate : true);
             EncodedOpen = false;
         }

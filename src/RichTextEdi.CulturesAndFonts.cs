@@ -103,12 +103,12 @@ namespace RichTextEdiN
                 try
                 {
                     Application.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-                    IsCurrentThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-                    IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
+                    MainThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
+                    MainThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
                     // While sidebar3 is visible the UI culture stays at the program language, and
                     // only formatting follows the chosen culture.
                     if (this.sidebar3.Visible)
-                        IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+                        MainThread.CurrentUICulture = MainProgramLangCult;
                 }
                 catch (NotSupportedException)
                 {
@@ -291,12 +291,12 @@ namespace RichTextEdiN
             // The file dialog is shown in the program's main language. The chosen culture is
             // restored right after it closes.
             Application.CurrentCulture = MainProgramLangCult;
-            IsCurrentThread.CurrentCulture = MainProgramLangCult;
-            IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+            MainThread.CurrentCulture = MainProgramLangCult;
+            MainThread.CurrentUICulture = MainProgramLangCult;
             this.openFileDialog1.ShowDialog();
             Application.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-            IsCurrentThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
-            IsCurrentThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
+            MainThread.CurrentCulture = this.AvailableCultures[this.CultureIndex];
+            MainThread.CurrentUICulture = this.AvailableCultures[this.CultureIndex];
             Module1.DoDeactivate = !Module1.DisableDeactivation || Module1.DoDeactivate;
             GC.KeepAlive(this);
         }
@@ -735,8 +735,8 @@ namespace RichTextEdiN
             // Both ',' and '.' are replaced by the current culture's decimal separator, so "12,5"
             // and "12.5" parse the same way. A thousands separator is also turned into a decimal
             // point.
-            s = s.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-            s = s.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+            s = s.Replace(",", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+            s = s.Replace(".", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             try
             {
                 size = Convert.ToDouble(s);

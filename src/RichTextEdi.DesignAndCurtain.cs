@@ -525,8 +525,8 @@ namespace RichTextEdiN
                     // are set, and the chosen culture is restored afterwards. An ArgumentException
                     // skips the rest of these steps, including the restore.
                     System.Windows.Forms.Application.CurrentCulture = MainProgramLangCult;
-                    IsCurrentThread.CurrentCulture = MainProgramLangCult;
-                    IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+                    MainThread.CurrentCulture = MainProgramLangCult;
+                    MainThread.CurrentUICulture = MainProgramLangCult;
                     rulerBar2.Visible = true;
                     trackBar1.Visible = false;
 
@@ -535,8 +535,8 @@ namespace RichTextEdiN
                     SetPageUnit = TXTextControl.MeasuringUnit.Inch;
                     rulerBar1.Visible = true;
                     System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-                    IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-                    IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+                    MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+                    MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
                     Tracker_Info.Text = "";
                 }
                 catch(ArgumentException) { }
@@ -563,8 +563,8 @@ namespace RichTextEdiN
                     TRB_resolution = 20;
                     Adapt_Trackerbar();
                     System.Windows.Forms.Application.CurrentCulture = MainProgramLangCult;
-                    IsCurrentThread.CurrentCulture = MainProgramLangCult;
-                    IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+                    MainThread.CurrentCulture = MainProgramLangCult;
+                    MainThread.CurrentUICulture = MainProgramLangCult;
                     rulerBar2.Visible = true;
                     trackBar1.Visible = false;
 
@@ -573,8 +573,8 @@ namespace RichTextEdiN
                     SetPageUnit = TXTextControl.MeasuringUnit.Centimeter;
                     rulerBar1.Visible = true;
                     System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-                    IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-                    IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+                    MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+                    MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
                     Tracker_Info.Text = "";
                 }
                 catch (ArgumentException) { }

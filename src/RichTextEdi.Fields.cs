@@ -21,7 +21,7 @@ namespace RichTextEdiN
 {
      public partial class RichTextEdi : Form
     {
-        public static System.Threading.Thread IsCurrentThread;
+        public static System.Threading.Thread MainThread;
 
     
         public AboutPanel AboutPanel_Startup = new AboutPanel(); 
@@ -178,7 +178,7 @@ namespace RichTextEdiN
 
         public static bool Search_replace = false;
 
-        bool AskSaveFile; //Save automatically before opening a new file
+        bool AskSaveFile; //unsaved changes: ask to save before the document is closed
         DialogResult GetResultFromVoidFunctions;
 
         public static bool OpenWeb; //open but no save

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Resources;
 using System.Drawing;
-using IsCurrentThread = System.Threading.Thread;
+using MainThread = System.Threading.Thread;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
@@ -33,8 +33,8 @@ namespace RichTextEdiN
 			// Both comma and dot are mapped to the current culture's decimal separator, so "12,5"
 			// and "12.5" both parse as 12.5 whatever the culture. A thousands separator is
 			// therefore never accepted.
-			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(",", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(".", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 
 			try
 			{
@@ -114,8 +114,8 @@ namespace RichTextEdiN
 
 			// Liest den Text der Variablen/Textbox
 			Aktu_String = TextBoxSize.Text;
-			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(",", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(".", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 			try
 			{
 				FS = Convert.ToDouble(Aktu_String);
@@ -206,8 +206,8 @@ namespace RichTextEdiN
 			double fsiz = 0;
 			// Start Routine
 			Aktu_String = TextBoxSize.Text;
-			Aktu_String = Aktu_String.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-			Aktu_String = Aktu_String.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(",", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+			Aktu_String = Aktu_String.Replace(".", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
 			// This parse has no try/catch, so it relies on callers writing a valid number into
 			// TextBoxSize first.
 			double SelectSize = Convert.ToDouble(Aktu_String);
@@ -820,13 +820,13 @@ namespace RichTextEdiN
 				// Preview and print dialogs use the program's language culture; the selected
 				// culture is restored afterwards. This restore is skipped if an exception is
 				// thrown.
-				IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+				MainThread.CurrentUICulture = MainProgramLangCult;
 
 				richTextASCII.PrintPreview(printDocument1);
 
 				System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+				MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+				MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 				if (!Module1.DisableDeactivation)
 				{
 					Module1.DoDeactivate = true;
@@ -856,8 +856,8 @@ namespace RichTextEdiN
 				Forbid_Deactivation_Main();
 
 				System.Windows.Forms.Application.CurrentCulture = MainProgramLangCult;
-				IsCurrentThread.CurrentCulture = MainProgramLangCult;
-				IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+				MainThread.CurrentCulture = MainProgramLangCult;
+				MainThread.CurrentUICulture = MainProgramLangCult;
 
 				pageReadIn();
 
@@ -919,8 +919,8 @@ namespace RichTextEdiN
 				}
 
 				System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+				MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+				MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 				if (!Module1.DisableDeactivation)
 				{
 					Module1.DoDeactivate = true;

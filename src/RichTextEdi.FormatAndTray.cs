@@ -646,8 +646,8 @@ namespace RichTextEdiN
 			// Applies the main program culture for the setup steps. Further down, the culture
 			// chosen in the combo box replaces it.
 			Application.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+			MainThread.CurrentCulture = MainProgramLangCult;
+			MainThread.CurrentUICulture = MainProgramLangCult;
 			SetTrackerbar = true;
 			trackBar1.Value = 0;
 
@@ -701,8 +701,8 @@ namespace RichTextEdiN
 
 				// set culture from ComboBox selected Index
 				Application.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-				IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+				MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+				MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 				Setup_Language();
 			}
 			catch (Exception ex) {

@@ -281,8 +281,8 @@ namespace RichTextEdiN
             }
 
             Application.CurrentCulture = MainProgramLangCult;
-            IsCurrentThread.CurrentCulture = MainProgramLangCult;
-            IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+            MainThread.CurrentCulture = MainProgramLangCult;
+            MainThread.CurrentUICulture = MainProgramLangCult;
             try
             {
                 oImage = richTextASCII.Images.GetItem();
@@ -418,8 +418,8 @@ namespace RichTextEdiN
             }
 
             Application.CurrentCulture = AvailableCultures[CultureIndex];
-            IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-            IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+            MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+            MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
             GC.KeepAlive(this);
         }
 
@@ -633,8 +633,8 @@ namespace RichTextEdiN
 
                 Forbid_Deactivation_Main();
                 Application.CurrentCulture = MainProgramLangCult;
-                IsCurrentThread.CurrentCulture = MainProgramLangCult;
-                IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+                MainThread.CurrentCulture = MainProgramLangCult;
+                MainThread.CurrentUICulture = MainProgramLangCult;
                 if (DialogResult.OK == saveFileDialog2.ShowDialog())
                 {
                     try
@@ -648,8 +648,8 @@ namespace RichTextEdiN
                 }
 
                 Application.CurrentCulture = AvailableCultures[CultureIndex];
-                IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-                IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+                MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+                MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 
                 if (Module1.DisableDeactivation == false) Module1.DoDeactivate = true;   // allow fading and icon in system tray
             }

@@ -679,16 +679,16 @@ namespace RichTextEdiN
                 // The dialog is shown in the main program culture; every exit path then switches
                 // back to the culture selected by CultureIndex.
                 System.Windows.Forms.Application.CurrentCulture = RichTextEdi.MainProgramLangCult;
-                RichTextEdi.IsCurrentThread.CurrentCulture = RichTextEdi.MainProgramLangCult;
-                RichTextEdi.IsCurrentThread.CurrentUICulture = RichTextEdi.MainProgramLangCult;
+                RichTextEdi.MainThread.CurrentCulture = RichTextEdi.MainProgramLangCult;
+                RichTextEdi.MainThread.CurrentUICulture = RichTextEdi.MainProgramLangCult;
 
                 pageReadIn();
 
                 if (DialogResult.OK == pageSetupDialog1.ShowDialog(richTextASCII))
                 {
                     System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-                    RichTextEdi.IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-                    RichTextEdi.IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+                    RichTextEdi.MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+                    RichTextEdi.MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
                     // Landscape is cleared before the page size is set, and the size is always
                     // stored with the shorter side as width; orientation is applied only after the
                     // margins, from the dialog's Landscape flag.
@@ -720,8 +720,8 @@ namespace RichTextEdiN
                 else
                 {
                     System.Windows.Forms.Application.CurrentCulture = AvailableCultures[CultureIndex];
-                    RichTextEdi.IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-                    RichTextEdi.IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+                    RichTextEdi.MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+                    RichTextEdi.MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
                 }
 
                 Module1.DoDeactivate = Module1.DisableDeactivation ? Module1.DoDeactivate : true;

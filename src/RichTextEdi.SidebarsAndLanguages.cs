@@ -244,8 +244,8 @@ namespace RichTextEdiN
 			// Closing a sidebar restores the culture chosen for the document, which sidebar3_Enter
 			// and sidebar3_Click swap out for the program's own language.
 			Application.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 		}
 
 		private void searchfindclose(object sender, EventArgs e)
@@ -258,8 +258,8 @@ namespace RichTextEdiN
 		{
 			sidebar3.Visible = false;
 			Application.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 		}
 
 		private void sidebar3_Enter(object sender, EventArgs e)
@@ -267,24 +267,24 @@ namespace RichTextEdiN
 			// While the sidebar has focus, the UI runs in the program's language so its texts
 			// appear in that language rather than the document language.
 			Application.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+			MainThread.CurrentCulture = MainProgramLangCult;
+			MainThread.CurrentUICulture = MainProgramLangCult;
 			sidebar3.BackColor = Info_Button_BKGColor;
 		}
 
 		private void sidebar3_Click(object sender, EventArgs e)
 		{
 			Application.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+			MainThread.CurrentCulture = MainProgramLangCult;
+			MainThread.CurrentUICulture = MainProgramLangCult;
 			sidebar3.BackColor = Info_Button_BKGColor;
 		}
 
 		private void sidebar3_Leave(object sender, EventArgs e)
 		{
 			Application.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 		}
 
 		private void textBoxPagNr_KeyUp(object sender, KeyEventArgs e)

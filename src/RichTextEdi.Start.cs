@@ -17,8 +17,8 @@ namespace RichTextEdiN
 		/// </summary>
 		private void InitializeRichTextEdi()
 		{
-			IsCurrentThread = System.Threading.Thread.CurrentThread;
-			StartPCProgramCult = IsCurrentThread.CurrentCulture;
+			MainThread = System.Threading.Thread.CurrentThread;
+			StartPCProgramCult = MainThread.CurrentCulture;
 			PathToSave = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\" + "RichTextEdi";
 			Directory.CreateDirectory(PathToSave + @"\" + "RT_Templ");
 			SettingsFile = PathToSave + @"\" + "RichTextEdi" + "." + "ini";

@@ -456,8 +456,8 @@ namespace RichTextEdiN {
             // Both comma and dot are mapped to the current culture's decimal separator, so "12,5"
             // and "12.5" are both accepted. Input that contains both characters ends up with two
             // separators and is rejected as a format error.
-            str = str.Replace(",", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-            str = str.Replace(".", IsCurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+            str = str.Replace(",", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
+            str = str.Replace(".", MainThread.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             double enteredWidth;
             try {
                 enteredWidth = Convert.ToDouble(str);

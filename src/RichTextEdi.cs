@@ -465,12 +465,12 @@ namespace RichTextEdiN
 			// The dialog is shown in the main program culture, and the selected culture is
 			// restored right after it closes.
 			Application.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentCulture = MainProgramLangCult;
-			IsCurrentThread.CurrentUICulture = MainProgramLangCult;
+			MainThread.CurrentCulture = MainProgramLangCult;
+			MainThread.CurrentUICulture = MainProgramLangCult;
 			USERREQUEST = saveFileDialog1.ShowDialog();
 			Application.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentCulture = AvailableCultures[CultureIndex];
-			IsCurrentThread.CurrentUICulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentCulture = AvailableCultures[CultureIndex];
+			MainThread.CurrentUICulture = AvailableCultures[CultureIndex];
 			
 			// Cancel (dialog closed) or Abort (save failed) tell close and exit to keep the document.
 			GetResultFromVoidFunctions = DialogResult.OK == USERREQUEST ? DialogResult.OK : DialogResult.Cancel;
